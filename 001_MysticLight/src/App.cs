@@ -18,6 +18,7 @@ namespace MysticLight
         public Window_MysticLight window_MysticLight;
         public Window_Information window_Information;
         public bool Support_MB = false;
+        public bool Support_ASUS_MB = false;
         public bool Support_VGA = false;
         public System.Windows.Forms.NotifyIcon notifyIcon;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip;
@@ -97,6 +98,9 @@ namespace MysticLight
 
         public void IconExitAPP(object sender, EventArgs e)
         {
+            notifyIcon.Visible = false;
+            App_Status = false;
+            window_MysticLight.Button_Close_Click(null, null);
         }
 
         public void ShowMessageBox(string Content)
@@ -116,6 +120,16 @@ namespace MysticLight
 
 
             this.window_Information = new Window_Information(this);
+
+            this.contextMenuStrip = new System.Windows.Forms.ContextMenuStrip();
+            this.contextMenuStrip.Items.Add(new System.Windows.Forms.ToolStripMenuItem("Exit", null, new EventHandler(IconExitAPP)));
+            this.notifyIcon = new System.Windows.Forms.NotifyIcon();
+            this.notifyIcon.Text = "PELRAVEL Mystic Light";
+            this.notifyIcon.Icon = new System.Drawing.Icon(GetResourceStream(new Uri(@"pack://application:,,,/Images/MysticLight.ico")).Stream);
+            this.notifyIcon.Visible = true;
+            this.notifyIcon.ContextMenuStrip = this.contextMenuStrip;
+            this.notifyIcon.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(notifyIcon_MouseDoubleClick);
+            this.notifyIcon.MouseMove += new System.Windows.Forms.MouseEventHandler(notifyIcon_MouseMove);
             this.class_ini = new Class_INI("C:\\PELRAVEL\\PELRAVELMysticLight\\PELRAVELMysticLight.cfg");
             this.ParseCfg = new Class_ParseCfg(this);
             this.ParseCfg.ParseCfgFile();
@@ -142,6 +156,9 @@ namespace MysticLight
 
             this.window_MysticLight = new Window_MysticLight(this);
             this.window_MysticLight.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            // The window stays hidden until the tray icon shows it; its handle is made now so
+            // that the message hook registered on SourceInitialized runs.
+            new System.Windows.Interop.WindowInteropHelper(this.window_MysticLight).EnsureHandle();
 
             string CommandStr = string.Empty;
             for (int i = 0; i < e.Args.Length; i++)

@@ -31,7 +31,7 @@ namespace MysticLight
 
     /// <summary>
     /// Every member has an explicit number, so reordering does not change any value. The range 142
-    /// to 182 is contiguous with no duplicates, and a new member needs an unused number.
+    /// to 190 is contiguous with no duplicates, and a new member needs an unused number.
     /// </summary>
     public enum ServiceCommand
     {
@@ -76,5 +76,13 @@ namespace MysticLight
         WM_SET_RANDOM_CLOSED = 180,
         WM_SET_MUSIC_CLOSED = 181,
         WM_SET_CPUTEMPERATURE_CLOSED = 182,
+        WM_AURA_NOANIMATION = 183,
+        WM_AURA_BREATHING = 184,
+        WM_AURA_FLASHING = 185,
+        WM_CONTROL_CORSAIR_DRAMLED = 186,
+        WM_SET_CORSAIR_DRAMLED = 187,
+        WM_CONTROL_KINGSTON_DRAMLED = 188,
+        WM_GET_DRAM_INFO = 189,
+        WM_INITIAL_DDRTIMING = 190,
     }
 }

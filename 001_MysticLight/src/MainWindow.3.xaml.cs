@@ -20,6 +20,65 @@ namespace MysticLight
         /// </summary>
         internal static readonly int WM_SHOWAPP = RegisterWindowMessage("WM_SHOWAPP_MYSTIC_LIGHT");
 
+        private bool _contentLoaded;
+
+        internal Canvas Canvas_Main;
+        internal Thumb ThumbTop;
+        internal Button Button_Info;
+        internal Button Button_Min;
+        internal Button Button_Close;
+        internal CheckBox CheckBox_OnOff;
+        internal TextBlock TextBlock_Extend_Effects;
+        internal ComboBox combobox_Extend_Style;
+        internal StackPanel StackPanel_Page;
+        internal RadioButton RadioButton_AllLED;
+        internal RadioButton RadioButton_EachLED;
+        internal CheckBox CheckBox_MB;
+        internal CheckBox CheckBox_Audio;
+        internal CheckBox CheckBox_Extend;
+        internal Button Button_Calibration;
+        internal CheckBox CheckBox_GTX1;
+        internal CheckBox CheckBox_GTX2;
+        internal CheckBox CheckBox_SLI;
+        internal TextBlock TextBlock_Effects2;
+        internal TextBlock TextBlock_Style;
+        internal TextBlock TextBlock_Extend_LED;
+        internal ComboBox combobox_led;
+        internal ComboBox combobox_style;
+        internal ComboBox combobox_Extend_LED;
+        internal TextBlock TextBlock_color;
+        internal Canvas Canvas_Color;
+        internal RadioButton RadioButton_Color1;
+        internal RadioButton RadioButton_Color2;
+        internal RadioButton RadioButton_Color3;
+        internal RadioButton RadioButton_Color4;
+        internal RadioButton RadioButton_Color5;
+        internal RadioButton RadioButton_Color6;
+        internal RadioButton RadioButton_Color7;
+        internal RadioButton RadioButton_Color8;
+        internal Rectangle Canvas_SelectColor;
+        internal Rectangle Canvas_CurrentColor;
+        internal TextBlock TextBlock_New;
+        internal TextBlock TextBlock_Current;
+        internal Rectangle Rect_Ranbow_Gray;
+        internal Rectangle Rect_Center_Gray;
+        internal Rectangle Rect_All_Gray;
+        internal Rectangle Rect_Down_Gray;
+        internal TextBlock TextBlock_Apply;
+
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+            {
+                return;
+            }
+            _contentLoaded = true;
+            System.Uri resourceLocater = new System.Uri("/LED_Keeper;component/window_mysticlight.xaml", System.UriKind.Relative);
+            System.Windows.Application.LoadComponent(this, resourceLocater);
+        }
+
         /// <summary>
         /// The XAML loader calls this once per connected element, passing the ids in markup order.
         /// The numbers and cast types must stay in step with the XAML: a renumbered id wires the

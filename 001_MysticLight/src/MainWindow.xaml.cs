@@ -35,7 +35,7 @@ namespace MysticLight
         /// <summary>
         /// [內容功能]重新啟動系統處理事件[/內容功能]
         /// </summary>
-        const int WM_ENDSESSION = 0x22;
+        const int WM_ENDSESSION = 0x16;
         /// <summary>
         /// [內容功能]關閉系統的請求[/內容功能]
         /// </summary>

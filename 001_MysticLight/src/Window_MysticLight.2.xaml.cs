@@ -93,7 +93,7 @@ namespace MysticLight
             this.App_Content.notifyIcon.Visible = true;
         }
 
-        private void Button_Close_Click(object sender, RoutedEventArgs e)
+        public void Button_Close_Click(object sender, RoutedEventArgs e)
         {
             // Guards the shutdown path so it runs once, even if Close is clicked again before the
             // process exits.

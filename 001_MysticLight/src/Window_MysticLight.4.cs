@@ -9,8 +9,6 @@ using System.Threading;
 using System.Windows.Interop;
 using System.Windows.Forms;
 using CoreAudioApi;
-using RI = MysticLight.Class_Fun.RAWINPUT;
-using RIDEV = MysticLight.Class_Fun.RawInputDevice;
 using uint8 = System.Byte;
 using uint16 = System.UInt16;
 using uint32 = System.UInt32;

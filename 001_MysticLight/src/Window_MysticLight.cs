@@ -68,10 +68,10 @@ namespace MysticLight
                             if (bVGAColorRGB_1 || bVGAColorRGB_2)
                             {
                                 // The first write uses a fixed 32,32,32 and the second applies the
-                                // slot 1 colour, each followed by a 50 ms pause.
+                                // slot 2 colour, each followed by a 50 ms pause.
                                 App_Content.Fun_VGA.Set_IlluminationGTX2Color_RGB(24, 7, 0, 0, 0, 4, 0, 0, 32, 32, 32);
                                 System.Threading.Thread.CurrentThread.Join(50);
-                                App_Content.Fun_VGA.Set_IlluminationGTX2Color_RGB(21, 7, 0, 0, 0, 4, 0, 0, LED_ColorR[1], LED_ColorG[1], LED_ColorB[1]);
+                                App_Content.Fun_VGA.Set_IlluminationGTX2Color_RGB(21, 7, 0, 0, 0, 4, 0, 0, LED_ColorR[2], LED_ColorG[2], LED_ColorB[2]);
                                 System.Threading.Thread.CurrentThread.Join(50);
                             }
                             if (bVGAColorSeven_1 || bVGAColorSeven_2)
@@ -400,6 +400,7 @@ namespace MysticLight
                         GCOUNT = 15;
                         BCOUNT = 15;
                     }
+                    App_Content.Fun_MB.LEDControl(21);
                     App_Content.Fun_MB.SetColorMode(RCOUNT, GCOUNT, BCOUNT);
                     Thread_TimerMB = new Thread(ThreadStart_TimerMB);
                     Thread_TimerMB.Start();
@@ -462,9 +463,8 @@ namespace MysticLight
             }
 
             App_Content.Fun_VGA.Init_Control_Illumination_MBExtend = true;
-            // LED mode is read from slot 3 and the effect from slot 6. The check that starts the
-            // thread reads slot 6 for both.
-            switch (Window_Combo_LEDMode[3])
+            // LED mode and effect are read from slot 6, as the check that starts the thread does.
+            switch (Window_Combo_LEDMode[6])
             {
                 case Class_Fun_VGA.LEDMode.ON:
                     int RCOUNT = 0;

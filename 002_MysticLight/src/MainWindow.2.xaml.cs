@@ -20,13 +20,23 @@ namespace MysticLight
     public enum EFF_INDEX
     {
         /// <summary>
-        /// The numbers are not contiguous, since 2, 4 and 5 have no name, so a list position cannot
-        /// be used as an EFF_INDEX.
+        /// The EFF_ members are numbered in the order of the keyboard's ten-item style list, so a
+        /// list position is an EFF_INDEX.
         /// </summary>
         Color_Cycle = 0,
         Breathing = 1,
         Ripple = 3,
-        Wave = 6
+        Wave = 6,
+        EFF_FULL_ON = 0,
+        EFF_BREATH = 1,
+        EFF_BREATH_CYCLE = 2,
+        EFF_SINGLE = 3,
+        EFF_WAVE = 4,
+        EFF_RIPPLE = 5,
+        EFF_CROSS = 6,
+        EFF_RAIN = 7,
+        EFF_STAR = 8,
+        EFF_SNAKE = 9
     }
 
     /*---GSKILL Keyboard---*/
@@ -43,6 +53,73 @@ namespace MysticLight
         Ripple = 2,
         Wave = 3,
         Breathing = 4
+    }
+
+    /*---CORSAIR Keyboard and Mouse---*/
+    // Animation Effect, numbered in the order of the keyboard's style list
+    public enum MSIStyleId
+    {
+        SolidColor = 0,
+        SlowBreathe = 1,
+        SpiralRainbow = 2,
+        RainbowWave = 3,
+        Visor = 4,
+        Rain = 5,
+        ColorShift = 6,
+        Wave = 7,
+        ColorPulse = 8,
+        ColorWave = 9,
+        Ripple = 10
+    }
+
+    /*---DRAM---*/
+    // Animation Effect, numbered in the order of each style list; the name is written to the INI
+    public enum CORSAIR_DRAM_Style
+    {
+        NoAnimation = 0,
+        Breathing = 1,
+        Flashing = 2,
+        ColorShift = 3
+    }
+
+    public enum KingSton_DRAM_Style
+    {
+        NoAnimation = 0,
+        Breathing = 1,
+        Flashing = 2,
+        Marquee = 3
+    }
+
+    // Slots of the LED_Color arrays
+    public enum App_Color
+    {
+        LED_1 = 1,
+        LED_2 = 2,
+        LED_8 = 5
+    }
+
+    // Arguments of the V2 board calls
+    public class App_MsiGskFx_Lib
+    {
+        public enum MYSTIC_CHANNEL
+        {
+            ALL_CHANNELS = 0x13
+        }
+
+        public enum MYSTIC_MASK
+        {
+            MASK_ALL = 2
+        }
+
+        public enum T_SPEED
+        {
+            LUDICROUS = 2
+        }
+
+        public enum BREATHING_PATTERN
+        {
+            RANDOM = 0xd
+        }
     }
 
 
@@ -64,9 +141,9 @@ namespace MysticLight
 
             // The flag is raised for every choice, and only the OFF branch lowers it again.
             App_Content.Fun_VGA.Init_Control_Illumination_MBExtend = true;
-            // The on/off choice comes from slot 3, while the effect is read from slot 6, and the
-            // worker test below reads slot 6 for both.
-            switch (Window_Combo_LEDMode[3])
+            // The on/off choice and the effect come from slot 6, as the worker test below reads
+            // them.
+            switch (Window_Combo_LEDMode[6])
             {
                 case Class_Fun_VGA.LEDMode.ON:
                     int Extend_1 = 0,Extend_2=0, Extend_3=0;
@@ -582,6 +659,7 @@ namespace MysticLight
                             }
                             App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
                             App_Content.Fun_MB.LEDAllControlV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 19);
+                            App_Content.Fun_MB.SetMysticMeteorModeV2();
                             // Meteor sends no colour, and the colour window is disabled instead.
                             ColorControl.EnableWidow(false); 
                             break;

@@ -10,8 +10,6 @@ using System.ServiceProcess;
 
 using NAudio.CoreAudioApi;
 using System.Management;
-using MysticLight.MysticLight;
-using MySolution;
 using Microsoft.Win32;
 
 namespace MysticLight
@@ -30,7 +28,7 @@ namespace MysticLight
 
             // Shows the LED and style rows and hides the rows that belong to other devices, such
             // as logo, DPI, intensity and audio.
-            TextBlock_ControlByPELRAVEL.Visibility = System.Windows.Visibility.Collapsed;
+            TextBlock_ControlByMSI.Visibility = System.Windows.Visibility.Collapsed;
             TextBlock_Effects2.Visibility = System.Windows.Visibility.Visible;
             TextBlock_Style.Visibility = System.Windows.Visibility.Visible;
             TextBlock_Extend_LED.Visibility = System.Windows.Visibility.Visible;

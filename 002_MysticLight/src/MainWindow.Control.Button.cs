@@ -1,4 +1,3 @@
-using CoolMaster_SDK;
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
@@ -407,8 +406,7 @@ namespace MysticLight
                     }
                     this.Window_Combo_LEDMode[4] = App_Content.Fun_VGA.ledmode;
                     this.Window_Combo_illuminationmode[4] = App_Content.Fun_VGA.illuminationmode_audio;
-                    // In this branch the current color is read without a SetNewToCurrentColor call
-                    // first.
+                    this.ColorControl.SetNewToCurrentColor();
                     this.LED_ColorR[4] = this.ColorControl.GetCurrentColor("r");
                     this.LED_ColorG[4] = this.ColorControl.GetCurrentColor("g");
                     this.LED_ColorB[4] = this.ColorControl.GetCurrentColor("b");
@@ -535,9 +533,9 @@ namespace MysticLight
                     Apply_DS300();
                 }
 
-                else if (CheckBox_CoolMasterKB.IsChecked == true && CoolMaster_KB_ControlByPELRAVEL == true)
+                else if (CheckBox_CoolMasterKB.IsChecked == true && CoolMaster_KB_ControlByMSI == true)
                 {
-                    // Reached only when the ControlByPELRAVEL flag is also true. With the box
+                    // Reached only when the ControlByMSI flag is also true. With the box
                     // checked but the flag false, the chain falls through, nothing is applied, and
                     // both saves below still run.
                     this.CoolMaster_KB_LEDMode = App_Content.Fun_VGA.ledmode;
@@ -559,7 +557,7 @@ namespace MysticLight
                     Apply_CoolMasterKB();
                 }
 
-                else if (CheckBox_GSKILLKB.IsChecked == true && GSKILL_KB_ControlByPELRAVEL == true)
+                else if (CheckBox_GSKILLKB.IsChecked == true && GSKILL_KB_ControlByMSI == true)
                 {
                     this.GSKILL_KB_LEDMode = App_Content.Fun_VGA.ledmode;
                     // Same direct cast as the branch above: the combo order must match this enum's
@@ -580,7 +578,7 @@ namespace MysticLight
                     Apply_GSKILLKB();
                 }
 
-                else if (CheckBox_GSKILLMS.IsChecked == true && GSKILL_MS_ControlByPELRAVEL == true)
+                else if (CheckBox_GSKILLMS.IsChecked == true && GSKILL_MS_ControlByMSI == true)
                 {
                     this.GSKILL_MS_LEDMode = App_Content.Fun_VGA.ledmode;
                     // Same direct cast again, here for the mouse: the combo order must match the
@@ -601,7 +599,7 @@ namespace MysticLight
                     Apply_GSKILLMS();
                 }
 
-                else if (CheckBox_CORSAIRKB.IsChecked == true && CORSAIR_KB_ControlByPELRAVEL == true)
+                else if (CheckBox_CORSAIRKB.IsChecked == true && CORSAIR_KB_ControlByMSI == true)
                 {
                     // Maps combo position to a style by this table, not by value. Index 2 here is
                     // SpiralRainbow, while the mouse table below maps 2 to Visor. An index above 7
@@ -609,28 +607,28 @@ namespace MysticLight
                     switch (combobox_style.SelectedIndex)
                     {
                         case 0:
-                            CORSAIR_KB_illuminationmode = PELRAVELStyleId.SolidColor;
+                            CORSAIR_KB_illuminationmode = MSIStyleId.SolidColor;
                             break;
                         case 1:
-                            CORSAIR_KB_illuminationmode = PELRAVELStyleId.SlowBreathe;
+                            CORSAIR_KB_illuminationmode = MSIStyleId.SlowBreathe;
                             break;
                         case 2:
-                            CORSAIR_KB_illuminationmode = PELRAVELStyleId.SpiralRainbow;
+                            CORSAIR_KB_illuminationmode = MSIStyleId.SpiralRainbow;
                             break;
                         case 3:
-                            CORSAIR_KB_illuminationmode = PELRAVELStyleId.RainbowWave;
+                            CORSAIR_KB_illuminationmode = MSIStyleId.RainbowWave;
                             break;
                         case 4:
-                            CORSAIR_KB_illuminationmode = PELRAVELStyleId.Visor;
+                            CORSAIR_KB_illuminationmode = MSIStyleId.Visor;
                             break;
                         case 5:
-                            CORSAIR_KB_illuminationmode = PELRAVELStyleId.Rain;
+                            CORSAIR_KB_illuminationmode = MSIStyleId.Rain;
                             break;
                         case 6:
-                            CORSAIR_KB_illuminationmode = PELRAVELStyleId.ColorShift;
+                            CORSAIR_KB_illuminationmode = MSIStyleId.ColorShift;
                             break;
                         case 7:
-                            CORSAIR_KB_illuminationmode = PELRAVELStyleId.Wave;
+                            CORSAIR_KB_illuminationmode = MSIStyleId.Wave;
                             break;
                     }
 
@@ -650,26 +648,26 @@ namespace MysticLight
 
                     Apply_CORSAIRKB();
                 }
-                else if (CheckBox_CORSAIRMS.IsChecked == true && CORSAIR_MS_ControlByPELRAVEL == true)
+                else if (CheckBox_CORSAIRMS.IsChecked == true && CORSAIR_MS_ControlByMSI == true)
                 {
                     // This branch offers only five styles, so an index above 4 keeps the previous
                     // style.
                     switch (combobox_style.SelectedIndex)
                     {
                         case 0:
-                            CORSAIR_MS_illuminationmode = PELRAVELStyleId.SolidColor;
+                            CORSAIR_MS_illuminationmode = MSIStyleId.SolidColor;
                             break;
                         case 1:
-                            CORSAIR_MS_illuminationmode = PELRAVELStyleId.SlowBreathe;
+                            CORSAIR_MS_illuminationmode = MSIStyleId.SlowBreathe;
                             break;
                         case 2:
-                            CORSAIR_MS_illuminationmode = PELRAVELStyleId.Visor;
+                            CORSAIR_MS_illuminationmode = MSIStyleId.Visor;
                             break;
                         case 3:
-                            CORSAIR_MS_illuminationmode = PELRAVELStyleId.ColorShift;
+                            CORSAIR_MS_illuminationmode = MSIStyleId.ColorShift;
                             break;
                         case 4:
-                            CORSAIR_MS_illuminationmode = PELRAVELStyleId.Wave;
+                            CORSAIR_MS_illuminationmode = MSIStyleId.Wave;
                             break;
                     }
 
@@ -689,7 +687,7 @@ namespace MysticLight
                     Apply_CORSAIRMS();
                 }
 
-                else if (CheckBox_CorsairDRAM.IsChecked == true && CORSAIR_DRAM_ControlByPELRAVEL == true)
+                else if (CheckBox_CorsairDRAM.IsChecked == true && CORSAIR_DRAM_ControlByMSI == true)
                 {
                     // An index above 3 keeps the previous mode. Index 3 is ColorShift here, while
                     // the next memory branch maps 3 to Marquee.
@@ -725,7 +723,7 @@ namespace MysticLight
                     Apply_Corsair_DRAM();
                 }
 
-                else if (CheckBox_KingStonDRAM.IsChecked == true && KingSton_DRAM_ControlByPELRAVEL == true)
+                else if (CheckBox_KingStonDRAM.IsChecked == true && KingSton_DRAM_ControlByMSI == true)
                 {
                     // An index above 3 keeps the previous mode.
                     switch (combobox_style.SelectedIndex)

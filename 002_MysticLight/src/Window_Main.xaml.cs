@@ -970,10 +970,10 @@ namespace MysticLight
                     }
                 }
 
-                bGSKB = GSKILL.KM780_Keyboard.IsKM780Contact();
+                bGSKB = MsiGskFX.GSKILL.KM780_Keyboard.IsKM780Contact();
                 if (bGSKB)
                 {
-                    deviceGSKB = GSKILL.KM780_Keyboard.Keyboard_Open();
+                    deviceGSKB = MsiGskFX.GSKILL.KM780_Keyboard.Keyboard_Open();
                     // Opening can fail after the contact check succeeds. A zero handle clears the
                     // flag, so the rest of the code sees the keyboard as absent.
                     if (deviceGSKB == IntPtr.Zero)
@@ -981,10 +981,10 @@ namespace MysticLight
                         bGSKB = false;
                     }
                 }
-                bGSMS = GSKILL.MX780_Mouse.IsMX780Connect();
+                bGSMS = MsiGskFX.GSKILL.MX780_Mouse.IsMX780Connect();
                 if (bGSMS)
                 {
-                    deviceGSMS = GSKILL.MX780_Mouse.Mouse_Open();
+                    deviceGSMS = MsiGskFX.GSKILL.MX780_Mouse.Mouse_Open();
                     // A zero handle from Mouse_Open clears the flag in the same way as for the
                     // keyboard.
                     if (deviceGSMS == IntPtr.Zero)
@@ -1039,9 +1039,9 @@ namespace MysticLight
                         App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_Style", KingSton_DRAM_illuminationmode + "");
                         // The ini value is the 0–32 channel scaled by 255/32 in integer steps. The
                         // default of 32 is written as 255.
-                        App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorR", (int)(KingSton_DRAM_ColorR / 32 * 255) + "");
-                        App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorG", (int)(KingSton_DRAM_ColorG / 32 * 255) + "");
-                        App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorB", (int)(KingSton_DRAM_ColorB / 32 * 255) + "");
+                        App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorR", (int)(KingSton_DRAM_ColorR * 255 / 32) + "");
+                        App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorG", (int)(KingSton_DRAM_ColorG * 255 / 32) + "");
+                        App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorB", (int)(KingSton_DRAM_ColorB * 255 / 32) + "");
                     }
                     // This call runs after sDramMan and sDramPN were read. The Corsair test below
                     // uses the values read before it.
@@ -1056,9 +1056,9 @@ namespace MysticLight
                     {
                         bCorsairDRAM = true;
                         App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_Style", CORSAIR_DRAM_illuminationmode + "");
-                        App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorR", (int)(CORSAIR_DRAM_ColorR / 32 * 255) + "");
-                        App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorG", (int)(CORSAIR_DRAM_ColorG / 32 * 255) + "");
-                        App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorB", (int)(CORSAIR_DRAM_ColorB / 32 * 255) + "");
+                        App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorR", (int)(CORSAIR_DRAM_ColorR * 255 / 32) + "");
+                        App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorG", (int)(CORSAIR_DRAM_ColorG * 255 / 32) + "");
+                        App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorB", (int)(CORSAIR_DRAM_ColorB * 255 / 32) + "");
                     }
                 }
             }

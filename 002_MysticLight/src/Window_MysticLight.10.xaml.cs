@@ -8,11 +8,9 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Interop;
 using System.Management;
-using DX;
 using MsiGskFX;
 using System.Runtime.Remoting;
 using System.Windows.Controls.Primitives;
-using AudioSwitcher.AudioApi.CoreAudio;
 
 namespace MysticLight
 {
@@ -352,6 +350,8 @@ namespace MysticLight
             Thread get_value = new Thread(SaveData);
             get_value.Start();
         }
+
+        private bool _contentLoaded;
 
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]

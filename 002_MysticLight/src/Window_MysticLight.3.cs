@@ -80,10 +80,7 @@ namespace MysticLight
                     if (!String.IsNullOrWhiteSpace(sData))
                     {
                         String[] sResult = sData.Split('|');
-                        // Only the first 8 styles, slots 0 to 7, are read from the saved string.
-                        // Slots 8 to 14 keep the values they held before this call, and the device
-                        // blocks for those slots still copy them into Fun_VGA.illuminationmode_mb.
-                        for (int i = 0; i < 8; i++)
+                        for (int i = 0; i < 15; i++)
                         {
                             Window_Combo_illuminationmode[i] = (Class_Fun_VGA.illuminationmode)Convert.ToInt32(sResult[i]);
                             // 特殊處理
@@ -1407,7 +1404,7 @@ namespace MysticLight
                 else
                 {
                     // 7A54 沒有燈效
-                    if (App_Content.Support_MB || sMB_Product != "7A54")
+                    if (App_Content.Support_MB && sMB_Product != "7A54")
                     {
                         // 7A38 中間不用控制
                         if (sMB_Product == "7A38" || sMB_Product == "7A40")

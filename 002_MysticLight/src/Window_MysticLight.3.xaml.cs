@@ -395,7 +395,7 @@ namespace MysticLight
                                 {
                                     App_Content.Fun_VGA.Set_IlluminationGTX2Color_RGB(24, 7, 0, 0, 0, 4, 0, 0, 32, 32, 32, false);
                                     System.Threading.Thread.CurrentThread.Join(50);
-                                    App_Content.Fun_VGA.Set_IlluminationGTX2Color_RGB(21, 7, 0, 0, 0, 4, 0, 0, LED_ColorR[1], LED_ColorG[1], LED_ColorB[1], false);
+                                    App_Content.Fun_VGA.Set_IlluminationGTX2Color_RGB(21, 7, 0, 0, 0, 4, 0, 0, LED_ColorR[2], LED_ColorG[2], LED_ColorB[2], false);
                                     System.Threading.Thread.CurrentThread.Join(50);
                                 }
                                 if (bVGAColorSeven_1 == true || bVGAColorSeven_2 == true)

@@ -8,7 +8,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Forms;
 using System.Timers;
 using Microsoft.Win32;
-using MysticLight_SDK;
 using MsiGskFX;
 using System.Media;
 using System.ServiceProcess;
@@ -29,23 +28,23 @@ namespace MysticLight
                     switch (GSKILL_MS_illuminationmode)
                     {
                         case GSKILL_EFF_INDEX.NoAnimation:
-                            // Each channel is scaled by 255/32 with the division done first, so a
-                            // channel of 32 gives 255 and 0 stays 0. The byte cast does not clamp,
+                            // Each channel is scaled by 255/32 with the multiplication done first,
+                            // so a channel of 32 gives 255 and 0 stays 0. The byte cast does not clamp,
                             // so channels must stay within 0..32. The last argument is 255 here
                             // and 0 in the OFF branch.
-                            MsiGskFX.GSKILL.MX780_Mouse.LED.Background_Color_All(deviceGSMS, (byte)(GSKILL_MS_ColorR / 32 * 255),
-                                                                                              (byte)(GSKILL_MS_ColorG / 32 * 255),
-                                                                                              (byte)(GSKILL_MS_ColorB / 32 * 255), (byte)255);
+                            MsiGskFX.GSKILL.MX780_Mouse.LED.Background_Color_All(deviceGSMS, (byte)(GSKILL_MS_ColorR * 255 / 32),
+                                                                                              (byte)(GSKILL_MS_ColorG * 255 / 32),
+                                                                                              (byte)(GSKILL_MS_ColorB * 255 / 32), (byte)255);
                             break;
                         case GSKILL_EFF_INDEX.Breathing:
-                            MsiGskFX.GSKILL.MX780_Mouse.LED.Breathing_Color_All(deviceGSMS, (byte)(GSKILL_MS_ColorR / 32 * 255),
-                                                                                            (byte)(GSKILL_MS_ColorG / 32 * 255),
-                                                                                            (byte)(GSKILL_MS_ColorB / 32 * 255), (byte)255, (byte)3);
+                            MsiGskFX.GSKILL.MX780_Mouse.LED.Breathing_Color_All(deviceGSMS, (byte)(GSKILL_MS_ColorR * 255 / 32),
+                                                                                            (byte)(GSKILL_MS_ColorG * 255 / 32),
+                                                                                            (byte)(GSKILL_MS_ColorB * 255 / 32), (byte)255, (byte)3);
                             break;
                         case GSKILL_EFF_INDEX.ColorCycle:
-                            MsiGskFX.GSKILL.MX780_Mouse.LED.Cycle_Color_All(deviceGSMS, (byte)(GSKILL_MS_ColorR / 32 * 255),
-                                                                                        (byte)(GSKILL_MS_ColorG / 32 * 255),
-                                                                                        (byte)(GSKILL_MS_ColorB / 32 * 255), (byte)255, (byte)3, 3);
+                            MsiGskFX.GSKILL.MX780_Mouse.LED.Cycle_Color_All(deviceGSMS, (byte)(GSKILL_MS_ColorR * 255 / 32),
+                                                                                        (byte)(GSKILL_MS_ColorG * 255 / 32),
+                                                                                        (byte)(GSKILL_MS_ColorB * 255 / 32), (byte)255, (byte)3, 3);
                             break;
                     }
                     break;
@@ -77,16 +76,16 @@ namespace MysticLight
                         case MSIStyleId.Ripple:
                             break;
                         case MSIStyleId.SolidColor:
-                            // Same 255/32 scaling as the mouse code, with the division first, but
-                            // passed without a byte cast.
-                            CORSAIR.MSILFXCreateSolidColorEffect(0, CORSAIR_KB_ColorR / 32 * 255,
-                                                                 CORSAIR_KB_ColorG / 32 * 255,
-                                                                 CORSAIR_KB_ColorB / 32 * 255);
+                            // Same 255/32 scaling as the mouse code, but passed without a byte
+                            // cast.
+                            CORSAIR.MSILFXCreateSolidColorEffect(0, CORSAIR_KB_ColorR * 255 / 32,
+                                                                 CORSAIR_KB_ColorG * 255 / 32,
+                                                                 CORSAIR_KB_ColorB * 255 / 32);
                             break;
                         case MSIStyleId.SlowBreathe:
-                            CORSAIR.MSILFXCreateSlowBreatheEffect(0, CORSAIR_KB_ColorR / 32 * 255,
-                                                                  CORSAIR_KB_ColorG / 32 * 255,
-                                                                  CORSAIR_KB_ColorB / 32 * 255);
+                            CORSAIR.MSILFXCreateSlowBreatheEffect(0, CORSAIR_KB_ColorR * 255 / 32,
+                                                                  CORSAIR_KB_ColorG * 255 / 32,
+                                                                  CORSAIR_KB_ColorB * 255 / 32);
                             break;
                         // SpiralRainbow, RainbowWave, Visor, Rain and ColorShift take no colour
                         // from the saved keyboard settings; only SolidColor, SlowBreathe and Wave
@@ -110,9 +109,9 @@ namespace MysticLight
                         case MSIStyleId.Wave:
                             // The fixed arguments after the colour are the same ones the mouse
                             // Wave call passes.
-                            CORSAIR.MSILFXCreateWaveEffect(0, CORSAIR_KB_ColorR / 32 * 255,
-                                                              CORSAIR_KB_ColorG / 32 * 255,
-                                                              CORSAIR_KB_ColorB / 32 * 255,
+                            CORSAIR.MSILFXCreateWaveEffect(0, CORSAIR_KB_ColorR * 255 / 32,
+                                                              CORSAIR_KB_ColorG * 255 / 32,
+                                                              CORSAIR_KB_ColorB * 255 / 32,
                                                               5,
                                                               20,
                                                               5,
@@ -145,14 +144,14 @@ namespace MysticLight
                         case MSIStyleId.Rain:
                             break;
                         case MSIStyleId.SolidColor:
-                            CORSAIR.MSILFXCreateSolidColorEffect(1, CORSAIR_MS_ColorR / 32 * 255,
-                                                                 CORSAIR_MS_ColorG / 32 * 255,
-                                                                 CORSAIR_MS_ColorB / 32 * 255);
+                            CORSAIR.MSILFXCreateSolidColorEffect(1, CORSAIR_MS_ColorR * 255 / 32,
+                                                                 CORSAIR_MS_ColorG * 255 / 32,
+                                                                 CORSAIR_MS_ColorB * 255 / 32);
                             break;
                         case MSIStyleId.SlowBreathe:
-                            CORSAIR.MSILFXCreateSlowBreatheEffect(1, CORSAIR_MS_ColorR / 32 * 255,
-                                                                  CORSAIR_MS_ColorG / 32 * 255,
-                                                                  CORSAIR_MS_ColorB / 32 * 255);
+                            CORSAIR.MSILFXCreateSlowBreatheEffect(1, CORSAIR_MS_ColorR * 255 / 32,
+                                                                  CORSAIR_MS_ColorG * 255 / 32,
+                                                                  CORSAIR_MS_ColorB * 255 / 32);
                             break;
                         case MSIStyleId.Visor:
                             CORSAIR.MSILFXCreateVisorEffect(1, 1, 0, 0, 0, 0, 0, 0, 0);
@@ -161,9 +160,9 @@ namespace MysticLight
                             CORSAIR.MSILFXCreateColorShiftEffect(1, 1, 0, 0, 0, 0, 0, 0, 0);
                             break;
                         case MSIStyleId.Wave:
-                            CORSAIR.MSILFXCreateWaveEffect(1, CORSAIR_MS_ColorR / 32 * 255,
-                                                              CORSAIR_MS_ColorG / 32 * 255,
-                                                              CORSAIR_MS_ColorB / 32 * 255,
+                            CORSAIR.MSILFXCreateWaveEffect(1, CORSAIR_MS_ColorR * 255 / 32,
+                                                              CORSAIR_MS_ColorG * 255 / 32,
+                                                              CORSAIR_MS_ColorB * 255 / 32,
                                                               5,
                                                               20,
                                                               5,
@@ -198,13 +197,13 @@ namespace MysticLight
                                                                   CORSAIR_DRAM_illuminationmode.ToString());
                     //記錄R
                     App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorR",
-                                                                    (CORSAIR_DRAM_ColorR / 32 * 255).ToString());
+                                                                    (CORSAIR_DRAM_ColorR * 255 / 32).ToString());
                     //記錄G
                     App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorG",
-                                                                    (CORSAIR_DRAM_ColorG / 32 * 255).ToString());
+                                                                    (CORSAIR_DRAM_ColorG * 255 / 32).ToString());
                     //記錄B
                     App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorB",
-                                                                    (CORSAIR_DRAM_ColorB / 32 * 255).ToString());
+                                                                    (CORSAIR_DRAM_ColorB * 255 / 32).ToString());
                     //20180103 Corsair DRAM Command
                     App_Content.Fun_MB.cli.Execute(ServiceCommand.WM_CONTROL_CORSAIR_DRAMLED);
                     // Sent after WM_CONTROL_CORSAIR_DRAMLED in both branches, always in this
@@ -237,13 +236,13 @@ namespace MysticLight
                                                                   KingSton_DRAM_illuminationmode.ToString());
                     //記錄R
                     App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorR",
-                                                                    (KingSton_DRAM_ColorR / 32 * 255).ToString());
+                                                                    (KingSton_DRAM_ColorR * 255 / 32).ToString());
                     //記錄G
                     App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorG",
-                                                                    (KingSton_DRAM_ColorG / 32 * 255).ToString());
+                                                                    (KingSton_DRAM_ColorG * 255 / 32).ToString());
                     //記錄B
                     App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorB",
-                                                                    (KingSton_DRAM_ColorB / 32 * 255).ToString());
+                                                                    (KingSton_DRAM_ColorB * 255 / 32).ToString());
                     //20180108 Kingston DRAM Command
                     App_Content.Fun_MB.cli.Execute(ServiceCommand.WM_CONTROL_KINGSTON_DRAMLED);
                     break;
@@ -479,9 +478,9 @@ namespace MysticLight
                 //button組合Setup的燈效
                 if (!App_Content.Support_MB)
                 {
-                    // Without board support only Marquee turns SetUI_Move on; with board support
+                    // Without board support only NoAnimation turns SetUI_Move on; with board support
                     // it is always on.
-                    if (Window_Combo_Allilluminationmode == Class_Fun_VGA.illuminationmode.Marquee)
+                    if (Window_Combo_Allilluminationmode == Class_Fun_VGA.illuminationmode.NoAnimation)
                         ColorControl.SetUI_Move(true);
                     else
                         ColorControl.SetUI_Move(false);
@@ -751,7 +750,7 @@ namespace MysticLight
                     // Copied after the switch so the current swatch matches the selected one; with
                     // an unmatched colour the previous fill is copied.
                     Canvas_CurrentColor.Fill = Canvas_SelectColor.Fill;
-                    if (Window_Combo_illuminationmode[1] == Class_Fun_VGA.illuminationmode.Marquee)
+                    if (Window_Combo_illuminationmode[1] == Class_Fun_VGA.illuminationmode.NoAnimation)
                         ColorControl.SetUI_Move(true);
                     else
                         ColorControl.SetUI_Move(false);

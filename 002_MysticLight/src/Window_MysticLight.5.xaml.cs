@@ -3,10 +3,8 @@ using System.IO.Ports;
 using System.Management;
 using System.Windows;
 using System.Windows.Controls;
-using Class_Fun_VGA;
-using Gskill_Keyboard;
-using Sound;
-using static Class_Fun_VGA.NativeMethods;
+using static MysticLight.Class_Fun_VGA;
+using static MysticLight.Class_Fun_VGA.NativeMethods;
 
 namespace MysticLight
 {

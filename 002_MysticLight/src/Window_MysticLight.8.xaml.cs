@@ -686,7 +686,7 @@ namespace MysticLight
                     }
                     if (bVGAColorRGB_2)
                     {
-                        App_Content.Fun_VGA.Set_IlluminationGTX2Color_Music(7, Option, LED_ColorR[1], LED_ColorG[1], LED_ColorB[1]);
+                        App_Content.Fun_VGA.Set_IlluminationGTX2Color_Music(7, Option, LED_ColorR[2], LED_ColorG[2], LED_ColorB[2]);
                     }
                 }
                 vgaMutex = false;

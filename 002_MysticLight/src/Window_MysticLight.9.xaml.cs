@@ -21,7 +21,6 @@ namespace MysticLight
     /// </summary>
     public partial class Window_MysticLight : Window
     {
-        internal CheckBox CheckBox_KingStonDRAM;
 
         /// <summary>
         /// Sets up the shared right-hand panel for Corsair DRAM. It shows only the control, LED and

@@ -18,7 +18,7 @@ namespace MysticLight
         /// </summary>
         private void CORSAIRKB_Click()
         {
-            TextBlock_ControlByPELRAVEL.Visibility = Visibility.Visible;
+            TextBlock_ControlByMSI.Visibility = Visibility.Visible;
             TextBlock_Effects2.Visibility = Visibility.Visible;
             TextBlock_Style.Visibility = Visibility.Visible;
             // Collapsed rows take up no layout space, so the margins set below place the three
@@ -43,7 +43,7 @@ namespace MysticLight
             combobox_lightingeffects.Visibility = Visibility.Collapsed;
             combobox_Extend_Style.Visibility = Visibility.Collapsed;
 
-            TextBlock_ControlByPELRAVEL.Margin = new Thickness(45, 20, 0, 0);
+            TextBlock_ControlByMSI.Margin = new Thickness(45, 20, 0, 0);
             combobox_controlbymsi.Margin = new Thickness(0, 13, 0, 0);
             TextBlock_Effects2.Margin = new Thickness(45, 12, 0, 0);
             combobox_led.Margin = new Thickness(0, 6, 0, 0);
@@ -170,7 +170,7 @@ namespace MysticLight
 
                 switch (CORSAIR_KB_illuminationmode)
                 {
-                    case PELRAVELStyleId.SolidColor:
+                    case MSIStyleId.SolidColor:
                         combobox_style.SelectedIndex = 0;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
@@ -181,7 +181,7 @@ namespace MysticLight
                             ColorControl.EnableWidow(false);
                         }
                         break;
-                    case PELRAVELStyleId.SlowBreathe:
+                    case MSIStyleId.SlowBreathe:
                         combobox_style.SelectedIndex = 1;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
@@ -192,27 +192,27 @@ namespace MysticLight
                             ColorControl.EnableWidow(false);
                         }
                         break;
-                    case PELRAVELStyleId.SpiralRainbow:
+                    case MSIStyleId.SpiralRainbow:
                         combobox_style.SelectedIndex = 2;
                         ColorControl.EnableWidow(false);
                         break;
-                    case PELRAVELStyleId.RainbowWave:
+                    case MSIStyleId.RainbowWave:
                         combobox_style.SelectedIndex = 3;
                         ColorControl.EnableWidow(false);
                         break;
-                    case PELRAVELStyleId.Visor:
+                    case MSIStyleId.Visor:
                         combobox_style.SelectedIndex = 4;
                         ColorControl.EnableWidow(false);
                         break;
-                    case PELRAVELStyleId.Rain:
+                    case MSIStyleId.Rain:
                         combobox_style.SelectedIndex = 5;
                         ColorControl.EnableWidow(false);
                         break;
-                    case PELRAVELStyleId.ColorShift:
+                    case MSIStyleId.ColorShift:
                         combobox_style.SelectedIndex = 6;
                         ColorControl.EnableWidow(false);
                         break;
-                    case PELRAVELStyleId.Wave:
+                    case MSIStyleId.Wave:
                         combobox_style.SelectedIndex = 7;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
@@ -225,9 +225,9 @@ namespace MysticLight
                         break;
                     // These styles have no entry in the keyboard list, so they show as the first
                     // item, the same as any unknown value.
-                    case PELRAVELStyleId.ColorPulse:
-                    case PELRAVELStyleId.ColorWave:
-                    case PELRAVELStyleId.Ripple:
+                    case MSIStyleId.ColorPulse:
+                    case MSIStyleId.ColorWave:
+                    case MSIStyleId.Ripple:
                     default:
                         combobox_style.SelectedIndex = 0;
                         if (CheckBox_OnOff.IsChecked == true)
@@ -245,14 +245,14 @@ namespace MysticLight
             // This block runs last, so the enabled states it sets for the LED list, style list and
             // colour picker are the final ones. When control is off, all three are disabled
             // whatever the LED mode or style is.
-            if (CORSAIR_KB_ControlByPELRAVEL == true)
+            if (CORSAIR_KB_ControlByMSI == true)
             {
                 combobox_led.IsEnabled = true;
                 combobox_style.IsEnabled = true;
                 combobox_controlbymsi.SelectedIndex = 1;
                 // Only SolidColor, SlowBreathe and Wave take a user colour, and then only while
                 // CheckBox_OnOff is checked. Every other style keeps the picker disabled.
-                if (CORSAIR_KB_illuminationmode == PELRAVELStyleId.SolidColor || CORSAIR_KB_illuminationmode == PELRAVELStyleId.SlowBreathe || CORSAIR_KB_illuminationmode == PELRAVELStyleId.Wave)
+                if (CORSAIR_KB_illuminationmode == MSIStyleId.SolidColor || CORSAIR_KB_illuminationmode == MSIStyleId.SlowBreathe || CORSAIR_KB_illuminationmode == MSIStyleId.Wave)
                 {
                     if (CheckBox_OnOff.IsChecked == true)
                     {
@@ -275,6 +275,32 @@ namespace MysticLight
                 combobox_controlbymsi.SelectedIndex = 0;
                 ColorControl.EnableWidow(false);
             }
+        }
+
+        /// <summary>
+        /// The same exclusive-selection rule as the mouse handler below, for the keyboard.
+        /// </summary>
+        private void CheckBox_CORSAIRKB_Click(object sender, RoutedEventArgs e)
+        {
+            CheckBox_CORSAIRKB.IsChecked = true;
+            if (CheckBoxCount() == 1)
+            {
+                return;
+            }
+            CheckBox_GTX1.IsChecked = false;
+            CheckBox_GTX2.IsChecked = false;
+            CheckBox_SLI.IsChecked = false;
+            CheckBox_MB.IsChecked = false;
+            CheckBox_Audio.IsChecked = false;
+            CheckBox_Extend.IsChecked = false;
+            CheckBox_DS300.IsChecked = false;
+            CheckBox_CoolMasterKB.IsChecked = false;
+            CheckBox_GSKILLKB.IsChecked = false;
+            CheckBox_GSKILLMS.IsChecked = false;
+            CheckBox_CORSAIRMS.IsChecked = false;
+            CheckBox_CorsairDRAM.IsChecked = false;
+            CheckBox_KingStonDRAM.IsChecked = false;
+            CORSAIRKB_Click();
         }
 
         private void CheckBox_CORSAIRMS_Click(object sender, RoutedEventArgs e)
@@ -314,7 +340,7 @@ namespace MysticLight
         /// </summary>
         private void CORSAIRMS_Click()
         {
-            TextBlock_ControlByPELRAVEL.Visibility = Visibility.Visible;
+            TextBlock_ControlByMSI.Visibility = Visibility.Visible;
             TextBlock_Effects2.Visibility = Visibility.Visible;
             TextBlock_Style.Visibility = Visibility.Visible;
             TextBlock_Extend_LED.Visibility = Visibility.Collapsed;
@@ -337,7 +363,7 @@ namespace MysticLight
             combobox_lightingeffects.Visibility = Visibility.Collapsed;
             combobox_Extend_Style.Visibility = Visibility.Collapsed;
 
-            TextBlock_ControlByPELRAVEL.Margin = new Thickness(45, 20, 0, 0);
+            TextBlock_ControlByMSI.Margin = new Thickness(45, 20, 0, 0);
             combobox_controlbymsi.Margin = new Thickness(0, 13, 0, 0);
             TextBlock_Effects2.Margin = new Thickness(45, 12, 0, 0);
             combobox_led.Margin = new Thickness(0, 6, 0, 0);
@@ -446,7 +472,7 @@ namespace MysticLight
 
                 switch (CORSAIR_MS_illuminationmode)
                 {
-                    case PELRAVELStyleId.SolidColor:
+                    case MSIStyleId.SolidColor:
                         combobox_style.SelectedIndex = 0;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
@@ -457,7 +483,7 @@ namespace MysticLight
                             ColorControl.EnableWidow(false);
                         }
                         break;
-                    case PELRAVELStyleId.SlowBreathe:
+                    case MSIStyleId.SlowBreathe:
                         combobox_style.SelectedIndex = 1;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
@@ -468,15 +494,15 @@ namespace MysticLight
                             ColorControl.EnableWidow(false);
                         }
                         break;
-                    case PELRAVELStyleId.Visor:
+                    case MSIStyleId.Visor:
                         combobox_style.SelectedIndex = 2;
                         ColorControl.EnableWidow(false);
                         break;
-                    case PELRAVELStyleId.ColorShift:
+                    case MSIStyleId.ColorShift:
                         combobox_style.SelectedIndex = 3;
                         ColorControl.EnableWidow(false);
                         break;
-                    case PELRAVELStyleId.Wave:
+                    case MSIStyleId.Wave:
                         combobox_style.SelectedIndex = 4;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
@@ -489,7 +515,7 @@ namespace MysticLight
                         break;
                     // Rain is not offered for the mouse, so it shows as the first item, the same
                     // as any unknown style.
-                    case PELRAVELStyleId.Rain:
+                    case MSIStyleId.Rain:
                     default:
                         combobox_style.SelectedIndex = 0;
                         if (CheckBox_OnOff.IsChecked == true)
@@ -506,13 +532,13 @@ namespace MysticLight
 
             // As for the keyboard, this block sets the final enabled state. When control is off,
             // the LED list, style list and colour picker are all disabled.
-            if (CORSAIR_MS_ControlByPELRAVEL == true)
+            if (CORSAIR_MS_ControlByMSI == true)
             {
                 combobox_led.IsEnabled = true;
                 combobox_style.IsEnabled = true;
                 combobox_controlbymsi.SelectedIndex = 1;
 
-                if (CORSAIR_MS_illuminationmode == PELRAVELStyleId.SolidColor || CORSAIR_MS_illuminationmode == PELRAVELStyleId.SlowBreathe || CORSAIR_MS_illuminationmode == PELRAVELStyleId.Wave)
+                if (CORSAIR_MS_illuminationmode == MSIStyleId.SolidColor || CORSAIR_MS_illuminationmode == MSIStyleId.SlowBreathe || CORSAIR_MS_illuminationmode == MSIStyleId.Wave)
                 {
                     if (CheckBox_OnOff.IsChecked == true)
                     {

@@ -7,7 +7,6 @@ namespace MysticLight
     using System.Windows.Media.Imaging;
     using Microsoft.Win32;
     using System.Windows.Threading;
-    using Mmf;
 
     /// <summary>
     /// Window_MysticLight.xaml 的互動邏輯
@@ -614,6 +613,139 @@ namespace MysticLight
             CheckBox_CorsairDRAM.IsChecked = false;
             CheckBox_KingStonDRAM.IsChecked = false;
             GSKILLKB_Click();
+        }
+
+        /// <summary>
+        /// Same one-selection rule as the DS300 handler, for this mouse.
+        /// </summary>
+        private void CheckBox_GSKILLMS_Click(object sender, RoutedEventArgs e)
+        {
+            CheckBox_GSKILLMS.IsChecked = true;
+            if (CheckBoxCount() == 1) return;
+
+            CheckBox_GTX1.IsChecked = false;
+            CheckBox_GTX2.IsChecked = false;
+            CheckBox_SLI.IsChecked = false;
+            CheckBox_MB.IsChecked = false;
+            CheckBox_Audio.IsChecked = false;
+            CheckBox_Extend.IsChecked = false;
+            CheckBox_DS300.IsChecked = false;
+            CheckBox_CoolMasterKB.IsChecked = false;
+            CheckBox_GSKILLKB.IsChecked = false;
+            CheckBox_CORSAIRKB.IsChecked = false;
+            CheckBox_CORSAIRMS.IsChecked = false;
+            CheckBox_CorsairDRAM.IsChecked = false;
+            CheckBox_KingStonDRAM.IsChecked = false;
+            GSKILLMS_Click();
+        }
+
+        /// <summary>
+        /// The keyboard panel: slot 9 and the GSKILL_KB keys. The picker follows the keyboard's
+        /// rule in Check_OnOff_Click: only styles 0 and 1 take a colour.
+        /// </summary>
+        private void GSKILLKB_Click()
+        {
+            GSKILL_Click("GSKILL_KB", 9, GSKILL_KB_LEDMode, GSKILL_KB_illuminationmode, GSKILL_KB_ControlByMSI,
+                GSKILL_KB_illuminationmode == GSKILL_EFF_INDEX.NoAnimation || GSKILL_KB_illuminationmode == GSKILL_EFF_INDEX.ColorCycle);
+        }
+
+        /// <summary>
+        /// The mouse panel: slot 10 and the GSKILL_MS keys. Every mouse style takes a colour.
+        /// </summary>
+        private void GSKILLMS_Click()
+        {
+            GSKILL_Click("GSKILL_MS", 10, GSKILL_MS_LEDMode, GSKILL_MS_illuminationmode, GSKILL_MS_ControlByMSI, true);
+        }
+
+        /// <summary>
+        /// Shows the control, LED and style rows of a GSKILL device, restores its saved colour and
+        /// marker positions from the keys that start with sDevice, fills the style list in
+        /// GSKILL_EFF_INDEX order and sets the LED, style and colour-picker state, as
+        /// CoolMasterKB_Click does for its keyboard.
+        /// </summary>
+        private void GSKILL_Click(String sDevice, int iSlot, Class_Fun_VGA.LEDMode LEDMode, GSKILL_EFF_INDEX illuminationmode, bool ControlByMSI, bool bStyleColor)
+        {
+            TextBlock_ControlByMSI.Visibility = Visibility.Visible;
+            TextBlock_Effects2.Visibility = Visibility.Visible;
+            TextBlock_Style.Visibility = Visibility.Visible;
+            TextBlock_Extend_LED.Visibility = Visibility.Collapsed;
+            TextBlock_LOGO.Visibility = Visibility.Collapsed;
+            TextBlock_DPI.Visibility = Visibility.Collapsed;
+            TextBlock_Intensity.Visibility = Visibility.Collapsed;
+            TextBlock_Audio.Visibility = Visibility.Collapsed;
+            TextBlock_LightingEffects.Visibility = Visibility.Collapsed;
+            TextBlock_Extend_Effects.Visibility = Visibility.Collapsed;
+            combobox_controlbymsi.Visibility = Visibility.Visible;
+            combobox_led.Visibility = Visibility.Visible;
+            combobox_style.Visibility = Visibility.Visible;
+            combobox_Extend_LED.Visibility = Visibility.Collapsed;
+            combobox_logo.Visibility = Visibility.Collapsed;
+            combobox_dpi.Visibility = Visibility.Collapsed;
+            combobox_intensity.Visibility = Visibility.Collapsed;
+            combobox_audio.Visibility = Visibility.Collapsed;
+            combobox_audio_light.Visibility = Visibility.Collapsed;
+            combobox_lightingeffects.Visibility = Visibility.Collapsed;
+            combobox_Extend_Style.Visibility = Visibility.Collapsed;
+            TextBlock_ControlByMSI.Margin = new Thickness(45, 20, 0, 0);
+            combobox_controlbymsi.Margin = new Thickness(0, 13, 0, 0);
+            TextBlock_Effects2.Margin = new Thickness(45, 12, 0, 0);
+            combobox_led.Margin = new Thickness(0, 6, 0, 0);
+            TextBlock_Style.Margin = new Thickness(45, 12, 0, 0);
+            combobox_style.Margin = new Thickness(0, 6, 0, 0);
+            TextBlock_color.Visibility = Visibility.Visible;
+            Canvas_Main.Background = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/LED/bg.png")));
+
+            ColorControl.Visibility = Visibility.Visible;
+            Canvas_Color.Visibility = Visibility.Hidden;
+
+            String sLoadData = Class_StorageSpace.GetData("LEDMystic", sDevice + "_ColorR");
+            if (!String.IsNullOrWhiteSpace(sLoadData)) LED_ColorR[iSlot] = Convert.ToInt32(sLoadData);
+            sLoadData = Class_StorageSpace.GetData("LEDMystic", sDevice + "_ColorG");
+            if (!String.IsNullOrWhiteSpace(sLoadData)) LED_ColorG[iSlot] = Convert.ToInt32(sLoadData);
+            sLoadData = Class_StorageSpace.GetData("LEDMystic", sDevice + "_ColorB");
+            if (!String.IsNullOrWhiteSpace(sLoadData)) LED_ColorB[iSlot] = Convert.ToInt32(sLoadData);
+            ColorControl.CreateColor((byte)(LED_ColorR[iSlot] * 255 / 32), (byte)(LED_ColorG[iSlot] * 255 / 32), (byte)(LED_ColorB[iSlot] * 255 / 32));
+            ColorControl.SetCurrentColor((byte)(LED_ColorR[iSlot] * 255 / 32), (byte)(LED_ColorG[iSlot] * 255 / 32), (byte)(LED_ColorB[iSlot] * 255 / 32));
+
+            String sData = Class_StorageSpace.GetData("LEDMystic", sDevice + "_FocusPoint_Margin");
+            if (!String.IsNullOrWhiteSpace(sData))
+            {
+                String[] sStrArray = sData.Split('|');
+                ColorControl.Image_SelectZone.Margin = new Thickness(Convert.ToDouble(sStrArray[0]), Convert.ToDouble(sStrArray[1]), 0, 0);
+            }
+            String sData1 = Class_StorageSpace.GetData("LEDMystic", sDevice + "_SelectColor_Margin");
+            if (!String.IsNullOrWhiteSpace(sData1))
+            {
+                String[] sStrArray = sData1.Split('|');
+                ColorControl.Image_SelectBG.Margin = new Thickness(Convert.ToDouble(sStrArray[0]), Convert.ToDouble(sStrArray[1]), 0, 0);
+            }
+            ColorControl.LoadData_Special(sData, sData1);
+
+            // The list positions are the GSKILL_EFF_INDEX values, so the stored style selects its
+            // own item.
+            combobox_style.Items.Clear();
+            combobox_style.Items.Add(this.CreateComboBox((String)App.Current.FindResource("String3RDStyleNoAnimation")));
+            combobox_style.Items.Add(this.CreateComboBox((String)App.Current.FindResource("String3RDStyleColorCycle")));
+            combobox_style.Items.Add(this.CreateComboBox((String)App.Current.FindResource("String3RDStyleRipple")));
+            combobox_style.Items.Add(this.CreateComboBox((String)App.Current.FindResource("String3RDStyleWave")));
+            combobox_style.Items.Add(this.CreateComboBox((String)App.Current.FindResource("String3RDStyleBreathing")));
+            combobox_style.SelectedIndex = (int)illuminationmode;
+
+            combobox_led.SelectedIndex = LEDMode == Class_Fun_VGA.LEDMode.OFF ? 0 : 1;
+            if (ControlByMSI == true)
+            {
+                combobox_led.IsEnabled = true;
+                combobox_style.IsEnabled = LEDMode != Class_Fun_VGA.LEDMode.OFF;
+                combobox_controlbymsi.SelectedIndex = 1;
+                ColorControl.EnableWidow(LEDMode != Class_Fun_VGA.LEDMode.OFF && bStyleColor && CheckBox_OnOff.IsChecked == true);
+            }
+            else
+            {
+                combobox_led.IsEnabled = false;
+                combobox_style.IsEnabled = false;
+                combobox_controlbymsi.SelectedIndex = 0;
+                ColorControl.EnableWidow(false);
+            }
         }
 
     }

@@ -4,7 +4,7 @@ using System.IO;
 using System.IO.IsolatedStorage;
 using System.ServiceProcess;
 
-namespace CyneZa
+namespace MysticLight
 {
     /// <summary>
     /// Loads the [Motherboard], [Graphics] and [GraphicsNumber] sections of Support.cfg into the

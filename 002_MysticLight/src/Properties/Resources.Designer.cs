@@ -5,11 +5,9 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Interop;
 using System.Management;
-using DX;
 using MsiGskFX;
 using System.Runtime.Remoting;
 using System.Windows.Controls.Primitives;
-using AudioSwitcher.AudioApi.CoreAudio;
 
 namespace MysticLight.Properties
 {
