@@ -1,0 +1,28 @@
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using MysticLight;
+using Xunit;
+
+namespace LED_Keeper.Tests
+{
+    public class SupportCfgTests
+    {
+        // The program builds Class_ParseCfg from App, which needs WPF; here only the folder it
+        // reads from is set, as its constructor would set it from App.CurrentWorkPath.
+        [Fact]
+        public void TheShippedSupportCfgFillsAllThreeLists()
+        {
+            var parser = (Class_ParseCfg)RuntimeHelpers.GetUninitializedObject(typeof(Class_ParseCfg));
+            typeof(Class_ParseCfg).GetField("CurrentWorkPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(parser, AppContext.BaseDirectory);
+            parser.List_Motherboard = new System.Collections.Generic.List<string>();
+            parser.List_Graphics = new System.Collections.Generic.List<string>();
+            parser.List_GraphicsNumber = new System.Collections.Generic.List<string>();
+
+            Assert.True(parser.ParseCfgFile());
+            Assert.Contains("MS-7A54|1.0", parser.List_Motherboard);
+            Assert.Contains(@"PCI\VEN_10DE", parser.List_Graphics);
+            Assert.All(parser.List_GraphicsNumber, entry => Assert.Equal(4, entry.Split('|').Length));
+        }
+    }
+}
