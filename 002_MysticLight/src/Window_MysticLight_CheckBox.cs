@@ -342,11 +342,10 @@ namespace MysticLight
         }
 
         /// <summary>
-        /// Shows the control, LED and style rows and restores the saved colour and marker
-        /// positions. It then rebuilds the style list and sets the LED, style and colour-picker
-        /// state from the stored mode values.
+        /// Shows the control, LED and style rows of a keyboard or mouse panel with the colour
+        /// picker, on the background the board and card call for.
         /// </summary>
-        private void CoolMasterKB_Click()
+        private void ShowDevicePanel()
         {
             TextBlock_ControlByMSI.Visibility = Visibility.Visible;
             TextBlock_Effects2.Visibility = Visibility.Visible;
@@ -397,7 +396,7 @@ namespace MysticLight
                 Canvas_Main.Background = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/LED/bg.png")));
             }
 
-            // This picker state is only provisional. The LED mode, style and control steps below
+            // This picker state is only provisional. The caller's LED mode, style and control steps
             // can change it.
             if (CheckBox_OnOff.IsChecked == true)
             {
@@ -410,6 +409,16 @@ namespace MysticLight
 
             ColorControl.Visibility = Visibility.Visible;
             Canvas_Color.Visibility = Visibility.Hidden;
+        }
+
+        /// <summary>
+        /// Shows the control, LED and style rows and restores the saved colour and marker
+        /// positions. It then rebuilds the style list and sets the LED, style and colour-picker
+        /// state from the stored mode values.
+        /// </summary>
+        private void CoolMasterKB_Click()
+        {
+            ShowDevicePanel();
 
             String sLoadData = Class_StorageSpace.GetData("LEDMystic", "CoolMaster_KB_ColorR");
             if (!String.IsNullOrWhiteSpace(sLoadData))
@@ -665,38 +674,7 @@ namespace MysticLight
         /// </summary>
         private void GSKILL_Click(String sDevice, int iSlot, Class_Fun_VGA.LEDMode LEDMode, GSKILL_EFF_INDEX illuminationmode, bool ControlByMSI, bool bStyleColor)
         {
-            TextBlock_ControlByMSI.Visibility = Visibility.Visible;
-            TextBlock_Effects2.Visibility = Visibility.Visible;
-            TextBlock_Style.Visibility = Visibility.Visible;
-            TextBlock_Extend_LED.Visibility = Visibility.Collapsed;
-            TextBlock_LOGO.Visibility = Visibility.Collapsed;
-            TextBlock_DPI.Visibility = Visibility.Collapsed;
-            TextBlock_Intensity.Visibility = Visibility.Collapsed;
-            TextBlock_Audio.Visibility = Visibility.Collapsed;
-            TextBlock_LightingEffects.Visibility = Visibility.Collapsed;
-            TextBlock_Extend_Effects.Visibility = Visibility.Collapsed;
-            combobox_controlbymsi.Visibility = Visibility.Visible;
-            combobox_led.Visibility = Visibility.Visible;
-            combobox_style.Visibility = Visibility.Visible;
-            combobox_Extend_LED.Visibility = Visibility.Collapsed;
-            combobox_logo.Visibility = Visibility.Collapsed;
-            combobox_dpi.Visibility = Visibility.Collapsed;
-            combobox_intensity.Visibility = Visibility.Collapsed;
-            combobox_audio.Visibility = Visibility.Collapsed;
-            combobox_audio_light.Visibility = Visibility.Collapsed;
-            combobox_lightingeffects.Visibility = Visibility.Collapsed;
-            combobox_Extend_Style.Visibility = Visibility.Collapsed;
-            TextBlock_ControlByMSI.Margin = new Thickness(45, 20, 0, 0);
-            combobox_controlbymsi.Margin = new Thickness(0, 13, 0, 0);
-            TextBlock_Effects2.Margin = new Thickness(45, 12, 0, 0);
-            combobox_led.Margin = new Thickness(0, 6, 0, 0);
-            TextBlock_Style.Margin = new Thickness(45, 12, 0, 0);
-            combobox_style.Margin = new Thickness(0, 6, 0, 0);
-            TextBlock_color.Visibility = Visibility.Visible;
-            Canvas_Main.Background = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/LED/bg.png")));
-
-            ColorControl.Visibility = Visibility.Visible;
-            Canvas_Color.Visibility = Visibility.Hidden;
+            ShowDevicePanel();
 
             String sLoadData = Class_StorageSpace.GetData("LEDMystic", sDevice + "_ColorR");
             if (!String.IsNullOrWhiteSpace(sLoadData)) LED_ColorR[iSlot] = Convert.ToInt32(sLoadData);
