@@ -62,7 +62,7 @@ namespace MysticLight
         }
 
         public bool App_Status = true;
-        public Class_INI iniFile = new Class_INI(@"C:\PELRAVEL\PELRAVELMysticLight\IsoSetting.cfg");
+        public Class_INI iniFile = new Class_INI(@"C:\MSI\MSIMysticLight\IsoSetting.cfg");
 
         public void CloseAPP(object sender, EventArgs e)
         {
@@ -130,13 +130,13 @@ namespace MysticLight
             this.notifyIcon.ContextMenuStrip = this.contextMenuStrip;
             this.notifyIcon.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(notifyIcon_MouseDoubleClick);
             this.notifyIcon.MouseMove += new System.Windows.Forms.MouseEventHandler(notifyIcon_MouseMove);
-            this.class_ini = new Class_INI("C:\\PELRAVEL\\PELRAVELMysticLight\\PELRAVELMysticLight.cfg");
+            this.class_ini = new Class_INI("C:\\MSI\\MSIMysticLight\\MSIMysticLight.cfg");
             this.ParseCfg = new Class_ParseCfg(this);
             this.ParseCfg.ParseCfgFile();
             this.Fun_MB = new Class_Fun_MB(this);
             this.Support_MB = Fun_MB.Compare_Support_MB(ParseCfg.List_Motherboard);
             
-            this.Fun_MB.cli = new ServiceClient("PELRAVEL_MYSTICLIGHTSERVICE");
+            this.Fun_MB.cli = new ServiceClient("MSI_MYSTICLIGHTSERVICE");
             
             this.Fun_VGA = new Class_Fun_VGA(this);
             Support_VGA = Fun_VGA.Compare_Support_VGA(ParseCfg.List_Graphics, ParseCfg.List_GraphicsNumber);

@@ -41,6 +41,7 @@ namespace MysticLight
         public double Screen_DPI = 1;
         public string Current_LCID = "";
         public bool App_Status = true;
+        public Class_INI iniFile = new Class_INI(@"C:\MSI\MSIMysticLight\IsoSetting.cfg");
         
 
         private void notifyIcon_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -127,6 +128,7 @@ namespace MysticLight
         void Application_Startup(object sender, StartupEventArgs e)
         {
             SetLanguageDictionary();
+            Class_StorageSpace.IsoPath = iniFile.IniReadValue("Info", "Path", "");
 
             Process[] processesByName = Process.GetProcessesByName("LED_Keeper");
             if (processesByName.Length > 0)

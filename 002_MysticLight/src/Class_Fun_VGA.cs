@@ -271,8 +271,9 @@ namespace MysticLight
 
         /// <summary>
         /// Initialises the card libraries for the cards Compare_Support_VGA kept, then keeps in
-        /// List_VGA_AdapterSettings only the cards that answered, so that positions 0 and 1 are
-        /// GTX1 and GTX2. A library that is not on the machine leaves its cards unsupported.
+        /// List_VGA_AdapterSettings and List_WMI_VGA only the cards that answered, so that
+        /// positions 0 and 1 are GTX1 and GTX2. A library that is not on the machine leaves its
+        /// cards unsupported.
         /// </summary>
         public bool Init_VGA()
         {
@@ -300,7 +301,8 @@ namespace MysticLight
                 }
             }
             // NVIDIA GPU index: position among the installed NVIDIA cards, in WMI order.
-            List<WMI_VGA> nvidiaCards = this.List_WMI_VGA.FindAll(vga => IsVendor(vga.PNPDeviceID, NVIDIA_PNP_Prefix));
+            List<WMI_VGA> installed = this.List_WMI_VGA;
+            List<WMI_VGA> nvidiaCards = installed.FindAll(vga => IsVendor(vga.PNPDeviceID, NVIDIA_PNP_Prefix));
 
             List<VGA_AdapterSettings> initialised = new List<VGA_AdapterSettings>();
             int nvidiaCount = 0;
@@ -325,6 +327,7 @@ namespace MysticLight
                 }
             }
             this.List_VGA_AdapterSettings = initialised;
+            this.List_WMI_VGA = initialised.ConvertAll(settings => installed.Find(vga => vga.PNPDeviceID == settings.PNPString));
 
             this.Init_NVIDIA_Illumination = nvidiaCount > 0;
             this.Init_NVIDIA_SLI_Illumination = nvidiaCount > 1;

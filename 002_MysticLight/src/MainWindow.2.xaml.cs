@@ -21,7 +21,8 @@ namespace MysticLight
     {
         /// <summary>
         /// The EFF_ members are numbered in the order of the keyboard's ten-item style list, so a
-        /// list position is an EFF_INDEX.
+        /// list position is an EFF_ member. Color_Cycle, Breathing, Ripple and Wave keep their
+        /// own numbers, which are not list positions.
         /// </summary>
         Color_Cycle = 0,
         Breathing = 1,

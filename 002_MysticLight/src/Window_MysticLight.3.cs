@@ -90,7 +90,7 @@ namespace MysticLight
                                 Convert.ToInt32(sResult[i]) == 65 ||
                                 Convert.ToInt32(sResult[i]) == 32)
                             {
-                                // Set when any of the first 8 saved styles is one of the listed
+                                // Set when any of the 15 saved styles is one of the listed
                                 // codes. The flag is copied to bNoSingleType only at the very end,
                                 // so a failure anywhere in between leaves bNoSingleType unchanged.
                                 bFlicker = true;
@@ -1430,7 +1430,7 @@ namespace MysticLight
                     }
                     else
                     {
-                        // Reached only when Support_MB is false and the product code is 7A54. The
+                        // Reached when Support_MB is false or the product code is 7A54. The
                         // centre overlay is then hidden, whereas the branch above shows it for
                         // every code except 7A38 and 7A40.
                         Rect_Center_Gray.Visibility = Visibility.Hidden;
