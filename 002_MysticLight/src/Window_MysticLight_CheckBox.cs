@@ -685,19 +685,8 @@ namespace MysticLight
             ColorControl.CreateColor((byte)(LED_ColorR[iSlot] * 255 / 32), (byte)(LED_ColorG[iSlot] * 255 / 32), (byte)(LED_ColorB[iSlot] * 255 / 32));
             ColorControl.SetCurrentColor((byte)(LED_ColorR[iSlot] * 255 / 32), (byte)(LED_ColorG[iSlot] * 255 / 32), (byte)(LED_ColorB[iSlot] * 255 / 32));
 
-            String sData = Class_StorageSpace.GetData("LEDMystic", sDevice + "_FocusPoint_Margin");
-            if (!String.IsNullOrWhiteSpace(sData))
-            {
-                String[] sStrArray = sData.Split('|');
-                ColorControl.Image_SelectZone.Margin = new Thickness(Convert.ToDouble(sStrArray[0]), Convert.ToDouble(sStrArray[1]), 0, 0);
-            }
-            String sData1 = Class_StorageSpace.GetData("LEDMystic", sDevice + "_SelectColor_Margin");
-            if (!String.IsNullOrWhiteSpace(sData1))
-            {
-                String[] sStrArray = sData1.Split('|');
-                ColorControl.Image_SelectBG.Margin = new Thickness(Convert.ToDouble(sStrArray[0]), Convert.ToDouble(sStrArray[1]), 0, 0);
-            }
-            ColorControl.LoadData_Special(sData, sData1);
+            ColorControl.LoadData_Special(Class_StorageSpace.GetData("LEDMystic", sDevice + "_FocusPoint_Margin"),
+                Class_StorageSpace.GetData("LEDMystic", sDevice + "_SelectColor_Margin"));
 
             // The list positions are the GSKILL_EFF_INDEX values, so the stored style selects its
             // own item.
