@@ -29,9 +29,9 @@ namespace MysticLight
                 // key throws and a non-string resource fails the cast.
                 combobox_style.Items.Add(CreateComboBox((string)Application.Current.FindResource(style[i])));
             }
-            // The checks read slot 5 while the switch below reads slot 4. Marquee, Meteor, Stack
-            // and Rainbow have no item in this six-item list, so the first item is chosen instead.
-            if (Window_Combo_illuminationmode[5] != Class_Fun_VGA.illuminationmode.Marquee && Window_Combo_illuminationmode[5] != Class_Fun_VGA.illuminationmode.Meteor && Window_Combo_illuminationmode[5] != Class_Fun_VGA.illuminationmode.Stack && Window_Combo_illuminationmode[5] != Class_Fun_VGA.illuminationmode.Rainbow)
+            // Marquee, Meteor, Stack and Rainbow in the audio slot have no item in this six-item
+            // list, so the first item is chosen instead.
+            if (Window_Combo_illuminationmode[4] != Class_Fun_VGA.illuminationmode.Marquee && Window_Combo_illuminationmode[4] != Class_Fun_VGA.illuminationmode.Meteor && Window_Combo_illuminationmode[4] != Class_Fun_VGA.illuminationmode.Stack && Window_Combo_illuminationmode[4] != Class_Fun_VGA.illuminationmode.Rainbow)
             {
 
             }

@@ -25,7 +25,9 @@ namespace MysticLight
                 // the SelectedIndex values in the effect switch below.
                 combobox_style.Items.Add(CreateComboBox((string)(string)Application.Current.FindResource(style[i])));
             }
-            if (Window_Combo_illuminationmode[5] == Class_Fun_VGA.illuminationmode.Music)
+            // A saved Music effect starts on the first entry, which stays selected when the card
+            // gets no Music entry below.
+            if (Window_Combo_illuminationmode[2] == Class_Fun_VGA.illuminationmode.Music)
             {
                 combobox_style.SelectedIndex = 0;
             }
@@ -135,7 +137,8 @@ namespace MysticLight
                     break;
             }
             // Marquee has no entry in the list, so the current selection is left as it is. Music
-            // maps to index 5, which exists only once the Music entry has been appended.
+            // maps to index 5, which exists only once the Music entry has been appended, so it is
+            // selected again at the end.
             switch (Window_Combo_illuminationmode[2])
             {
                 case Class_Fun_VGA.illuminationmode.NoAnimation:
@@ -250,6 +253,10 @@ namespace MysticLight
             {
                 ColorControl.Visibility = Visibility.Hidden;
                 Canvas_Color.Visibility = Visibility.Visible;
+            }
+            if (Window_Combo_illuminationmode[2] == Class_Fun_VGA.illuminationmode.Music)
+            {
+                combobox_style.SelectedIndex = 5;
             }
         }
         /// <summary>

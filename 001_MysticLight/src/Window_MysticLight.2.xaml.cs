@@ -469,7 +469,7 @@ namespace MysticLight
 					// Any board not listed applies the main zone only.
 					if (this.sMB_Product == "7A59" || this.sMB_Product == "7A70" || this.sMB_Product == "7A33" || this.sMB_Product == "7A38" || this.sMB_Product == "7A76" || this.sMB_Product == "7A34" || this.sMB_Product == "7A76")
 					{
-						this.Window_Combo_ExtendLEDMode = this.App_Content.Fun_VGA.ledmode;
+						this.Window_Combo_ExtendLEDMode = this.App_Content.Fun_VGA.extendledmode;
 						this.Window_Combo_Extendilluminationmode = this.App_Content.Fun_VGA.illuminationmode_mb_extend;
 						this.Apply_MB();
 						this.Apply_MB_Extend();

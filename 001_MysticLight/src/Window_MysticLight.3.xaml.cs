@@ -58,6 +58,8 @@ namespace MysticLight
             bRandomGTX2 = false;
             bRandomSLI = false;
             bRandomMB = false;
+            bRandomAudio = false;
+            bRandomExtend = false;
 
             //如果發光模式為None 則轉換為Static
             if (Illumination_Mode == 0) Illumination_Mode = 1;
@@ -801,9 +803,9 @@ namespace MysticLight
                     {
                         for (int i = 1; i <= 7; i++)
                         {
-                            App_Content.Fun_VGA.Set_IlluminationAll(24, i, 0, 0, 0, 4, 0, 0, false);
+                            App_Content.Fun_VGA.Set_IlluminationGTX1(24, i, 0, 0, 0, 4, 0, 0, false);
                             System.Threading.Thread.CurrentThread.Join(5);
-                            App_Content.Fun_VGA.Set_IlluminationAll(19, i, 0, 0, 0, 4, 0, 0, false);
+                            App_Content.Fun_VGA.Set_IlluminationGTX1(19, i, 0, 0, 0, 4, 0, 0, false);
                             System.Threading.Thread.CurrentThread.Join(5);
                         }
                     }

@@ -205,7 +205,7 @@ namespace MysticLight
         #region Thread_IlluminationMonitorMusic
         /// <summary>
         /// Keeps iMusicVolume at the default playback device's peak level, on a scale of 0 to 100.
-        /// Until a device is found, the lookup is retried every pass.
+        /// Until a device is found, and after a read fails, the lookup is retried every pass.
         /// </summary>
         public void IlluminationMonitorMusic()
         {
@@ -248,7 +248,9 @@ namespace MysticLight
                     }
                     catch
                     {
-
+                        // The device is gone or has changed; the next pass looks up the default
+                        // device again.
+                        SelectedDevice = null;
                     }
                 }
                 Thread.CurrentThread.Join(10);
@@ -684,11 +686,11 @@ namespace MysticLight
                     }
                     if (bVGAColorSeven_1 || bVGAColorSeven_2)
                     {
-                        // Two-step write for seven-colour cards: the first call with false and 24,
-                        // then 50 ms later the call with true and 27.
-                        App_Content.Fun_VGA.Set_IlluminationGTX1(24, iColorGTX1, 0, 0, 0, 4, 0, 0, false);
+                        // Two-step write to every card for seven-colour cards: the first call with
+                        // false and 24, then 50 ms later the call with true and 27.
+                        App_Content.Fun_VGA.Set_IlluminationAll(24, iColorGTX1, 0, 0, 0, 4, 0, 0, false);
                         Thread.CurrentThread.Join(50);
-                        App_Content.Fun_VGA.Set_IlluminationGTX1(27, iColorGTX1, 0, 0, 0, 4, 0, 0, true);
+                        App_Content.Fun_VGA.Set_IlluminationAll(27, iColorGTX1, 0, 0, 0, 4, 0, 0, true);
                         Thread.CurrentThread.Join(3000);
                     }
                 }
@@ -751,7 +753,7 @@ namespace MysticLight
                     }
                     vgaMutex = true;
                     Thread.CurrentThread.Join(20);
-                    App_Content.Fun_VGA.Set_IlluminationAllColor_RGB(27, 7, 0, 0, 0, 7, 0, 0, LED_ColorR[1], LED_ColorG[1], LED_ColorB[1], true);
+                    App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(27, 7, 0, 0, 0, 7, 0, 0, LED_ColorR[1], LED_ColorG[1], LED_ColorB[1], true);
                     vgaMutex = false;
                     // After the write, this loop holds for 4.9 s, where the all-LED version holds
                     // for 2 s.

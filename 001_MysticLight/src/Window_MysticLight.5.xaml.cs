@@ -664,6 +664,7 @@ namespace MysticLight
                     }
                     if (bVGAColorRGB_1 || bVGAColorRGB_2)
                     {
+                        App_Content.Fun_VGA.Set_IlluminationGTX1Color_Music(7, iVolumeDB, LED_ColorR[1], LED_ColorG[1], LED_ColorB[1]);
                         App_Content.Fun_VGA.Set_IlluminationGTX2Color_Music(7, iVolumeDB, LED_ColorR[1], LED_ColorG[1], LED_ColorB[1]);
                     }
                 }

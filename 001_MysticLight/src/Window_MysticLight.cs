@@ -447,6 +447,10 @@ namespace MysticLight
                     }
                     App_Content.Fun_MB.LEDControl(21);
                     App_Content.Fun_MB.SetColorMode(RCOUNT, GCOUNT, BCOUNT);
+                    if (Thread_TimerMBExtend != null)
+                    {
+                        Thread_TimerMBExtend.Abort();
+                    }
                     Thread_TimerMBExtend = new Thread(ThreadStart_TimerMBExtend);
                     Thread_TimerMBExtend.Start();
                 }

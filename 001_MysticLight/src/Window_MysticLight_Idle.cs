@@ -323,9 +323,9 @@ namespace MysticLight
             {
                 combobox_style.Items.Add(CreateComboBox((string)Application.Current.FindResource(style[i])));
             }
-            // Here only Music in slot 5 forces the first entry. The Music item is not in the list
-            // yet at this point.
-            if (Class_Fun_VGA.illuminationmode.Music == Window_Combo_illuminationmode[5])
+            // A saved Music effect starts on the first entry, which stays selected when the card
+            // gets no Music entry at the end of the method.
+            if (Class_Fun_VGA.illuminationmode.Music == Window_Combo_illuminationmode[1])
                 combobox_style.SelectedIndex = 0;
             /*Effects end*/
 
@@ -416,7 +416,7 @@ namespace MysticLight
             }
 
             // The Music entry is appended only after this switch, in the block at the end of the
-            // method.
+            // method, where Music is selected again.
             switch (Window_Combo_illuminationmode[1])
             {
                 case Class_Fun_VGA.illuminationmode.NoAnimation:
@@ -530,6 +530,8 @@ namespace MysticLight
                 ColorControl.Visibility = Visibility.Hidden;
                 Canvas_Color.Visibility = Visibility.Visible;
             }
+            if (Class_Fun_VGA.illuminationmode.Music == Window_Combo_illuminationmode[1])
+                combobox_style.SelectedIndex = 5;
         }
 
         /// <summary>

@@ -206,6 +206,10 @@ namespace MysticLight
                     window_MysticLight.Show();
                     notifyIcon.Visible = true;
                 }
+                else
+                {
+                    window_MysticLight.Show();
+                }
             }
             else
             {

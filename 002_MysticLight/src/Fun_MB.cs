@@ -119,8 +119,8 @@ namespace MysticLight
                                 if (WMI_MB_Info.Product + "|" + WMI_MB_Info.Version == "MS-7A54|1.")
                                 {
                                     // The index must be > 0, so a token counts only when it is not
-                                    // at the very start of Market. Market is upper-cased here, but
-                                    // Init_MB tests it case-sensitively.
+                                    // at the very start of Market. Market is upper-cased here and
+                                    // in Init_MB.
                                     if (WMI_MB_Info.Market.ToUpper().IndexOf("WORKSTATION") > 0 ||
                                         WMI_MB_Info.Market.ToUpper().IndexOf("SLI") > 0 ||
                                         WMI_MB_Info.Market.ToUpper().IndexOf("S04") > 0
@@ -212,15 +212,15 @@ namespace MysticLight
 
             App_Content.class_ini.IniWriteValue("Info", "MBRoot", path);
             cli.Execute(ServiceCommand.WM_INITIAL_MB);
-            // "MS-7A54" has "7A54" at index 3, so > 0 holds for it. The Market tests below are
-            // case-sensitive.
+            // "MS-7A54" has "7A54" at index 3, so > 0 holds for it. The Market tests below ignore
+            // case, as Compare_Support_MB does.
             if(WMI_MB_Info.Product.IndexOf("7A54")>0)
             { 
-                if(WMI_MB_Info.Market.IndexOf("WORKSTATION")>0)
+                if(WMI_MB_Info.Market.ToUpper().IndexOf("WORKSTATION")>0)
                 {
                     App_Content.class_ini.IniWriteValue("Value", "model", "5");
                 }
-                else if(WMI_MB_Info.Market.IndexOf("SLI")>0 || WMI_MB_Info.Market.IndexOf("S04") > 0)
+                else if(WMI_MB_Info.Market.ToUpper().IndexOf("SLI")>0 || WMI_MB_Info.Market.ToUpper().IndexOf("S04") > 0)
                 {
                     App_Content.class_ini.IniWriteValue("Value", "model", "4");
                 }
@@ -523,6 +523,7 @@ namespace MysticLight
         }
         public void SetMusicLEDV2(int mode)
         {
+            App_Content.class_ini.IniWriteValue("Value", "mode", mode.ToString());
             cli.Execute(ServiceCommand.WM_SET_MUSIC_V2);
         }
 

@@ -37,10 +37,10 @@ namespace MysticLight
 
             // Marquee, Meteor, Stack and Rainbow are not among the six listed styles, so the first
             // style is preselected for them.
-            if (Window_Combo_illuminationmode[5] == Class_Fun_VGA.illuminationmode.Marquee ||
-                Window_Combo_illuminationmode[5] == Class_Fun_VGA.illuminationmode.Meteor ||
-                Window_Combo_illuminationmode[5] == Class_Fun_VGA.illuminationmode.Stack ||
-                Window_Combo_illuminationmode[5] == Class_Fun_VGA.illuminationmode.Rainbow)
+            if (Window_Combo_illuminationmode[4] == Class_Fun_VGA.illuminationmode.Marquee ||
+                Window_Combo_illuminationmode[4] == Class_Fun_VGA.illuminationmode.Meteor ||
+                Window_Combo_illuminationmode[4] == Class_Fun_VGA.illuminationmode.Stack ||
+                Window_Combo_illuminationmode[4] == Class_Fun_VGA.illuminationmode.Rainbow)
                 combobox_style.SelectedIndex = 0;
             
             combobox_style.Visibility = Visibility.Visible;

@@ -354,10 +354,10 @@ namespace MysticLight
 
                     // This list is the one above plus "7A38". That product gets Apply_MB_Extend
                     // but not the extension combo override. Window_Combo_ExtendLEDMode takes
-                    // ledmode here, while slot 6 took extendledmode.
+                    // extendledmode, as slot 6 did.
                     if (this.sMB_Product == "7A59" || this.sMB_Product == "7A70" || this.sMB_Product == "7A33" || this.sMB_Product == "7A38" || this.sMB_Product == "7A76" || this.sMB_Product == "7A34")
                     {
-                        this.Window_Combo_ExtendLEDMode = App_Content.Fun_VGA.ledmode;
+                        this.Window_Combo_ExtendLEDMode = App_Content.Fun_VGA.extendledmode;
                         this.Window_Combo_Extendilluminationmode = App_Content.Fun_VGA.illuminationmode_mb_extend;
                         Apply_MB();
                         Apply_MB_Extend();

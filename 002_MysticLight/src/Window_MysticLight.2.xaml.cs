@@ -84,6 +84,8 @@ namespace MysticLight
             bRandomGTX2 = false;
             bRandomSLI = false;
             bRandomMB = false;
+            bRandomAudio = false;
+            bRandomExtend = false;
 
             if (iColorMode == 0)
             {

@@ -326,9 +326,9 @@ namespace MysticLight
                     {
                         for (int i = 1; i <= 7; i++)
                         {
-                            App_Content.Fun_VGA.Set_IlluminationAll(24, i, 0, 0, 0, 4, 0, 0, false);
+                            App_Content.Fun_VGA.Set_IlluminationGTX1(24, i, 0, 0, 0, 4, 0, 0, false);
                             System.Threading.Thread.CurrentThread.Join(5);
-                            App_Content.Fun_VGA.Set_IlluminationAll(19, i, 0, 0, 0, 4, 0, 0, false);
+                            App_Content.Fun_VGA.Set_IlluminationGTX1(19, i, 0, 0, 0, 4, 0, 0, false);
                             System.Threading.Thread.CurrentThread.Join(5);
                         }
                     }
@@ -872,6 +872,10 @@ namespace MysticLight
                 App_Content.Fun_MB.LEDControl(21);
                 App_Content.Fun_MB.SetColorMode(r, g, b);
 
+                if (Thread_TimerMBExtend != null)
+                {
+                    Thread_TimerMBExtend.Abort();
+                }
                 Thread_TimerMBExtend = new System.Threading.Thread(ThreadStart_TimerMBExtend);
                 Thread_TimerMBExtend.Start();
             }

@@ -269,7 +269,8 @@ namespace MysticLight
                             }
                         }
                     }
-                    catch { }
+                    // A failed read drops the device, so the next pass looks up the default again.
+                    catch { SelectedDevice = null; }
                 }
                 Thread.CurrentThread.Join(10);
             }
@@ -625,11 +626,11 @@ namespace MysticLight
                     }
                     if (bVGAColorSeven_1 || bVGAColorSeven_2)
                     {
-                        // Seven-colour mode sends two writes to the card 50 ms apart, and only the
+                        // Seven-colour mode sends two writes to every card 50 ms apart, and only the
                         // second one passes true as the last argument.
-                        App_Content.Fun_VGA.Set_IlluminationGTX1(24, iColorGTX1, 0, 0, 0, 4, 0, 0, false);
+                        App_Content.Fun_VGA.Set_IlluminationAll(24, iColorGTX1, 0, 0, 0, 4, 0, 0, false);
                         Thread.CurrentThread.Join(50);
-                        App_Content.Fun_VGA.Set_IlluminationGTX1(27, iColorGTX1, 0, 0, 0, 4, 0, 0, true);
+                        App_Content.Fun_VGA.Set_IlluminationAll(27, iColorGTX1, 0, 0, 0, 4, 0, 0, true);
                         Thread.CurrentThread.Join(3000);
                     }
                 }
@@ -679,7 +680,7 @@ namespace MysticLight
                     for (int i = 0; vgaMutex && i < 100; i++) { Thread.CurrentThread.Join(5); };
                     vgaMutex = true;
                     Thread.CurrentThread.Join(20);
-                    App_Content.Fun_VGA.Set_IlluminationAllColor_RGB(27, 7, 0, 0, 0, 7, 0, 0, LED_ColorR[(int)App_Color.LED_1], LED_ColorG[(int)App_Color.LED_1], LED_ColorB[(int)App_Color.LED_1], true);
+                    App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(27, 7, 0, 0, 0, 7, 0, 0, LED_ColorR[(int)App_Color.LED_1], LED_ColorG[(int)App_Color.LED_1], LED_ColorB[(int)App_Color.LED_1], true);
                     vgaMutex = false;
                     // The RGB breathing write holds this thread for about 4.9 s before the next
                     // pass can resend it.

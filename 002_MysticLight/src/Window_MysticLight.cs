@@ -60,10 +60,10 @@ namespace MysticLight
                 combobox_style.Items.Add(CreateComboBox((String)Application.Current.FindResource(style[ComboCount])));
             }
 
-            // The switch below reassigns the style index for every mode except Marquee. The index
-            // set here therefore only remains when slot 1 holds Marquee or a value the switch does
-            // not list.
-            if (Window_Combo_illuminationmode[5] == Class_Fun_VGA.illuminationmode.Music) { combobox_style.SelectedIndex = 0; } 
+            // A saved Music style starts on the first entry: index 5 set by the switch below does
+            // not exist until the Music entry is appended at the end, where it is selected again,
+            // so the first entry stays for a card that gets no Music entry.
+            if (Window_Combo_illuminationmode[1] == Class_Fun_VGA.illuminationmode.Music) { combobox_style.SelectedIndex = 0; }
 
             // The same mainboard product list appears in GTX2_Click, and both copies need the same
             // entries.
@@ -276,6 +276,7 @@ namespace MysticLight
                 ColorControl.Visibility = Visibility.Hidden;
                 Canvas_Color.Visibility = Visibility.Visible;
             }
+            if (Window_Combo_illuminationmode[1] == Class_Fun_VGA.illuminationmode.Music) { combobox_style.SelectedIndex = 5; }
         }
 
         /// <summary>
@@ -330,7 +331,7 @@ namespace MysticLight
                 combobox_style.Items.Add(CreateComboBox((String)Application.Current.FindResource(style[ComboCount])));
             }
 
-            if (Window_Combo_illuminationmode[5] == Class_Fun_VGA.illuminationmode.Music) { combobox_style.SelectedIndex = 0; }
+            if (Window_Combo_illuminationmode[2] == Class_Fun_VGA.illuminationmode.Music) { combobox_style.SelectedIndex = 0; }
 
             if (sMB_Product == "7A74" || sMB_Product == "7A72" || sMB_Product == "7A71" || sMB_Product == "7A70" ||
                 sMB_Product == "7A59" || sMB_Product == "B153" || sMB_Product == "7A36" || sMB_Product == "7A67" ||
@@ -506,6 +507,7 @@ namespace MysticLight
                 ColorControl.Visibility = Visibility.Hidden;
                 Canvas_Color.Visibility = Visibility.Visible;
             }
+            if (Window_Combo_illuminationmode[2] == Class_Fun_VGA.illuminationmode.Music) { combobox_style.SelectedIndex = 5; }
         }
 
         /// <summary>

@@ -61,6 +61,10 @@ namespace MysticLight
                         List_Motherboard.Clear();
                         List_Graphics.Clear();
                         List_GraphicsNumber.Clear();
+                        // Without a [GraphicsNumber] section the graphics entries run to the end
+                        // of the file and that list stays empty.
+                        if (index_GraphicsNumber == -1)
+                            index_GraphicsNumber = temp.Count;
                         // Entries are the lines between two headers, so the headers must appear in
                         // this order.
                         for (var i = index_Motherboard + 1; i < index_Graphics; i++)
@@ -125,11 +129,12 @@ namespace MysticLight
                     var myStore = IsolatedStorageFile.GetUserStoreForAssembly();
                     using (var myReader = new StreamReader(IsoPath + sFileName))
                     {
-                        while (!string.IsNullOrEmpty(temp = myReader.ReadLine()))
+                        while ((temp = myReader.ReadLine()) != null)
                         {
                             parameter = temp.Split(new[] {'='});
                             // A line with more than one '=' splits into more than two parts and
-                            // never matches. The first matching line wins.
+                            // never matches, and a blank line is passed over. The first matching
+                            // line wins.
                             if (parameter.Length == 2 && Key.Equals(parameter[0]))
                                 return parameter[1];
                         }
@@ -157,9 +162,8 @@ namespace MysticLight
                     var inputParam = new Dictionary<string, string>();
                     using (var myReader = new StreamReader(IsoPath + sFileName))
                     {
-                        // Lines after the first blank line are never read, so they are lost on
-                        // rewrite.
-                        while (!string.IsNullOrEmpty(temp = myReader.ReadLine()))
+                        // Blank lines are passed over and are not written back.
+                        while ((temp = myReader.ReadLine()) != null)
                         {
                             parameter = temp.Split(new[] {'='});
                             if (parameter != null && parameter.Length == 2)
@@ -222,12 +226,14 @@ namespace MysticLight
 
         /// <summary>
         /// Uses only the first two characters after every "0x" is removed, e.g. "0x1F" gives 1*16 +
-        /// 15 = 31. A character that is not hex adds 0, and a single character makes char2[1]
-        /// throw.
+        /// 15 = 31. A single digit is read as the low digit, e.g. "0xF" gives 15. A character that
+        /// is not hex adds 0.
         /// </summary>
         internal static byte StrToHEX(string inchar)
         {
             var char2 = inchar.Replace("0x", "");
+            if (char2.Length == 1)
+                char2 = "0" + char2;
             byte outValue = 0;
             if (char2 != "")
             {
