@@ -9,27 +9,6 @@ using Microsoft.Win32;
 namespace MysticLight
 {
     /// <summary>
-    /// The values are implicit, 0 and 1, so reordering the members changes any stored or compared
-    /// number.
-    /// </summary>
-    public enum CaptureMode
-    {
-        Capture,
-        LoopbackCapture
-    }
-
-    /// <summary>
-    /// In a default instance all four strings are null, so check them before use.
-    /// </summary>
-    public struct MBInfo
-    {
-        public string Product;
-        public string Version;
-        public string Chipest_Type;
-        public string Market;
-    }
-
-    /// <summary>
     /// Every member has an explicit number, so reordering does not change any value. The range 142
     /// to 190 is contiguous with no duplicates, and a new member needs an unused number.
     /// </summary>
