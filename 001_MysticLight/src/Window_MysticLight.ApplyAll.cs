@@ -132,14 +132,14 @@ namespace MysticLight
                                 if (bVGAColorRGB_1 || bVGAColorRGB_2)
                                 {
                                     // The 24 call with 32,32,32 always goes first and the 21 call
-                                    // with the LED.Single colour second, each followed by a 50 ms
+                                    // with the GTX1 colour second, each followed by a 50 ms
                                     // pause. The same first call opens every other RGB branch in
                                     // this file.
                                     App_Content.Fun_VGA.Set_IlluminationAllColor_RGB(24, 7, 0, 0, 0, 4, 0, 0, 32, 32, 32, false);
                                     System.Threading.Thread.CurrentThread.Join(50);
 
                                     //隨機或是單一
-                                    App_Content.Fun_VGA.Set_IlluminationAllColor_RGB(21, 7, 0, 0, 0, 4, 0, 0, LED_ColorR[(int)LED.Single], LED_ColorG[(int)LED.Single], LED_ColorB[(int)LED.Single], false);
+                                    App_Content.Fun_VGA.Set_IlluminationAllColor_RGB(21, 7, 0, 0, 0, 4, 0, 0, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.GTX1], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.GTX1], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.GTX1], false);
                                     System.Threading.Thread.CurrentThread.Join(50);
                                 }
 
@@ -186,8 +186,8 @@ namespace MysticLight
                                     // step. Every mode case below keeps this order.
                                     App_Content.Fun_MB.LEDAllControlV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 19);
                                     App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
-                                    App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, (int)Mystic3.BackIO, 19);
-                                    App_Content.Fun_MB.SetMysticLEDColorV2(iAllLED80, iAllLED81, LED_ColorR[(int)LED.MB], LED_ColorG[(int)LED.MB], LED_ColorB[(int)LED.MB]);
+                                    App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, 2, 19);
+                                    App_Content.Fun_MB.SetMysticLEDColorV2(iAllLED80, iAllLED81, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.MB], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.MB], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.MB]);
                                     // Mono is sent again with 21 after the colour. In the static
                                     // case the 19 above is only the first of two mono writes.
                                     App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 21);
@@ -241,12 +241,12 @@ namespace MysticLight
                                 {
                                     App_Content.Fun_MB.LEDAllControlV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 19);
                                     App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
-                                    App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, (int)Mystic3.BackIO, 19);
-                                    App_Content.Fun_MB.SetMysticLEDColorV2(iAllLED80, iAllLED81, LED_ColorR[(int)LED.MB], LED_ColorG[(int)LED.MB], LED_ColorB[(int)LED.MB]);
+                                    App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, 2, 19);
+                                    App_Content.Fun_MB.SetMysticLEDColorV2(iAllLED80, iAllLED81, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.MB], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.MB], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.MB]);
                                     // On the 7A54 board breathing is set in one call after the
                                     // colour. Other boards get ResetLED here and are animated by
                                     // the MB thread started below.
-                                    App_Content.Fun_MB.SetAllBreathingModeV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, (int)Mystic3.BackIO, 13);
+                                    App_Content.Fun_MB.SetAllBreathingModeV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 2, 13);
                                 }
                                 else App_Content.Fun_MB.ResetLED();
                                 App_Content.Fun_MB.SetKeepV2();
@@ -291,11 +291,11 @@ namespace MysticLight
                                 {
                                     App_Content.Fun_MB.LEDAllControlV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 19);
                                     App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
-                                    App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, (int)Mystic3.BackIO, 19);
-                                    App_Content.Fun_MB.SetMysticLEDColorV2(iAllLED80, iAllLED81, LED_ColorR[(int)LED.MB], LED_ColorG[(int)LED.MB], LED_ColorB[(int)LED.MB]);
+                                    App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, 2, 19);
+                                    App_Content.Fun_MB.SetMysticLEDColorV2(iAllLED80, iAllLED81, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.MB], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.MB], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.MB]);
                                     // Flashing uses the same sequence as breathing, with only this
                                     // last call differing.
-                                    App_Content.Fun_MB.SetAllFlashingModeV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, (int)Mystic3.BackIO, 50, 100);
+                                    App_Content.Fun_MB.SetAllFlashingModeV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 2, 50, 100);
                                 }
                                 else
                                 {
@@ -346,11 +346,11 @@ namespace MysticLight
                                 {
                                     App_Content.Fun_MB.LEDAllControlV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 19);
                                     App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
-                                    App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, (int)Mystic3.BackIO, 19);
-                                    App_Content.Fun_MB.SetMysticLEDColorV2(iAllLED80, iAllLED81, LED_ColorR[(int)LED.MB], LED_ColorG[(int)LED.MB], LED_ColorB[(int)LED.MB]);
+                                    App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, 2, 19);
+                                    App_Content.Fun_MB.SetMysticLEDColorV2(iAllLED80, iAllLED81, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.MB], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.MB], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.MB]);
                                     // Double flashing also differs from flashing only in this last
                                     // call, which takes one argument more.
-                                    App_Content.Fun_MB.SetAllDualBlinkingModeV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, (int)Mystic3.BackIO, 50, 25, 100);
+                                    App_Content.Fun_MB.SetAllDualBlinkingModeV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 2, 50, 25, 100);
                                 }
                                 else
                                 {
@@ -409,8 +409,8 @@ namespace MysticLight
                                     bRandomAll = true;
                                     App_Content.Fun_MB.LEDAllControlV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 19);
                                     App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
-                                    App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, (int)Mystic3.BackIO, 19);
-                                    App_Content.Fun_MB.SetMysticLEDColorV2(iAllLED80, iAllLED81, LED_ColorR[(int)LED.MB], LED_ColorG[(int)LED.MB], LED_ColorB[(int)LED.MB]);
+                                    App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, 2, 19);
+                                    App_Content.Fun_MB.SetMysticLEDColorV2(iAllLED80, iAllLED81, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.MB], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.MB], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.MB]);
                                 }
                                 else bRandomMB = true;
                             }
@@ -446,9 +446,9 @@ namespace MysticLight
                                 {
                                     App_Content.Fun_MB.LEDAllControlV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 19);
                                     App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
-                                    App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, (int)Mystic3.BackIO, 19);
+                                    App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, 2, 19);
                                     App_Content.Fun_MB.SetMusicLEDV2(1);
-                                    App_Content.Fun_MB.SetMysticLEDColorV2(iExtendLED80, iExtendLED81, LED_ColorR[(int)LED.MB], LED_ColorG[(int)LED.MB], LED_ColorB[(int)LED.MB]);
+                                    App_Content.Fun_MB.SetMysticLEDColorV2(iExtendLED80, iExtendLED81, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.MB], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.MB], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.MB]);
                                 }
                                 // Boards other than 7A54 get only SetKeepV2 in music mode.
                                 App_Content.Fun_MB.SetKeepV2();
@@ -504,7 +504,7 @@ namespace MysticLight
                             App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
                             // OFF on the 7A54 board sends only the three 19 controls and no
                             // colour.
-                            App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, (int)Mystic3.BackIO, 19);
+                            App_Content.Fun_MB.LEDMysticControlV2(iAllLED80, iAllLED81, 2, 19);
                         }
                         else
                         {
@@ -582,24 +582,24 @@ namespace MysticLight
             if (bVGAColorSingle_1 || bVGAColorSingle_2) App_Content.Fun_VGA.Set_IlluminationGTX1(100);
             if (bVGAColorRGB_1 || bVGAColorRGB_2)
             {
-                // With CheckBox_OnOff checked, the shared LED.Single colour is overwritten with
+                // With CheckBox_OnOff checked, the shared GTX1 colour is overwritten with
                 // 255,255,255. That value stays for later Apply_All and Apply_GTX1 calls.
                 if (CheckBox_OnOff.IsChecked == true)
                 {
-                    LED_ColorR[(int)LED.Single] = 255;
-                    LED_ColorG[(int)LED.Single] = 255;
-                    LED_ColorB[(int)LED.Single] = 255;
+                    LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.GTX1] = 255;
+                    LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.GTX1] = 255;
+                    LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.GTX1] = 255;
                 }
-                App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(21, 7, 0, 0, 0, 4, 0, 0, LED_ColorR[(int)LED.Single], LED_ColorG[(int)LED.Single], LED_ColorB[(int)LED.Single], false);
+                App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(21, 7, 0, 0, 0, 4, 0, 0, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.GTX1], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.GTX1], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.GTX1], false);
                 System.Threading.Thread.CurrentThread.Join(50);
             }
             // Skipped for random colour (iSelcetLEDCount 0), since there is no fixed index to
             // send.
             if ((bVGAColorSeven_1 || bVGAColorSeven_2) && iSelcetLEDCount != 0)
             {
-                // With CheckBox_OnOff unchecked, iSelcetLEDCount is overwritten with Colorful.RB.
+                // With CheckBox_OnOff unchecked, iSelcetLEDCount is overwritten with Purple.
                 // This also changes the colour index that later calls copy.
-                if (CheckBox_OnOff.IsChecked == false) iSelcetLEDCount = (int)Colorful.RB;
+                if (CheckBox_OnOff.IsChecked == false) iSelcetLEDCount = (int)Class_Fun_VGA.ColorMode.Purple;
                 // Only the single 21 call is sent here, without the 24/19 loop used by the other
                 // methods.
                 App_Content.Fun_VGA.Set_IlluminationGTX1(21, iSelcetLEDCount, 0, 0, 0, 4, 0, 0, false);
@@ -645,14 +645,14 @@ namespace MysticLight
             System.Threading.Thread.CurrentThread.Join(20);
 
             //ON or OFF
-            switch (Window_Combo_LEDMode[(int)VGA.GTX1])
+            switch (Window_Combo_LEDMode[(int)Class_Fun_VGA.DeviceNumber.GTX1])
             {
                 // This switch runs between taking and releasing vgaMutex, so each case holds the
                 // flag for all of its pauses.
                 case Class_Fun_VGA.LEDMode.ON:
 
                     //發光模式
-                    switch (Window_Combo_illuminationmode[(int)VGA.GTX1])
+                    switch (Window_Combo_illuminationmode[(int)Class_Fun_VGA.DeviceNumber.GTX1])
                     {
                         //發光無變化
                         case Class_Fun_VGA.illuminationmode.Marquee: break;
@@ -666,7 +666,7 @@ namespace MysticLight
                                 System.Threading.Thread.CurrentThread.Join(50);
 
                                 //隨機或是單一
-                                App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(21, 7, 0, 0, 0, 4, 0, 0, LED_ColorR[(int)LED.Single], LED_ColorG[(int)LED.Single], LED_ColorB[(int)LED.Single], false);
+                                App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(21, 7, 0, 0, 0, 4, 0, 0, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.GTX1], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.GTX1], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.GTX1], false);
                                 System.Threading.Thread.CurrentThread.Join(50);
                             }
                             if (bVGAColorSeven_1 || bVGAColorSeven_2)
@@ -819,11 +819,11 @@ namespace MysticLight
             // Apply_All.
             bRGBRandomColorGTX1 = ColorControl.Color_Switch.IsChecked.Value;
 
-            if (Window_Combo_LEDMode[(int)VGA.GTX1] == Class_Fun_VGA.LEDMode.ON)
+            if (Window_Combo_LEDMode[(int)Class_Fun_VGA.DeviceNumber.GTX1] == Class_Fun_VGA.LEDMode.ON)
             {
                 // The thread is restarted only for ON with a nonzero mode. Otherwise GTX1 stays
                 // stopped after the abort above.
-                if (Window_Combo_illuminationmode[(int)VGA.GTX1] != 0)
+                if (Window_Combo_illuminationmode[(int)Class_Fun_VGA.DeviceNumber.GTX1] != 0)
                 {
                     //線程
                     Thread_TimerGTX1 = new System.Threading.Thread(ThreadStart_TimerGTX1);
