@@ -116,7 +116,7 @@ namespace MysticLight
 
             int dpi = GetSystemMetrics(0);/*透過Windows API的方式 取得目前的真實DPI解析度 */
             int width = (int)SystemParameters.MaximizedPrimaryScreenWidth;
-            Screen_DPI = (double)dpi / (double)SystemParameters.PrimaryScreenWidth;
+            Screen_DPI = dpi / SystemParameters.PrimaryScreenWidth;
 
 
             this.window_Information = new Window_Information(this);

@@ -527,11 +527,11 @@ namespace MysticLight
             bRGBRandomColorGTX1 = ColorControl.Color_Switch.IsChecked.Value;
             bRGBRandomColorGTX2 = ColorControl.Color_Switch.IsChecked.Value;
 
-            // Threads start only for ON with a nonzero mode. OFF and mode 0 leave every animation
-            // thread stopped after the aborts at the top.
+            // Threads start only for ON with a mode other than NoAnimation. OFF and NoAnimation
+            // leave every animation thread stopped after the aborts at the top.
             if (Window_Combo_AllLEDMode == Class_Fun_VGA.LEDMode.ON)
             {
-                if (Window_Combo_Allilluminationmode != 0)
+                if (Window_Combo_Allilluminationmode != Class_Fun_VGA.illuminationmode.NoAnimation)
                 {
                     //VGA線程
                     Thread_TimerGTX1 = new System.Threading.Thread(ThreadStart_TimerGTX1);
@@ -821,9 +821,9 @@ namespace MysticLight
 
             if (Window_Combo_LEDMode[(int)Class_Fun_VGA.DeviceNumber.GTX1] == Class_Fun_VGA.LEDMode.ON)
             {
-                // The thread is restarted only for ON with a nonzero mode. Otherwise GTX1 stays
-                // stopped after the abort above.
-                if (Window_Combo_illuminationmode[(int)Class_Fun_VGA.DeviceNumber.GTX1] != 0)
+                // The thread is restarted only for ON with a mode other than NoAnimation. Otherwise
+                // GTX1 stays stopped after the abort above.
+                if (Window_Combo_illuminationmode[(int)Class_Fun_VGA.DeviceNumber.GTX1] != Class_Fun_VGA.illuminationmode.NoAnimation)
                 {
                     //線程
                     Thread_TimerGTX1 = new System.Threading.Thread(ThreadStart_TimerGTX1);

@@ -422,9 +422,8 @@ namespace MysticLight
             #region combobox_led
             if(((ComboBox)sender).Name=="combobox_led")
             {
-                // Index 1 gives 21 and any other index gives 19. The numbers are cast straight to
-                // LEDMode, so they must match that enum's values.
-                App_Content.Fun_VGA.ledmode = (Class_Fun_VGA.LEDMode)((combobox_led.SelectedIndex == 1) ? 21 : 19);
+                // Index 1 gives ON and any other index gives OFF.
+                App_Content.Fun_VGA.ledmode = (combobox_led.SelectedIndex == 1) ? Class_Fun_VGA.LEDMode.ON : Class_Fun_VGA.LEDMode.OFF;
 
                 if (App_Content.Fun_VGA.ledmode == Class_Fun_VGA.LEDMode.OFF)
                 {
@@ -792,9 +791,9 @@ namespace MysticLight
 
                 if (((ComboBox)sender).Name == "combobox_Extend_LED")
                 {
-                    // Same mapping as the main LED box: index 1 gives 21 and any other index gives
-                    // 19.
-                    App_Content.Fun_VGA.extendledmode = (Class_Fun_VGA.LEDMode)((combobox_Extend_LED.SelectedIndex == 1) ? 21 : 19);
+                    // Same mapping as the main LED box: index 1 gives ON and any other index gives
+                    // OFF.
+                    App_Content.Fun_VGA.extendledmode = (combobox_Extend_LED.SelectedIndex == 1) ? Class_Fun_VGA.LEDMode.ON : Class_Fun_VGA.LEDMode.OFF;
                     if(combobox_Extend_LED.SelectedIndex ==1)
                     {
                         Rect_Center_Gray.Visibility = Visibility.Hidden;

@@ -264,9 +264,7 @@ namespace MysticLight
                     // match.
                     Canvas_CurrentColor.Fill = Canvas_SelectColor.Fill;
 
-                    // The test uses the enum's integer value, so reordering the illuminationmode
-                    // members changes which effect lets the control move.
-                    if (0 == (int)Window_Combo_illuminationmode[1])
+                    if (Window_Combo_illuminationmode[1] == Class_Fun_VGA.illuminationmode.NoAnimation)
                     {
                         ColorControl.SetUI_Move(true);
                     }
@@ -496,9 +494,9 @@ namespace MysticLight
             Canvas_CurrentColor.Fill = Canvas_SelectColor.Fill;
 
 
-            // The movable state is decided from the integer value of slot 1's effect. The Single_1
-            // block below can override it.
-            if (0 == (int)Window_Combo_illuminationmode[1])
+            // The movable state is decided from slot 1's effect. The Single_1 block below can
+            // override it.
+            if (Window_Combo_illuminationmode[1] == Class_Fun_VGA.illuminationmode.NoAnimation)
             {
                 ColorControl.SetUI_Move(true);
             }

@@ -23,7 +23,7 @@ namespace MysticLight
             {//將選中顏色的數據書顯示到combobox顏色中
                 // Only the first five effect names are added here. The order of style[] must match
                 // the SelectedIndex values in the effect switch below.
-                combobox_style.Items.Add(CreateComboBox((string)(string)Application.Current.FindResource(style[i])));
+                combobox_style.Items.Add(CreateComboBox((string)Application.Current.FindResource(style[i])));
             }
             // A saved Music effect starts on the first entry, which stays selected when the card
             // gets no Music entry below.
@@ -241,13 +241,13 @@ namespace MysticLight
                 Canvas_Color.Visibility = Visibility.Hidden;
                 // Single-colour cards always allow moving, whatever effect is saved.
                 ColorControl.SetUI_Move(true);
-                combobox_style.Items.Add(CreateComboBox((string)(string)Application.Current.FindResource("StringDataMusic")));
+                combobox_style.Items.Add(CreateComboBox((string)Application.Current.FindResource("StringDataMusic")));
             }
             else if (bVGAColorRGB_2)
             {
                 ColorControl.Visibility = Visibility.Visible;
                 Canvas_Color.Visibility = Visibility.Hidden;
-                combobox_style.Items.Add(CreateComboBox((string)(string)Application.Current.FindResource("StringDataMusic")));
+                combobox_style.Items.Add(CreateComboBox((string)Application.Current.FindResource("StringDataMusic")));
             }
             else
             {
@@ -268,7 +268,7 @@ namespace MysticLight
             combobox_style.Items.Clear();
             for (int i = 0; i < 5; i++)
             {//將選中顏色的數據書顯示到combobox顏色中
-                combobox_style.Items.Add(CreateComboBox((string)(string)Application.Current.FindResource(style[i])));
+                combobox_style.Items.Add(CreateComboBox((string)Application.Current.FindResource(style[i])));
             }
             
             combobox_style.Visibility = Visibility.Visible;

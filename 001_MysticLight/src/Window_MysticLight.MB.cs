@@ -320,7 +320,7 @@ namespace MysticLight
                         break;
                     case Class_Fun_VGA.ColorMode.Green:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Green;
-                        Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 212, (byte)WM_ENDSESSION));
+                        Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 212, 22));
                         iSelcetLEDCount = 2;
                         RadioButton_Color3.IsChecked = true;
                         break;
@@ -377,7 +377,7 @@ namespace MysticLight
                         break;
                     case Class_Fun_VGA.ColorMode.Green:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Green;
-                        Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 212, (byte)WM_ENDSESSION));
+                        Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 212, 22));
                         iSelcetLEDCount = 2;
                         RadioButton_Color3.IsChecked = true;
                         break;

@@ -419,7 +419,7 @@ namespace MysticLight
                     // is read when the all-devices flag is set.
                     if (Window_Combo_LEDMode[0] == Class_Fun_VGA.LEDMode.ON)
                     {
-                        if ((int)Window_Combo_Color[0] == 0)
+                        if (Window_Combo_Color[0] == Class_Fun_VGA.ColorMode.Rotation)
                         {
                             App_Content.Fun_VGA.Set_IlluminationAll(19, 3, 0, 0, 0, 4, 0, 0, false); System.Threading.Thread.CurrentThread.Join(5);
                             App_Content.Fun_VGA.Set_IlluminationAll(21, 3, 0, 0, 0, 4, 0, 0, false); System.Threading.Thread.CurrentThread.Join(5);
@@ -435,7 +435,7 @@ namespace MysticLight
                 {
                     if (Window_Combo_LEDMode[(int)Class_Fun_VGA.DeviceNumber.GTX1] == Class_Fun_VGA.LEDMode.ON)
                     {
-                        if ((int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.GTX1] == 0)
+                        if (Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.GTX1] == Class_Fun_VGA.ColorMode.Rotation)
                         {
                             App_Content.Fun_VGA.Set_IlluminationGTX1(19, 3, 0, 0, 0, 4, 0, 0, false); System.Threading.Thread.CurrentThread.Join(5);
                             App_Content.Fun_VGA.Set_IlluminationGTX1(21, 3, 0, 0, 0, 4, 0, 0, false); System.Threading.Thread.CurrentThread.Join(5);
@@ -450,7 +450,7 @@ namespace MysticLight
                     // GTX2 is restored only when more than one supported index is listed.
                     if (Window_Combo_LEDMode[(int)Class_Fun_VGA.DeviceNumber.GTX2] == Class_Fun_VGA.LEDMode.ON && App_Content.Fun_VGA.List_Support_Index.Count > 1)
                     {
-                        if ((int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.GTX2] == 0)
+                        if (Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.GTX2] == Class_Fun_VGA.ColorMode.Rotation)
                         {
                             App_Content.Fun_VGA.Set_IlluminationGTX2(19, 3, 0, 0, 0, 4, 0, 0, false); System.Threading.Thread.CurrentThread.Join(5);
                             App_Content.Fun_VGA.Set_IlluminationGTX2(21, 3, 0, 0, 0, 4, 0, 0, false); System.Threading.Thread.CurrentThread.Join(5);
