@@ -93,7 +93,7 @@ namespace MysticLight
                 case 1:
                     Window_MysticLight window = (Window_MysticLight)target;
                     window.Loaded += Window_Loaded;
-                    window.Closing += Window_Closing_1;
+                    window.Closing += Window_Closing;
                     break;
                 case 2:
                     Canvas_Main = (Canvas)target;

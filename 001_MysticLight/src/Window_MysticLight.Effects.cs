@@ -444,7 +444,7 @@ namespace MysticLight
                 int iBlue = 0;
                 // Maps a volume of 0..100 onto 0..15 using integer division. 0 gives 12/7-1 = 0,
                 // 50 gives 62/7-1 = 7, and 100 gives 112/7-1 = 15. Changing the 12 or the 7 moves
-                // the top step, and Window_Closing_1 writes that top step as 15.
+                // the top step, and Window_Closing writes that top step as 15.
                 iVolumeDB = (iVolumeDB + 12) / 7 - 1;
                 // Extend_Music_iSelcetLEDCount is read as a bit mask: 1 is red, 2 is green and 4
                 // is blue, and 3, 5, 6 and 7 combine them. Any other value, including 0, leaves
@@ -756,7 +756,7 @@ namespace MysticLight
         /// <summary>
         /// listen to the close event
         /// </summary>
-        public void Window_Closing_1(object sender, System.ComponentModel.CancelEventArgs e)
+        public void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Set first so the power and session handlers treat the window as closed while the
             // rest of the shutdown runs.
@@ -813,7 +813,7 @@ namespace MysticLight
         }
 
         #region mian_system_event
-        private void MainWindow_SourceInitialized(object sender, System.EventArgs e)
+        private void Window_SourceInitialized(object sender, System.EventArgs e)
         {
             // The HwndSource exists only from SourceInitialized onwards. The hook gives this
             // window the raw power, session and close messages.
@@ -853,7 +853,7 @@ namespace MysticLight
             }
             else if(msg == WM_CLOSE)
             {
-                // Same restore as Window_Closing_1. Keep the two copies in step when changing what
+                // Same restore as Window_Closing. Keep the two copies in step when changing what
                 // is written on exit.
                 bClosed = true;
                 int iRed = 0;

@@ -415,9 +415,9 @@ namespace MysticLight
             set { _selectedDevice = value; }
         }
         /// <summary>
-        /// [Window1_KeyDown]按下 Key 後的作業[/Window1_KeyDown]
+        /// [Window_KeyDown]按下 Key 後的作業[/Window_KeyDown]
         /// </summary>
-        private void Window1_KeyDown(object sender, System.Windows.Input.KeyEventArgs e) 
+        private void Window_KeyDown(object sender, System.Windows.Input.KeyEventArgs e) 
         {
             //關閉程式
             if (e.Key == Key.System && e.SystemKey == Key.F4) {

@@ -64,7 +64,7 @@ namespace MysticLight
             this.App_Content = App_Content;
             InitializeComponent();
 
-            KeyDown += new KeyEventHandler(Window1_KeyDown);
+            KeyDown += new KeyEventHandler(Window_KeyDown);
 
             // Only an exact single match is killed. With none running nothing happens, and with
             // two or more running none of them are killed.
@@ -144,7 +144,7 @@ namespace MysticLight
 
             // The handler is attached here because SourceInitialized is raised once, when the
             // window handle is created after construction.
-            SourceInitialized += new EventHandler(MainWindow_SourceInitialized);
+            SourceInitialized += new EventHandler(Window_SourceInitialized);
 
             for (int i = 0; i < 2; i++)
             {
