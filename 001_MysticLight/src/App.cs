@@ -83,13 +83,13 @@ namespace MysticLight
                 int iPELRAVELMsgB = 0;
                 int iPELRAVELMsgG = 0;
                 int iPELRAVELMsgL = 0;
-                if (window_MysticLight.iSelcetLEDCount == 1) iPELRAVELMsgB = 15;
-                if (window_MysticLight.iSelcetLEDCount == 3) { iPELRAVELMsgB = 15; iPELRAVELMsgG = 15; }
-                if (window_MysticLight.iSelcetLEDCount == 2) iPELRAVELMsgG = 15;
-                if (window_MysticLight.iSelcetLEDCount == 6) { iPELRAVELMsgG = 15;iPELRAVELMsgL = 15; }
-                if (window_MysticLight.iSelcetLEDCount == 4) iPELRAVELMsgL = 15;
-                if (window_MysticLight.iSelcetLEDCount == 5) { iPELRAVELMsgB = 15; iPELRAVELMsgL = 15; }
-                if (window_MysticLight.iSelcetLEDCount == 7) { iPELRAVELMsgB = 15; iPELRAVELMsgG = 15; iPELRAVELMsgL = 15; }
+                if (window_MysticLight.iSelectedColor == 1) iPELRAVELMsgB = 15;
+                if (window_MysticLight.iSelectedColor == 3) { iPELRAVELMsgB = 15; iPELRAVELMsgG = 15; }
+                if (window_MysticLight.iSelectedColor == 2) iPELRAVELMsgG = 15;
+                if (window_MysticLight.iSelectedColor == 6) { iPELRAVELMsgG = 15;iPELRAVELMsgL = 15; }
+                if (window_MysticLight.iSelectedColor == 4) iPELRAVELMsgL = 15;
+                if (window_MysticLight.iSelectedColor == 5) { iPELRAVELMsgB = 15; iPELRAVELMsgL = 15; }
+                if (window_MysticLight.iSelectedColor == 7) { iPELRAVELMsgB = 15; iPELRAVELMsgG = 15; iPELRAVELMsgL = 15; }
                 Fun_MB.LEDControl(0x15);
                 Fun_MB.SetColorMode(iPELRAVELMsgB, iPELRAVELMsgG, iPELRAVELMsgL);
             }

@@ -30,7 +30,7 @@ namespace MysticLight
 
             // Index 0 means random colours. Any other value is a fixed colour index, kept in
             // iColorGTX2.
-            if (iSelcetLEDCount == 0)
+            if (iSelectedColor == 0)
             {
                 bRandomColorGTX2 = true;
             }
@@ -39,7 +39,7 @@ namespace MysticLight
                 bRandomColorGTX2 = false;
             }
 
-            iColorGTX2 = iSelcetLEDCount;
+            iColorGTX2 = iSelectedColor;
             iColorGTX2Count = 0;
             iRGBColorGTX2Count = 0;
             // vgaMutex is a plain bool shared with the animation threads. The loop waits in 5 ms
@@ -88,11 +88,11 @@ namespace MysticLight
                                 // With a fixed colour chosen, that index also gets 19 then 21.
                                 // With random colour (index 0), all seven stay as the loop left
                                 // them.
-                                if (iSelcetLEDCount != 0)
+                                if (iSelectedColor != 0)
                                 {
-                                    App_Content.Fun_VGA.Set_IlluminationGTX2(19, iSelcetLEDCount, 0, 0, 0, 4, 0, 0);
+                                    App_Content.Fun_VGA.Set_IlluminationGTX2(19, iSelectedColor, 0, 0, 0, 4, 0, 0);
                                     System.Threading.Thread.CurrentThread.Join(5);
-                                    App_Content.Fun_VGA.Set_IlluminationGTX2(21, iSelcetLEDCount, 0, 0, 0, 4, 0, 0);
+                                    App_Content.Fun_VGA.Set_IlluminationGTX2(21, iSelectedColor, 0, 0, 0, 4, 0, 0);
                                     System.Threading.Thread.CurrentThread.Join(5);
                                 }
                             }
@@ -293,34 +293,34 @@ namespace MysticLight
                                 // blue, and each set bit drives its channel at 15. Example: 6
                                 // gives R=0, G=15, B=15, and 7 gives all three at 15. Index 0, or
                                 // any value above 7, leaves all three at 0.
-                                if (iSelcetLEDCount == 1)
+                                if (iSelectedColor == 1)
                                 {
                                     RCOUNT = 15;
                                 }
-                                if (iSelcetLEDCount == 3)
+                                if (iSelectedColor == 3)
                                 {
                                     RCOUNT = 15;
                                     GCOUNT = 15;
                                 }
-                                if (iSelcetLEDCount == 2)
+                                if (iSelectedColor == 2)
                                 {
                                     GCOUNT = 15;
                                 }
-                                if (iSelcetLEDCount == 6)
+                                if (iSelectedColor == 6)
                                 {
                                     GCOUNT = 15;
                                     BCOUNT = 15;
                                 }
-                                if (iSelcetLEDCount == 4)
+                                if (iSelectedColor == 4)
                                 {
                                     BCOUNT = 15;
                                 }
-                                if (iSelcetLEDCount == 5)
+                                if (iSelectedColor == 5)
                                 {
                                     RCOUNT = 15;
                                     BCOUNT = 15;
                                 }
-                                if (iSelcetLEDCount == 7)
+                                if (iSelectedColor == 7)
                                 {
                                     RCOUNT = 15;
                                     GCOUNT = 15;
@@ -367,34 +367,34 @@ namespace MysticLight
                     int RCOUNT = 0;
                     int GCOUNT = 0;
                     int BCOUNT = 0;
-                    if (iSelcetLEDCount == 1)
+                    if (iSelectedColor == 1)
                     {
                         RCOUNT = 15;
                     }
-                    if (iSelcetLEDCount == 3)
+                    if (iSelectedColor == 3)
                     {
                         RCOUNT = 15;
                         GCOUNT = 15;
                     }
-                    if (iSelcetLEDCount == 2)
+                    if (iSelectedColor == 2)
                     {
                         GCOUNT = 15;
                     }
-                    if (iSelcetLEDCount == 6)
+                    if (iSelectedColor == 6)
                     {
                         GCOUNT = 15;
                         BCOUNT = 15;
                     }
-                    if (iSelcetLEDCount == 4)
+                    if (iSelectedColor == 4)
                     {
                         BCOUNT = 15;
                     }
-                    if (iSelcetLEDCount == 5)
+                    if (iSelectedColor == 5)
                     {
                         RCOUNT = 15;
                         BCOUNT = 15;
                     }
-                    if (iSelcetLEDCount == 7)
+                    if (iSelectedColor == 7)
                     {
                         RCOUNT = 15;
                         GCOUNT = 15;
@@ -412,34 +412,34 @@ namespace MysticLight
                     int RCOUNT = 0;
                     int GCOUNT = 0;
                     int BCOUNT = 0;
-                    if (iSelcetLEDCount == 1)
+                    if (iSelectedColor == 1)
                     {
                         RCOUNT = 15;
                     }
-                    if (iSelcetLEDCount == 3)
+                    if (iSelectedColor == 3)
                     {
                         RCOUNT = 15;
                         GCOUNT = 15;
                     }
-                    if (iSelcetLEDCount == 2)
+                    if (iSelectedColor == 2)
                     {
                         GCOUNT = 15;
                     }
-                    if (iSelcetLEDCount == 6)
+                    if (iSelectedColor == 6)
                     {
                         GCOUNT = 15;
                         BCOUNT = 15;
                     }
-                    if (iSelcetLEDCount == 4)
+                    if (iSelectedColor == 4)
                     {
                         BCOUNT = 15;
                     }
-                    if (iSelcetLEDCount == 5)
+                    if (iSelectedColor == 5)
                     {
                         RCOUNT = 15;
                         BCOUNT = 15;
                     }
-                    if (iSelcetLEDCount == 7)
+                    if (iSelectedColor == 7)
                     {
                         RCOUNT = 15;
                         GCOUNT = 15;
@@ -479,34 +479,34 @@ namespace MysticLight
                         case Class_Fun_VGA.illuminationmode.Marquee:
                             break;
                         case Class_Fun_VGA.illuminationmode.NoAnimation:
-                            if (iSelcetLEDCount == 1)
+                            if (iSelectedColor == 1)
                             {
                                 RCOUNT = 15;
                             }
-                            if (iSelcetLEDCount == 3)
+                            if (iSelectedColor == 3)
                             {
                                 RCOUNT = 15;
                                 GCOUNT = 15;
                             }
-                            if (iSelcetLEDCount == 2)
+                            if (iSelectedColor == 2)
                             {
                                 GCOUNT = 15;
                             }
-                            if (iSelcetLEDCount == 6)
+                            if (iSelectedColor == 6)
                             {
                                 GCOUNT = 15;
                                 BCOUNT = 15;
                             }
-                            if (iSelcetLEDCount == 4)
+                            if (iSelectedColor == 4)
                             {
                                 BCOUNT = 15;
                             }
-                            if (iSelcetLEDCount == 5)
+                            if (iSelectedColor == 5)
                             {
                                 RCOUNT = 15;
                                 BCOUNT = 15;
                             }
-                            if (iSelcetLEDCount == 7)
+                            if (iSelectedColor == 7)
                             {
                                 RCOUNT = 15;
                                 GCOUNT = 15;
@@ -568,34 +568,34 @@ namespace MysticLight
                         int RCOUNT = 0;
                         int GCOUNT = 0;
                         int BCOUNT = 0;
-                        if (iSelcetLEDCount == 1)
+                        if (iSelectedColor == 1)
                         {
                             RCOUNT = 15;
                         }
-                        if (iSelcetLEDCount == 3)
+                        if (iSelectedColor == 3)
                         {
                             RCOUNT = 15;
                             GCOUNT = 15;
                         }
-                        if (iSelcetLEDCount == 2)
+                        if (iSelectedColor == 2)
                         {
                             GCOUNT = 15;
                         }
-                        if (iSelcetLEDCount == 6)
+                        if (iSelectedColor == 6)
                         {
                             GCOUNT = 15;
                             BCOUNT = 15;
                         }
-                        if (iSelcetLEDCount == 4)
+                        if (iSelectedColor == 4)
                         {
                             BCOUNT = 15;
                         }
-                        if (iSelcetLEDCount == 5)
+                        if (iSelectedColor == 5)
                         {
                             RCOUNT = 15;
                             BCOUNT = 15;
                         }
-                        if (iSelcetLEDCount == 7)
+                        if (iSelectedColor == 7)
                         {
                             RCOUNT = 15;
                             GCOUNT = 15;

@@ -64,9 +64,9 @@ namespace MysticLight
             //如果發光模式為None 則轉換為Static
             if (Illumination_Mode == 0) Illumination_Mode = 1;
 
-            // An iSelcetLEDCount of 0 means random colours. Any other value is copied below as the
+            // An iSelectedColor of 0 means random colours. Any other value is copied below as the
             // fixed colour index for All, GTX1 and GTX2.
-            if (iSelcetLEDCount == 0)
+            if (iSelectedColor == 0)
             {
                 bRandomColorAll = true; 
                 bRandomColorGTX1 = true;
@@ -78,9 +78,9 @@ namespace MysticLight
                 bRandomColorGTX1 = false;
                 bRandomColorGTX2 = false;
             }
-            iColorAll = iSelcetLEDCount;
-            iColorGTX1 = iSelcetLEDCount;
-            iColorGTX2 = iSelcetLEDCount;
+            iColorAll = iSelectedColor;
+            iColorGTX1 = iSelectedColor;
+            iColorGTX2 = iSelectedColor;
             // The step counters restart at 0 so every thread begins its sequence from the first
             // step.
             iColorAllCount = 0;
@@ -155,14 +155,14 @@ namespace MysticLight
                                         App_Content.Fun_VGA.Set_IlluminationAll(19, i, 0, 0, 0, 4, 0, 0, false);
                                         System.Threading.Thread.CurrentThread.Join(5);
                                     }
-                                    // With iSelcetLEDCount at 0 no fixed index is written here.
+                                    // With iSelectedColor at 0 no fixed index is written here.
                                     // This matches the random-colour flags set above, so the
                                     // thread chooses the colours instead.
-                                    if (iSelcetLEDCount != 0)
+                                    if (iSelectedColor != 0)
                                     {
-                                        App_Content.Fun_VGA.Set_IlluminationAll(19, iSelcetLEDCount, 0, 0, 0, 4, 0, 0, false);
+                                        App_Content.Fun_VGA.Set_IlluminationAll(19, iSelectedColor, 0, 0, 0, 4, 0, 0, false);
                                         System.Threading.Thread.CurrentThread.Join(5);
-                                        App_Content.Fun_VGA.Set_IlluminationAll(21, iSelcetLEDCount, 0, 0, 0, 4, 0, 0, false);
+                                        App_Content.Fun_VGA.Set_IlluminationAll(21, iSelectedColor, 0, 0, 0, 4, 0, 0, false);
                                         System.Threading.Thread.CurrentThread.Join(5);
                                     }
                                 }
@@ -593,16 +593,16 @@ namespace MysticLight
                 App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(21, 7, 0, 0, 0, 4, 0, 0, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.GTX1], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.GTX1], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.GTX1], false);
                 System.Threading.Thread.CurrentThread.Join(50);
             }
-            // Skipped for random colour (iSelcetLEDCount 0), since there is no fixed index to
+            // Skipped for random colour (iSelectedColor 0), since there is no fixed index to
             // send.
-            if ((bVGAColorSeven_1 || bVGAColorSeven_2) && iSelcetLEDCount != 0)
+            if ((bVGAColorSeven_1 || bVGAColorSeven_2) && iSelectedColor != 0)
             {
-                // With CheckBox_OnOff unchecked, iSelcetLEDCount is overwritten with Purple.
+                // With CheckBox_OnOff unchecked, iSelectedColor is overwritten with Purple.
                 // This also changes the colour index that later calls copy.
-                if (CheckBox_OnOff.IsChecked == false) iSelcetLEDCount = (int)Class_Fun_VGA.ColorMode.Purple;
+                if (CheckBox_OnOff.IsChecked == false) iSelectedColor = (int)Class_Fun_VGA.ColorMode.Purple;
                 // Only the single 21 call is sent here, without the 24/19 loop used by the other
                 // methods.
-                App_Content.Fun_VGA.Set_IlluminationGTX1(21, iSelcetLEDCount, 0, 0, 0, 4, 0, 0, false);
+                App_Content.Fun_VGA.Set_IlluminationGTX1(21, iSelectedColor, 0, 0, 0, 4, 0, 0, false);
                 System.Threading.Thread.CurrentThread.Join(5);
             }
         }
@@ -627,11 +627,11 @@ namespace MysticLight
             App_Content.Fun_VGA.Breathing_Illumination_Run_GTX1_Value = 4;
 
             //顏色設定
-            if (iSelcetLEDCount == 0) bRandomColorGTX1 = true;
+            if (iSelectedColor == 0) bRandomColorGTX1 = true;
             else bRandomColorGTX1 = false;
             // GTX1 takes the same colour index rule as Apply_All: 0 is random, anything else is
             // fixed.
-            iColorGTX1 = iSelcetLEDCount;
+            iColorGTX1 = iSelectedColor;
             iColorGTX1Count = 0;
 
             iRGBColorGTX1Count = 0;
@@ -678,11 +678,11 @@ namespace MysticLight
                                     App_Content.Fun_VGA.Set_IlluminationGTX1(19, i, 0, 0, 0, 4, 0, 0, false);
                                     System.Threading.Thread.CurrentThread.Join(5);
                                 }
-                                if (iSelcetLEDCount != 0)
+                                if (iSelectedColor != 0)
                                 {
-                                    App_Content.Fun_VGA.Set_IlluminationGTX1(19, iSelcetLEDCount, 0, 0, 0, 4, 0, 0, false);
+                                    App_Content.Fun_VGA.Set_IlluminationGTX1(19, iSelectedColor, 0, 0, 0, 4, 0, 0, false);
                                     System.Threading.Thread.CurrentThread.Join(5);
-                                    App_Content.Fun_VGA.Set_IlluminationGTX1(21, iSelcetLEDCount, 0, 0, 0, 4, 0, 0, false);
+                                    App_Content.Fun_VGA.Set_IlluminationGTX1(21, iSelectedColor, 0, 0, 0, 4, 0, 0, false);
                                     System.Threading.Thread.CurrentThread.Join(5);
                                 }
                             }

@@ -40,12 +40,12 @@ namespace MysticLight
             {
                 this.Window_Combo_LEDMode[i] = this.App_Content.Fun_VGA.ledmode;
                 this.Window_Combo_illuminationmode[i] = this.App_Content.Fun_VGA.illuminationmode_all;
-                this.Window_Combo_Color[i] = (Class_Fun_VGA.ColorMode)this.iSelcetLEDCount;
+                this.Window_Combo_Color[i] = (Class_Fun_VGA.ColorMode)this.iSelectedColor;
             }
-            // iSelcetLEDCount is read by the loop above as the colour for every slot before it is
+            // iSelectedColor is read by the loop above as the colour for every slot before it is
             // reset here. Moving this reset above the loop would store colour 0 in all four slots
             // instead.
-            this.iSelcetLEDCount = 0;
+            this.iSelectedColor = 0;
             this.Apply_All();
         }
 
@@ -220,7 +220,7 @@ namespace MysticLight
                 {
                     this.Window_Combo_LEDMode[i] = this.App_Content.Fun_VGA.ledmode;
                     this.Window_Combo_illuminationmode[i] = this.App_Content.Fun_VGA.illuminationmode_all;
-                    this.Window_Combo_Color[i] = (Class_Fun_VGA.ColorMode)this.iSelcetLEDCount;
+                    this.Window_Combo_Color[i] = (Class_Fun_VGA.ColorMode)this.iSelectedColor;
                 }
 
                 // The reads below go through GetCurrentColor, so the new colour is made current
@@ -290,7 +290,7 @@ namespace MysticLight
                     }
                     this.Window_Combo_LEDMode[1] = this.App_Content.Fun_VGA.ledmode;
                     this.Window_Combo_illuminationmode[1] = this.App_Content.Fun_VGA.illuminationmode_gtx1;
-                    this.Window_Combo_Color[1] = (Class_Fun_VGA.ColorMode)this.iSelcetLEDCount;
+                    this.Window_Combo_Color[1] = (Class_Fun_VGA.ColorMode)this.iSelectedColor;
                     this.ColorControl.SetNewToCurrentColor();
                     this.LED_ColorR[1] = this.ColorControl.GetCurrentColor("r");
                     this.LED_ColorR[1] = this.LED_ColorR[1] / 8 + 1;
@@ -326,7 +326,7 @@ namespace MysticLight
                     }
                     this.Window_Combo_LEDMode[2] = this.App_Content.Fun_VGA.ledmode;
                     this.Window_Combo_illuminationmode[2] = this.App_Content.Fun_VGA.illuminationmode_gtx2;
-                    this.Window_Combo_Color[2] = (Class_Fun_VGA.ColorMode)this.iSelcetLEDCount;
+                    this.Window_Combo_Color[2] = (Class_Fun_VGA.ColorMode)this.iSelectedColor;
                     this.ColorControl.SetNewToCurrentColor();
                     this.LED_ColorR[2] = this.ColorControl.GetCurrentColor("r");
                     this.LED_ColorR[2] = this.LED_ColorR[2] / 8 + 1;
@@ -441,7 +441,7 @@ namespace MysticLight
 
 					this.Window_Combo_LEDMode[3] = this.App_Content.Fun_VGA.ledmode;
                     this.Window_Combo_illuminationmode[3] = this.App_Content.Fun_VGA.illuminationmode_mb;
-                    this.Window_Combo_Color[3] = (Class_Fun_VGA.ColorMode)this.iSelcetLEDCount;
+                    this.Window_Combo_Color[3] = (Class_Fun_VGA.ColorMode)this.iSelectedColor;
                     this.ColorControl.SetNewToCurrentColor();
                     this.LED_ColorR[3] = this.ColorControl.GetCurrentColor("r");
                     this.LED_ColorR[3] = this.LED_ColorR[3] / 8 + 1;
@@ -453,7 +453,7 @@ namespace MysticLight
                     // ledmode but the same scaled colour as slot 3.
                     this.Window_Combo_LEDMode[6] = this.App_Content.Fun_VGA.extendledmode; //MB
                     this.Window_Combo_illuminationmode[6] = this.App_Content.Fun_VGA.illuminationmode_mb_extend;
-                    this.Window_Combo_Color[6] = (Class_Fun_VGA.ColorMode)this.iSelcetLEDCount;
+                    this.Window_Combo_Color[6] = (Class_Fun_VGA.ColorMode)this.iSelectedColor;
                     this.ColorControl.SetNewToCurrentColor();
                     this.LED_ColorR[6] = this.ColorControl.GetCurrentColor("r");
                     this.LED_ColorR[6] = this.LED_ColorR[6] / 8 + 1;
@@ -462,8 +462,8 @@ namespace MysticLight
                     this.LED_ColorB[6] = this.ColorControl.GetCurrentColor("b");
                     this.LED_ColorB[6] = this.LED_ColorB[6] / 8 + 1;
                     // Both music selections take the same LED count as the rest of this zone.
-                    this.Extend_Music_iSelcetLEDCount = this.iSelcetLEDCount;
-                    this.Music_iSelcetLEDCount = this.iSelcetLEDCount;
+                    this.Extend_Music_iSelectedColor = this.iSelectedColor;
+                    this.Music_iSelectedColor = this.iSelectedColor;
 
 					// This list also contains 7A38, so that board applies its extension as well.
 					// Any board not listed applies the main zone only.

@@ -446,31 +446,31 @@ namespace MysticLight
                 // 50 gives 62/7-1 = 7, and 100 gives 112/7-1 = 15. Changing the 12 or the 7 moves
                 // the top step, and Window_Closing writes that top step as 15.
                 iVolumeDB = (iVolumeDB + 12) / 7 - 1;
-                // Extend_Music_iSelcetLEDCount is read as a bit mask: 1 is red, 2 is green and 4
+                // Extend_Music_iSelectedColor is read as a bit mask: 1 is red, 2 is green and 4
                 // is blue, and 3, 5, 6 and 7 combine them. Any other value, including 0, leaves
                 // every channel at 0.
-                if (Extend_Music_iSelcetLEDCount == 1)
+                if (Extend_Music_iSelectedColor == 1)
                     iRed = iVolumeDB;
-                if (Extend_Music_iSelcetLEDCount == 3)
+                if (Extend_Music_iSelectedColor == 3)
                 {
                     iRed = iVolumeDB;
                     iGreen = iVolumeDB;
                 }
-                if (Extend_Music_iSelcetLEDCount == 2)
+                if (Extend_Music_iSelectedColor == 2)
                     iGreen = iVolumeDB;
-                if (Extend_Music_iSelcetLEDCount == 6)
+                if (Extend_Music_iSelectedColor == 6)
                 {
                     iGreen = iVolumeDB;
                     iBlue = iVolumeDB;
                 }
-                if (Extend_Music_iSelcetLEDCount == 4)
+                if (Extend_Music_iSelectedColor == 4)
                     iBlue = iVolumeDB;
-                if (Extend_Music_iSelcetLEDCount == 5)
+                if (Extend_Music_iSelectedColor == 5)
                 {
                     iRed = iVolumeDB;
                     iBlue = iVolumeDB;
                 }
-                if (Extend_Music_iSelcetLEDCount == 7)
+                if (Extend_Music_iSelectedColor == 7)
                 {
                     iRed = iVolumeDB;
                     iGreen = iVolumeDB;
@@ -496,29 +496,29 @@ namespace MysticLight
                 int iGreen = 0;
                 int iBlue = 0;
                 iVolumeDB = (iVolumeDB + 12) / 7 - 1;
-                // Same mask rule as Music_MB_Extend, read from Music_iSelcetLEDCount.
-                if (Music_iSelcetLEDCount == 1)
+                // Same mask rule as Music_MB_Extend, read from Music_iSelectedColor.
+                if (Music_iSelectedColor == 1)
                     iRed = iVolumeDB;
-                if (Music_iSelcetLEDCount == 3)
+                if (Music_iSelectedColor == 3)
                 {
                     iRed = iVolumeDB;
                     iGreen = iVolumeDB;
                 }
-                if (Music_iSelcetLEDCount == 2)
+                if (Music_iSelectedColor == 2)
                     iGreen = iVolumeDB;
-                if (Music_iSelcetLEDCount == 6)
+                if (Music_iSelectedColor == 6)
                 {
                     iGreen = iVolumeDB;
                     iBlue = iVolumeDB;
                 }
-                if (Music_iSelcetLEDCount == 4)
+                if (Music_iSelectedColor == 4)
                     iBlue = iVolumeDB;
-                if (Music_iSelcetLEDCount == 5)
+                if (Music_iSelectedColor == 5)
                 {
                     iRed = iVolumeDB;
                     iBlue = iVolumeDB;
                 }
-                if (Music_iSelcetLEDCount == 7)
+                if (Music_iSelectedColor == 7)
                 {
                     iRed = iVolumeDB;
                     iGreen = iVolumeDB;
@@ -681,7 +681,7 @@ namespace MysticLight
         {
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Red;
             Canvas_SelectColor.Fill = new SolidColorBrush(Colors.Red);
-            iSelcetLEDCount = 1;
+            iSelectedColor = 1;
         }
 
         private void RadioButton_Color2_Click(object sender, RoutedEventArgs e)
@@ -689,14 +689,14 @@ namespace MysticLight
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Yellow;
             Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(255, 0xf0, 0));
             // Yellow lights red and green, mask 3.
-            iSelcetLEDCount = 3;
+            iSelectedColor = 3;
         }
 
         private void RadioButton_Color3_Click(object sender, RoutedEventArgs e)
         {
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Green;
             Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 0xd4, 0x16));
-            iSelcetLEDCount = 2;
+            iSelectedColor = 2;
         }
 
         private void RadioButton_Color4_Click(object sender, RoutedEventArgs e)
@@ -704,35 +704,35 @@ namespace MysticLight
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Blue;
             Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 0x8a, 255));
             // The Blue button lights green and blue, mask 6. Indigo below uses blue alone, mask 4.
-            iSelcetLEDCount = 6;
+            iSelectedColor = 6;
         }
 
         private void RadioButton_Color5_Click(object sender, RoutedEventArgs e)
         {
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Indigo;
             Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x18, 6, 0xff));
-            iSelcetLEDCount = 4;
+            iSelectedColor = 4;
         }
 
         private void RadioButton_Color6_Click(object sender, RoutedEventArgs e)
         {
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Purple;
             Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x84, 0, 0xff));
-            iSelcetLEDCount = 5;
+            iSelectedColor = 5;
         }
 
         private void RadioButton_Color7_Click(object sender, RoutedEventArgs e)
         {
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.White;
             Canvas_SelectColor.Fill = new SolidColorBrush(Colors.White);
-            iSelcetLEDCount = 7;
+            iSelectedColor = 7;
         }
         private void RadioButton_Color8_Click(object sender, RoutedEventArgs e)
         {
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Rotation;
             Canvas_SelectColor.Fill = new ImageBrush(autocolor);
             // 0 matches no mask case, so closing in Rotation writes 0 to all three channels.
-            iSelcetLEDCount = 0;
+            iSelectedColor = 0;
         }
 
         private void RadioButton_Color_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
@@ -764,31 +764,31 @@ namespace MysticLight
             int iRed = 0;
             int iGreen = 0;
             int iBlue = 0;
-            // iSelcetLEDCount holds the mask set by the colour radio buttons (1 red, 2 green, 4
+            // iSelectedColor holds the mask set by the colour radio buttons (1 red, 2 green, 4
             // blue). 15 is the level Music_MB reaches at full volume, so the board is left at full
             // brightness in the chosen colour.
-            if (iSelcetLEDCount == 1)
+            if (iSelectedColor == 1)
                 iRed = 15;
-            if (iSelcetLEDCount == 3)
+            if (iSelectedColor == 3)
             {
                 iRed = 15;
                 iGreen = 15;
             }
-            if (iSelcetLEDCount == 2)
+            if (iSelectedColor == 2)
                 iGreen = 15;
-            if (iSelcetLEDCount == 6)
+            if (iSelectedColor == 6)
             {
                 iGreen = 15;
                 iBlue = 15;
             }
-            if (iSelcetLEDCount == 4)
+            if (iSelectedColor == 4)
                 iBlue = 15;
-            if (iSelcetLEDCount == 5)
+            if (iSelectedColor == 5)
             {
                 iRed = 15;
                 iBlue = 15;
             }
-            if (iSelcetLEDCount == 7)
+            if (iSelectedColor == 7)
             {
                 iRed = 15;
                 iGreen = 15;
@@ -859,28 +859,28 @@ namespace MysticLight
                 int iRed = 0;
                 int iGreen = 0;
                 int iBlue = 0;
-                if (iSelcetLEDCount == 1)
+                if (iSelectedColor == 1)
                     iRed = 15;
-                if (iSelcetLEDCount == 3)
+                if (iSelectedColor == 3)
                 {
                     iRed = 15;
                     iGreen = 15;
                 }
-                if (iSelcetLEDCount == 2)
+                if (iSelectedColor == 2)
                     iGreen = 15;
-                if (iSelcetLEDCount == 6)
+                if (iSelectedColor == 6)
                 {
                     iGreen = 15;
                     iBlue = 15;
                 }
-                if (iSelcetLEDCount == 4)
+                if (iSelectedColor == 4)
                     iBlue = 15;
-                if (iSelcetLEDCount == 5)
+                if (iSelectedColor == 5)
                 {
                     iRed = 15;
                     iBlue = 15;
                 }
-                if (iSelcetLEDCount == 7)
+                if (iSelectedColor == 7)
                 {
                     iRed = 15;
                     iGreen = 15;

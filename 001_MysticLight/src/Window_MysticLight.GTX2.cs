@@ -169,51 +169,51 @@ namespace MysticLight
                 case Class_Fun_VGA.ColorMode.Red:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Red;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Colors.Red);
-                    // iSelcetLEDCount is not the button position. Yellow is the second button but
+                    // iSelectedColor is not the button position. Yellow is the second button but
                     // gets 3, and Rotation gets 0.
-                    iSelcetLEDCount = 1;
+                    iSelectedColor = 1;
                     RadioButton_Color1.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Yellow:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Yellow;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0xff, 0xf0, 0x00));
-                    iSelcetLEDCount = 3;
+                    iSelectedColor = 3;
                     RadioButton_Color2.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Green:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Green;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x00, 0xd4, 0x16));
-                    iSelcetLEDCount = 2;
+                    iSelectedColor = 2;
                     RadioButton_Color3.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Indigo:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Blue;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x00, 0x8a, 0xff));
-                    iSelcetLEDCount = 6;
+                    iSelectedColor = 6;
                     RadioButton_Color4.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Blue:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Indigo;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x18, 0x06, 0xff));
-                    iSelcetLEDCount = 4;
+                    iSelectedColor = 4;
                     RadioButton_Color5.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Purple:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Purple;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x84, 0x00, 0xff));
-                    iSelcetLEDCount = 5;
+                    iSelectedColor = 5;
                     RadioButton_Color6.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.White:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.White;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Colors.White);
-                    iSelcetLEDCount = 7;
+                    iSelectedColor = 7;
                     RadioButton_Color7.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Rotation:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Rotation;
                     Canvas_SelectColor.Fill = new ImageBrush(autocolor);
-                    iSelcetLEDCount = 0;
+                    iSelectedColor = 0;
                     RadioButton_Color8.IsChecked = true;
                     break;
                 default:

@@ -301,7 +301,7 @@ namespace MysticLight
                         break;
                 }
 
-                // iSelcetLEDCount does not follow the radio button order: Color2 gets 3, Color3
+                // iSelectedColor does not follow the radio button order: Color2 gets 3, Color3
                 // gets 2 and Color8 gets 0. Keep each case's mode, brush, count and radio button
                 // together when editing. An unlisted colour mode leaves all four unchanged.
                 switch (Window_Combo_Color[6])
@@ -309,43 +309,43 @@ namespace MysticLight
                     case Class_Fun_VGA.ColorMode.Red:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Red;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Colors.Red);
-                        iSelcetLEDCount = 1;
+                        iSelectedColor = 1;
                         RadioButton_Color1.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Yellow:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Yellow;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(255, 240, 0));
-                        iSelcetLEDCount = 3;
+                        iSelectedColor = 3;
                         RadioButton_Color2.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Green:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Green;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 212, 22));
-                        iSelcetLEDCount = 2;
+                        iSelectedColor = 2;
                         RadioButton_Color3.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Indigo:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Blue;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 138, 255));
-                        iSelcetLEDCount = 6;
+                        iSelectedColor = 6;
                         RadioButton_Color4.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Blue:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Indigo;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(24, 6, 255));
-                        iSelcetLEDCount = 4;
+                        iSelectedColor = 4;
                         RadioButton_Color5.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Purple:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Purple;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(132, 0, 255));
-                        iSelcetLEDCount = 5;
+                        iSelectedColor = 5;
                         RadioButton_Color6.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.White:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.White;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Colors.White);
-                        iSelcetLEDCount = 7;
+                        iSelectedColor = 7;
                         RadioButton_Color7.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Rotation:
@@ -353,7 +353,7 @@ namespace MysticLight
                         // Rotation has no single colour, so the swatch shows the autocolor image
                         // instead of a solid brush.
                         Canvas_SelectColor.Fill = new ImageBrush(this.autocolor);
-                        iSelcetLEDCount = 0;
+                        iSelectedColor = 0;
                         RadioButton_Color8.IsChecked = true;
                         break;
                 }
@@ -366,49 +366,49 @@ namespace MysticLight
                     case Class_Fun_VGA.ColorMode.Red:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Red;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Colors.Red);
-                        iSelcetLEDCount = 1;
+                        iSelectedColor = 1;
                         RadioButton_Color1.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Yellow:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Yellow;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(255, 240, 0));
-                        iSelcetLEDCount = 3;
+                        iSelectedColor = 3;
                         RadioButton_Color2.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Green:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Green;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 212, 22));
-                        iSelcetLEDCount = 2;
+                        iSelectedColor = 2;
                         RadioButton_Color3.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Indigo:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Blue;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 138, 255));
-                        iSelcetLEDCount = 6;
+                        iSelectedColor = 6;
                         RadioButton_Color4.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Blue:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Indigo;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(24, 6, 255));
-                        iSelcetLEDCount = 4;
+                        iSelectedColor = 4;
                         RadioButton_Color5.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Purple:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Purple;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(132, 0, 255));
-                        iSelcetLEDCount = 5;
+                        iSelectedColor = 5;
                         RadioButton_Color6.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.White:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.White;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Colors.White);
-                        iSelcetLEDCount = 7;
+                        iSelectedColor = 7;
                         RadioButton_Color7.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Rotation:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Rotation;
                         Canvas_SelectColor.Fill = new ImageBrush(this.autocolor);
-                        iSelcetLEDCount = 0;
+                        iSelectedColor = 0;
                         RadioButton_Color8.IsChecked = true;
                         break;
                 }

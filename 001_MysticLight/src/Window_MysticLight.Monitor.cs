@@ -450,7 +450,7 @@ namespace MysticLight
                             break;
                     }
                 }
-                // On this product iSelcetLEDCount works as a bit mask: 1 selects the Mystic zone,
+                // On this product iSelectedColor works as a bit mask: 1 selects the Mystic zone,
                 // 2 the middle zone and 4 the second zone. For example, 5 lights Mystic and the
                 // second zone. A 0 or anything above 7 sends all three as 0.
                 if (sMB_Product == "7A38")
@@ -458,34 +458,34 @@ namespace MysticLight
                     int iMystic = 0;
                     int iMid = 0;
                     int iTwo = 0;
-                    if (iSelcetLEDCount == 1)
+                    if (iSelectedColor == 1)
                     {
                         iMystic = 15;
                     }
-                    if (iSelcetLEDCount == 3)
+                    if (iSelectedColor == 3)
                     {
                         iMystic = 15;
                         iMid = 15;
                     }
-                    if (iSelcetLEDCount == 2)
+                    if (iSelectedColor == 2)
                     {
                         iMid = 15;
                     }
-                    if (iSelcetLEDCount == 6)
+                    if (iSelectedColor == 6)
                     {
                         iMid = 15;
                         iTwo = 15;
                     }
-                    if (iSelcetLEDCount == 4)
+                    if (iSelectedColor == 4)
                     {
                         iTwo = 15;
                     }
-                    if (iSelcetLEDCount == 5)
+                    if (iSelectedColor == 5)
                     {
                         iMystic = 15;
                         iTwo = 15;
                     }
-                    if (iSelcetLEDCount == 7)
+                    if (iSelectedColor == 7)
                     {
                         iMystic = 15;
                         iMid = 15;

@@ -256,9 +256,9 @@ namespace MysticLight
                     {
                         // A stored colour of 0 is replaced by 3 for GTX1 only. CloseFunction makes
                         // the same substitution when restoring GTX1 and GTX2.
-                        iSelcetLEDCount = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.GTX1];
-                        if (iSelcetLEDCount == 0)
-                            iSelcetLEDCount = 3;
+                        iSelectedColor = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.GTX1];
+                        if (iSelectedColor == 0)
+                            iSelectedColor = 3;
                         // Any stored value other than "1", including a missing key, leaves the box
                         // unchecked.
                         CheckBox_GTX1.IsChecked = (Class_StorageSpace.GetData("LEDMystic", "CheckBox_GTX1").Equals("1"));
@@ -275,7 +275,7 @@ namespace MysticLight
                     }
                     if (CheckBox_GTX2.Visibility == Visibility.Visible)
                     {
-                        iSelcetLEDCount = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.GTX2];
+                        iSelectedColor = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.GTX2];
                         CheckBox_GTX2.IsChecked = (Class_StorageSpace.GetData("LEDMystic", "CheckBox_GTX2").Equals("1"));
                         App_Content.Fun_VGA.ledmode = Window_Combo_LEDMode[(int)Class_Fun_VGA.DeviceNumber.GTX2];
                         App_Content.Fun_VGA.illuminationmode_gtx2 = Window_Combo_illuminationmode[(int)Class_Fun_VGA.DeviceNumber.GTX2];
@@ -283,7 +283,7 @@ namespace MysticLight
                     }
                     if (CheckBox_SLI.Visibility == Visibility.Visible)
                     {
-                        iSelcetLEDCount = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.SLI];
+                        iSelectedColor = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.SLI];
                         CheckBox_SLI.IsChecked = (Class_StorageSpace.GetData("LEDMystic", "CheckBox_SLI").Equals("1"));
                         App_Content.Fun_VGA.ledmode = Window_Combo_LEDMode[(int)Class_Fun_VGA.DeviceNumber.SLI];
                         App_Content.Fun_VGA.illuminationmode_sli = Window_Combo_illuminationmode[(int)Class_Fun_VGA.DeviceNumber.SLI];
@@ -291,15 +291,15 @@ namespace MysticLight
                     }
                     if (CheckBox_MB.Visibility == Visibility.Visible)
                     {
-                        // For these products the colour count comes from the MB_EXTEND slot. The
+                        // For these products the colour comes from the MB_EXTEND slot. The
                         // MB box is checked whatever value was stored.
                         if (sMB_Product == "7A59" || sMB_Product == "7A70" ||
                             sMB_Product == "7A33" || sMB_Product == "7A38" || sMB_Product == "7A76" || sMB_Product == "7A34")
                         {
-                            iSelcetLEDCount = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.MB_EXTEND];
-                            Extend_Music_iSelcetLEDCount = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.MB_EXTEND];
+                            iSelectedColor = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.MB_EXTEND];
+                            Extend_Music_iSelectedColor = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.MB_EXTEND];
                             if (sMB_Product == "7A38")
-                                Extend_Music_iSelcetLEDCount = iSelcetLEDCount;
+                                Extend_Music_iSelectedColor = iSelectedColor;
 
                             CheckBox_MB.IsChecked = true;
                             App_Content.Fun_VGA.ledmode = Window_Combo_LEDMode[(int)Class_Fun_VGA.DeviceNumber.MB];
@@ -312,8 +312,8 @@ namespace MysticLight
                         }
                         else
                         {
-                            iSelcetLEDCount = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.MB];
-                            Music_iSelcetLEDCount = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.MB];
+                            iSelectedColor = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.MB];
+                            Music_iSelectedColor = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.MB];
                             CheckBox_MB.IsChecked = (Class_StorageSpace.GetData("LEDMystic", "CheckBox_MB").Equals("1"));
                             App_Content.Fun_VGA.ledmode = Window_Combo_LEDMode[(int)Class_Fun_VGA.DeviceNumber.MB];
                             App_Content.Fun_VGA.illuminationmode_mb = Window_Combo_illuminationmode[(int)Class_Fun_VGA.DeviceNumber.MB];
@@ -322,14 +322,14 @@ namespace MysticLight
                     }
                     if (CheckBox_Audio.Visibility == Visibility.Visible)
                     {
-                        iSelcetLEDCount = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.Audio];
+                        iSelectedColor = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.Audio];
                         CheckBox_Audio.IsChecked = (Class_StorageSpace.GetData("LEDMystic", "CheckBox_Audio").Equals("1"));
                         App_Content.Fun_VGA.ledmode = Window_Combo_LEDMode[(int)Class_Fun_VGA.DeviceNumber.Audio];
                         App_Content.Fun_VGA.illuminationmode_mb = Window_Combo_illuminationmode[(int)Class_Fun_VGA.DeviceNumber.Audio];
                     }
                     if (CheckBox_Extend.Visibility == Visibility.Visible)
                     {
-                        iSelcetLEDCount = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.Extend];
+                        iSelectedColor = (int)Window_Combo_Color[(int)Class_Fun_VGA.DeviceNumber.Extend];
                         CheckBox_Extend.IsChecked = (Class_StorageSpace.GetData("LEDMystic", "CheckBox_Extend").Equals("1"));
                         App_Content.Fun_VGA.ledmode = Window_Combo_LEDMode[(int)Class_Fun_VGA.DeviceNumber.Extend];
                         App_Content.Fun_VGA.illuminationmode_mb = Window_Combo_illuminationmode[(int)Class_Fun_VGA.DeviceNumber.Extend];
@@ -364,7 +364,7 @@ namespace MysticLight
 
                         if (sMB_Product == "7A40")
                         {
-                            iSelcetLEDCount = 1;
+                            iSelectedColor = 1;
                             RadioButton_Color1.IsChecked = true;
                             // The handler is called directly with null sender and args, so it must
                             // not use either one.

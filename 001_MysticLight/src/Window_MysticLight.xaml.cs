@@ -36,8 +36,8 @@ namespace MysticLight
         public int[] LED_ColorG = new int[7];
         public int[] LED_ColorB = new int[7];
         
-        private int Extend_Music_iSelcetLEDCount = 2;
-        private int Music_iSelcetLEDCount = 2;
+        private int Extend_Music_iSelectedColor = 2;
+        private int Music_iSelectedColor = 2;
         private bool Style = true;
         private bool Extend_Style = true;
         private bool First_Open = true;
@@ -48,7 +48,7 @@ namespace MysticLight
         public string sMB_Product = "";
         private string sVGA_Product = "";
 
-        public int iSelcetLEDCount = 3;
+        public int iSelectedColor = 3;
         private int iColorAll = 3;
         private int iColorGTX1 = 3;
         private int iColorGTX2 = 3;
@@ -596,12 +596,12 @@ namespace MysticLight
                     TextBlock_Current.Margin = new Thickness(-28, 0, 0, 0);
 
                     // These boards start on white, colour 7. Selecting all seven LEDs
-                    // (iSelcetLEDCount = 7) and setting slot 6 to white must match that choice.
+                    // (iSelectedColor = 7) and setting slot 6 to white must match that choice.
                     RadioButton_Color7.IsChecked = true;
                     Canvas_SelectColor.Fill = Brushes.White;
                     Canvas_CurrentColor.Fill = Canvas_SelectColor.Fill;
 
-                    iSelcetLEDCount = 7;
+                    iSelectedColor = 7;
                     Window_Combo_Color[6] = Class_Fun_VGA.ColorMode.White;
 
                     Rect_Ranbow_Gray.Visibility = Visibility.Hidden;

@@ -153,38 +153,38 @@ namespace MysticLight
                             case Class_Fun_VGA.illuminationmode.Marquee:
                                 break;
                             case Class_Fun_VGA.illuminationmode.NoAnimation:
-                            // iSelcetLEDCount acts as a bit mask over the three extend headers: 1
+                            // iSelectedColor acts as a bit mask over the three extend headers: 1
                             // turns on Extend_1, 2 turns on Extend_2 and 4 turns on Extend_3, each
                             // at 15. For example, 5 = 1 + 4 enables headers 1 and 3 and leaves
                             // header 2 at 0. A value of 0 or above 7 leaves all three at 0.
-                            if (iSelcetLEDCount == 1)
+                            if (iSelectedColor == 1)
                             {
                                 Extend_1 = 15;
                             }
-                            if (iSelcetLEDCount == 3)
+                            if (iSelectedColor == 3)
                             {
                                 Extend_1 = 15;
                                 Extend_2 = 15;
                             }
-                            if (iSelcetLEDCount == 2)
+                            if (iSelectedColor == 2)
                             {
                                 Extend_2 = 15;
                             }
-                            if (iSelcetLEDCount == 6)
+                            if (iSelectedColor == 6)
                             {
                                 Extend_2 = 15;
                                 Extend_3 = 15;
                             }
-                            if (iSelcetLEDCount == 4)
+                            if (iSelectedColor == 4)
                             {
                                 Extend_3 = 15;
                             }
-                            if (iSelcetLEDCount == 5)
+                            if (iSelectedColor == 5)
                             {
                                 Extend_1 = 15;
                                 Extend_3 = 15;
                             }
-                            if (iSelcetLEDCount == 7)
+                            if (iSelectedColor == 7)
                             {
                                 Extend_1 = 15;
                                 Extend_2 = 15;
@@ -294,34 +294,34 @@ namespace MysticLight
                     int Extend_1 = 0, Extend_2 = 0, Extend_3 = 0;
                     // This is the same mask as in the NoAnimation case, so a change to the header
                     // mapping has to be made in both places.
-                    if (iSelcetLEDCount == 1)
+                    if (iSelectedColor == 1)
                     {
                         Extend_1 = 15;
                     }
-                    if (iSelcetLEDCount == 3)
+                    if (iSelectedColor == 3)
                     {
                         Extend_1 = 15;
                         Extend_2 = 15;
                     }
-                    if (iSelcetLEDCount == 2)
+                    if (iSelectedColor == 2)
                     {
                         Extend_2 = 15;
                     }
-                    if (iSelcetLEDCount == 6)
+                    if (iSelectedColor == 6)
                     {
                         Extend_2 = 15;
                         Extend_3 = 15;
                     }
-                    if (iSelcetLEDCount == 4)
+                    if (iSelectedColor == 4)
                     {
                         Extend_3 = 15;
                     }
-                    if (iSelcetLEDCount == 5)
+                    if (iSelectedColor == 5)
                     {
                         Extend_1 = 15;
                         Extend_3 = 15;
                     }
-                    if (iSelcetLEDCount == 7)
+                    if (iSelectedColor == 7)
                     {
                         Extend_1 = 15;
                         Extend_2 = 15;

@@ -409,7 +409,7 @@ namespace MysticLight
                 }
 
                 // Each case keeps four things in step: the colour mode, the preview brush,
-                // iSelcetLEDCount and the checked button. Change them together. iSelcetLEDCount
+                // iSelectedColor and the checked button. Change them together. iSelectedColor
                 // does not follow button order; for example, Yellow on button 2 gives 3 and Green
                 // on button 3 gives 2.
                 switch (Window_Combo_Color[6])
@@ -417,43 +417,43 @@ namespace MysticLight
                     case Class_Fun_VGA.ColorMode.Red:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Red;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(255, 0, 0));
-                        iSelcetLEDCount = 1;
+                        iSelectedColor = 1;
                         RadioButton_Color1.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Yellow:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Yellow;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(255, 240, 0));
-                        iSelcetLEDCount = 3;
+                        iSelectedColor = 3;
                         RadioButton_Color2.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Green:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Green;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 212, 22));
-                        iSelcetLEDCount = 2;
+                        iSelectedColor = 2;
                         RadioButton_Color3.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Indigo:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Blue;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 138, 255));
-                        iSelcetLEDCount = 6;
+                        iSelectedColor = 6;
                         RadioButton_Color4.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Blue:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Indigo;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(24, 6, 255));
-                        iSelcetLEDCount = 4;
+                        iSelectedColor = 4;
                         RadioButton_Color5.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Purple:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Purple;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(132, 0, 255));
-                        iSelcetLEDCount = 5;
+                        iSelectedColor = 5;
                         RadioButton_Color6.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.White:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.White;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(255, 255, 255));
-                        iSelcetLEDCount = 7;
+                        iSelectedColor = 7;
                         RadioButton_Color7.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Rotation:
@@ -461,7 +461,7 @@ namespace MysticLight
                         // Rotation has no single RGB value, so the preview uses the autocolor
                         // image and the count is 0.
                         Canvas_SelectColor.Fill = new ImageBrush(autocolor);
-                        iSelcetLEDCount = 0;
+                        iSelectedColor = 0;
                         RadioButton_Color8.IsChecked = true;
                         break;
                     default:
@@ -475,49 +475,49 @@ namespace MysticLight
                     case Class_Fun_VGA.ColorMode.Red:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Red;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(255, 0, 0));
-                        iSelcetLEDCount = 1;
+                        iSelectedColor = 1;
                         RadioButton_Color1.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Yellow:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Yellow;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(255, 240, 0));
-                        iSelcetLEDCount = 3;
+                        iSelectedColor = 3;
                         RadioButton_Color2.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Green:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Green;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 212, 22));
-                        iSelcetLEDCount = 2;
+                        iSelectedColor = 2;
                         RadioButton_Color3.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Indigo:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Blue;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 138, 255));
-                        iSelcetLEDCount = 6;
+                        iSelectedColor = 6;
                         RadioButton_Color4.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Blue:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Indigo;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(24, 6, 255));
-                        iSelcetLEDCount = 4;
+                        iSelectedColor = 4;
                         RadioButton_Color5.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Purple:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Purple;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(132, 0, 255));
-                        iSelcetLEDCount = 5;
+                        iSelectedColor = 5;
                         RadioButton_Color6.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.White:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.White;
                         Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(255, 255, 255));
-                        iSelcetLEDCount = 7;
+                        iSelectedColor = 7;
                         RadioButton_Color7.IsChecked = true;
                         break;
                     case Class_Fun_VGA.ColorMode.Rotation:
                         Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Rotation;
                         Canvas_SelectColor.Fill = new ImageBrush(autocolor);
-                        iSelcetLEDCount = 0;
+                        iSelectedColor = 0;
                         RadioButton_Color8.IsChecked = true;
                         break;
                     default:

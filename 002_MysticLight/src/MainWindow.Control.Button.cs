@@ -107,9 +107,9 @@ namespace MysticLight
                 {
                     this.Window_Combo_LEDMode[j] = App_Content.Fun_VGA.ledmode;
                     this.Window_Combo_illuminationmode[j] = App_Content.Fun_VGA.illuminationmode_all;
-                    // The color mode is a numeric cast of iSelcetLEDCount, so the count's values
+                    // The color mode is a numeric cast of iSelectedColor, so its values
                     // must line up with Class_Fun_VGA.ColorMode.
-                    this.Window_Combo_Color[j] = (Class_Fun_VGA.ColorMode)this.iSelcetLEDCount;
+                    this.Window_Combo_Color[j] = (Class_Fun_VGA.ColorMode)this.iSelectedColor;
                 }
 
                 // Runs before the reads of the current color. Moving it after them would give the
@@ -176,7 +176,7 @@ namespace MysticLight
                     }
                     this.Window_Combo_LEDMode[1] = App_Content.Fun_VGA.ledmode;
                     this.Window_Combo_illuminationmode[1] = App_Content.Fun_VGA.illuminationmode_gtx1;
-                    this.Window_Combo_Color[1] = (Class_Fun_VGA.ColorMode)this.iSelcetLEDCount;
+                    this.Window_Combo_Color[1] = (Class_Fun_VGA.ColorMode)this.iSelectedColor;
 
                     // Must come before the reads below, as in the all-LED path.
                     this.ColorControl.SetNewToCurrentColor();
@@ -213,7 +213,7 @@ namespace MysticLight
                     // Slot 2 mirrors slot 1: same mode copy and same scaled color.
                     this.Window_Combo_LEDMode[2] = App_Content.Fun_VGA.ledmode;
                     this.Window_Combo_illuminationmode[2] = App_Content.Fun_VGA.illuminationmode_gtx2;
-                    this.Window_Combo_Color[2] = (Class_Fun_VGA.ColorMode)this.iSelcetLEDCount;
+                    this.Window_Combo_Color[2] = (Class_Fun_VGA.ColorMode)this.iSelectedColor;
 
                     this.ColorControl.SetNewToCurrentColor();
 
@@ -326,7 +326,7 @@ namespace MysticLight
                     }
                     this.Window_Combo_LEDMode[3] = App_Content.Fun_VGA.ledmode;
                     this.Window_Combo_illuminationmode[3] = App_Content.Fun_VGA.illuminationmode_mb;
-                    this.Window_Combo_Color[3] = (Class_Fun_VGA.ColorMode)this.iSelcetLEDCount;
+                    this.Window_Combo_Color[3] = (Class_Fun_VGA.ColorMode)this.iSelectedColor;
 
                     ColorControl.SetNewToCurrentColor();
 
@@ -338,7 +338,7 @@ namespace MysticLight
                     // scaled color.
                     this.Window_Combo_LEDMode[6] = App_Content.Fun_VGA.extendledmode;
                     this.Window_Combo_illuminationmode[6] = App_Content.Fun_VGA.illuminationmode_mb_extend;
-                    this.Window_Combo_Color[6] = (Class_Fun_VGA.ColorMode)this.iSelcetLEDCount;
+                    this.Window_Combo_Color[6] = (Class_Fun_VGA.ColorMode)this.iSelectedColor;
 
                     ColorControl.SetNewToCurrentColor();
 
@@ -346,11 +346,11 @@ namespace MysticLight
                     this.LED_ColorG[6] = ColorControl.GetCurrentColor("g") / 8 + 1;
                     this.LED_ColorB[6] = ColorControl.GetCurrentColor("b") / 8 + 1;
 
-                    // Both music counters are set from the same iSelcetLEDCount on every mainboard
+                    // Both music colours are set from the same iSelectedColor on every mainboard
                     // apply.
-                    this.Extend_Music_iSelcetLEDCount = this.iSelcetLEDCount;
+                    this.Extend_Music_iSelectedColor = this.iSelectedColor;
 
-                    this.Music_iSelcetLEDCount = this.iSelcetLEDCount;
+                    this.Music_iSelectedColor = this.iSelectedColor;
 
                     // This list is the one above plus "7A38". That product gets Apply_MB_Extend
                     // but not the extension combo override. Window_Combo_ExtendLEDMode takes

@@ -31,8 +31,8 @@ namespace MysticLight
         public int[] LED_ColorR = new int[15];
         public int[] LED_ColorG = new int[15];
         public int[] LED_ColorB = new int[15];
-        int Extend_Music_iSelcetLEDCount = 2;
-        int Music_iSelcetLEDCount = 2;
+        int Extend_Music_iSelectedColor = 2;
+        int Music_iSelectedColor = 2;
 
         bool Style = true;
         bool Extend_Style = true;
@@ -49,7 +49,7 @@ namespace MysticLight
         public string sMB_Product = "";
         string sVGA_Product = "";
 
-        int iSelcetLEDCount = 3;
+        int iSelectedColor = 3;
         int iColorAll = 3;
         int iColorGTX1 = 3;
         int iColorGTX2 = 3;
@@ -684,12 +684,12 @@ namespace MysticLight
                     TextBlock_Current.Margin = new Thickness(-28, 0, 0, 0);
 
                     // These boards start on the seventh colour button. That matches
-                    // iSelcetLEDCount 7 and white in zone 6.
+                    // iSelectedColor 7 and white in zone 6.
                     RadioButton_Color7.IsChecked = true;
                     Canvas_SelectColor.Fill = (Brush)Brushes.White;
                     Canvas_CurrentColor.Fill = Canvas_SelectColor.Fill;
                     // 7 is the m_colorList value for position 6, which is white.
-                    iSelcetLEDCount = 7;
+                    iSelectedColor = 7;
                     Window_Combo_Color[6] = Class_Fun_VGA.ColorMode.White;
 
                     
@@ -794,7 +794,7 @@ namespace MysticLight
 
             }
             // The seven entries here line up by position with colorListR/G/B below.
-            // iSelcetLEDCount holds the value from this list, not the position. RadioButton_Color2
+            // iSelectedColor holds the value from this list, not the position. RadioButton_Color2
             // is position 1, value 3, colour (0xFF,0xF0,0x00). That is why 3 goes with the yellow
             // default and 7 with white (position 6).
             m_colorList = new List<Int32>();
@@ -870,7 +870,7 @@ namespace MysticLight
                 {
                     // Seven-colour cards go back to value 3, the yellow of RadioButton_Color2,
                     // even if a board branch above set 7.
-                    iSelcetLEDCount = 3;
+                    iSelectedColor = 3;
                 }
                 // The first card's settings are applied only while First_Open is set.
                 if (First_Open)

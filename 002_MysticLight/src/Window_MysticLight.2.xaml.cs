@@ -94,7 +94,7 @@ namespace MysticLight
 
             // A selected slot of 0 means the colour is random for All, GTX1 and GTX2. Any other
             // value is a fixed colour slot.
-            if (iSelcetLEDCount == 0)
+            if (iSelectedColor == 0)
             {
                 bRandomColorAll = true;
                 bRandomColorGTX1 = true;
@@ -108,9 +108,9 @@ namespace MysticLight
             }
 
             // All three colour targets start from the same selected slot.
-            iColorAll = iSelcetLEDCount;
-            iColorGTX1 = iSelcetLEDCount;
-            iColorGTX2 = iSelcetLEDCount;
+            iColorAll = iSelectedColor;
+            iColorGTX1 = iSelectedColor;
+            iColorGTX2 = iSelectedColor;
 
             // The step counters are reset so each worker restarts its sequence from the beginning.
             // The Music case sets the music counters to 25 after this.
@@ -186,11 +186,11 @@ namespace MysticLight
                                 }
                                 // With slot 0 (random) no slot is selected here, and the colour is
                                 // left to the workers.
-                                if (iSelcetLEDCount != 0)
+                                if (iSelectedColor != 0)
                                 {
-                                    App_Content.Fun_VGA.Set_IlluminationAll(19, iSelcetLEDCount, 0, 0, 0, 4, 0, 0, false);
+                                    App_Content.Fun_VGA.Set_IlluminationAll(19, iSelectedColor, 0, 0, 0, 4, 0, 0, false);
                                     Thread.CurrentThread.Join(5);
-                                    App_Content.Fun_VGA.Set_IlluminationAll(21, iSelcetLEDCount, 0, 0, 0, 4, 0, 0, false);
+                                    App_Content.Fun_VGA.Set_IlluminationAll(21, iSelectedColor, 0, 0, 0, 4, 0, 0, false);
                                     Thread.CurrentThread.Join(5);
                                 }
                             }

@@ -221,11 +221,11 @@ namespace MysticLight
                         DS300_ColorR = LED_ColorR[7];
                         DS300_ColorG = LED_ColorG[7];
                         DS300_ColorB = LED_ColorB[7];
-                        // iSelcetLEDCount, Fun_VGA.ledmode and Fun_VGA.illuminationmode_mb are
+                        // iSelectedColor, Fun_VGA.ledmode and Fun_VGA.illuminationmode_mb are
                         // shared by every device block. Each visible block overwrites them just
                         // before its own apply call, so after this method they hold the values of
                         // the last block that ran.
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[7];
+                        iSelectedColor = (Int32)Window_Combo_Color[7];
 
                         // Device Enbale
                         CheckBox_DS300.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_DS300").Equals("1");
@@ -349,7 +349,7 @@ namespace MysticLight
                         }
 
                         // LED Color Type
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[8];
+                        iSelectedColor = (Int32)Window_Combo_Color[8];
 
                         // Device Enbale
                         CheckBox_CoolMasterKB.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_CoolMasterKB").Equals("1");
@@ -455,7 +455,7 @@ namespace MysticLight
                         }
 
                         // LED Color Type
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[9];
+                        iSelectedColor = (Int32)Window_Combo_Color[9];
 
                         // Device Enbale
                         CheckBox_GSKILLKB.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_GSKILLKB").Equals("1");
@@ -559,7 +559,7 @@ namespace MysticLight
                         }
 
                         // LED Color Type
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[10];
+                        iSelectedColor = (Int32)Window_Combo_Color[10];
 
                         // Device Enbale
                         CheckBox_GSKILLMS.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_GSKILLMS").Equals("1");
@@ -664,7 +664,7 @@ namespace MysticLight
                         }
 
                         // LED Color Type
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[11];
+                        iSelectedColor = (Int32)Window_Combo_Color[11];
 
                         // Device Enbale
                         CheckBox_CORSAIRKB.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_CORSAIRKB").Equals("1");
@@ -769,7 +769,7 @@ namespace MysticLight
                         }
 
                         // LED Color Type
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[12];
+                        iSelectedColor = (Int32)Window_Combo_Color[12];
 
                         // Device Enbale
                         CheckBox_CORSAIRMS.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_CORSAIRMS").Equals("1");
@@ -873,7 +873,7 @@ namespace MysticLight
                         }
 
                         // LED Color Type
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[13];
+                        iSelectedColor = (Int32)Window_Combo_Color[13];
 
                         // Device Enbale
                         CheckBox_CorsairDRAM.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_CorsairDRAM").Equals("1");
@@ -977,7 +977,7 @@ namespace MysticLight
                         }
 
                         // LED Color Type
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[14];
+                        iSelectedColor = (Int32)Window_Combo_Color[14];
 
                         // Device Enbale
                         CheckBox_KingStonDRAM.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_KingStonDRAM").Equals("1");
@@ -1219,7 +1219,7 @@ namespace MysticLight
                         // The graphics blocks use slot 1 for GTX1, slot 2 for GTX2 and slot 0 for
                         // SLI, and each sets its own illumination field. The board, audio and
                         // extension blocks all share illuminationmode_mb.
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[1];
+                        iSelectedColor = (Int32)Window_Combo_Color[1];
                         // Only the exact stored text "1" checks the box, and any other text
                         // unchecks it; every device box uses the same test.
                         CheckBox_GTX1.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_GTX1").Equals("1");
@@ -1236,7 +1236,7 @@ namespace MysticLight
                     // GTX2
                     if (CheckBox_GTX2.Visibility == Visibility.Visible)
                     {
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[2];
+                        iSelectedColor = (Int32)Window_Combo_Color[2];
                         CheckBox_GTX2.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_GTX2").Equals("1");
                         App_Content.Fun_VGA.ledmode = Window_Combo_LEDMode[2];
                         App_Content.Fun_VGA.illuminationmode_gtx2 = Window_Combo_illuminationmode[2];
@@ -1249,7 +1249,7 @@ namespace MysticLight
                     // SLI
                     if (CheckBox_SLI.Visibility == Visibility.Visible)
                     {
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[0];
+                        iSelectedColor = (Int32)Window_Combo_Color[0];
                         CheckBox_SLI.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_SLI").Equals("1");
                         App_Content.Fun_VGA.ledmode = Window_Combo_LEDMode[0];
                         App_Content.Fun_VGA.illuminationmode_sli = Window_Combo_illuminationmode[0];
@@ -1262,15 +1262,15 @@ namespace MysticLight
                     // MB
                     if (CheckBox_MB.Visibility == Visibility.Visible)
                     {
-                        // For these product codes both colour counts come from slot 6. The board
+                        // For these product codes both colours come from slot 6. The board
                         // takes mode and style from slot 3, and the extension takes them from slot
                         // 6 through extendledmode and illuminationmode_mb_extend. Other boards use
-                        // slot 3 only and set Music_iSelcetLEDCount instead of
-                        // Extend_Music_iSelcetLEDCount.
+                        // slot 3 only and set Music_iSelectedColor instead of
+                        // Extend_Music_iSelectedColor.
                         if (sMB_Product == "7A59" || sMB_Product == "7A70" || sMB_Product == "7A33" || sMB_Product == "7A38" || sMB_Product == "7A76" || sMB_Product == "7A34")
                         {
-                            iSelcetLEDCount = (Int32)Window_Combo_Color[6];
-                            Extend_Music_iSelcetLEDCount = (Int32)Window_Combo_Color[6];
+                            iSelectedColor = (Int32)Window_Combo_Color[6];
+                            Extend_Music_iSelectedColor = (Int32)Window_Combo_Color[6];
                             CheckBox_MB.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_MB").Equals("1");
                             App_Content.Fun_VGA.ledmode = Window_Combo_LEDMode[3];
                             App_Content.Fun_VGA.illuminationmode_mb = Window_Combo_illuminationmode[3];
@@ -1291,8 +1291,8 @@ namespace MysticLight
                         }
                         else
                         {
-                            iSelcetLEDCount = (Int32)Window_Combo_Color[3];
-                            Music_iSelcetLEDCount = (Int32)Window_Combo_Color[3];
+                            iSelectedColor = (Int32)Window_Combo_Color[3];
+                            Music_iSelectedColor = (Int32)Window_Combo_Color[3];
                             CheckBox_MB.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_MB").Equals("1");
                             App_Content.Fun_VGA.ledmode = Window_Combo_LEDMode[3];
                             App_Content.Fun_VGA.illuminationmode_mb = Window_Combo_illuminationmode[3];
@@ -1308,7 +1308,7 @@ namespace MysticLight
                     {
                         // Audio uses slot 4 and writes its style into illuminationmode_mb, the
                         // same field the board used.
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[4];
+                        iSelectedColor = (Int32)Window_Combo_Color[4];
                         CheckBox_Audio.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_Audio").Equals("1");
                         App_Content.Fun_VGA.ledmode = Window_Combo_LEDMode[4];
                         App_Content.Fun_VGA.illuminationmode_mb = Window_Combo_illuminationmode[4];
@@ -1322,7 +1322,7 @@ namespace MysticLight
                     if (CheckBox_Extend.Visibility == Visibility.Visible)
                     {
                         // The extension uses slot 5 and also writes into illuminationmode_mb.
-                        iSelcetLEDCount = (Int32)Window_Combo_Color[5];
+                        iSelectedColor = (Int32)Window_Combo_Color[5];
                         CheckBox_Extend.IsChecked = Class_StorageSpace.GetData("LEDMystic", "CheckBox_Extend").Equals("1");
                         App_Content.Fun_VGA.ledmode = Window_Combo_LEDMode[5];
                         App_Content.Fun_VGA.illuminationmode_mb = Window_Combo_illuminationmode[5];
@@ -1419,9 +1419,9 @@ namespace MysticLight
                         // 7A40 中間改為One Color
                         if (sMB_Product == "7A40")
                         {
-                            // Only for 7A40 is the colour count forced to 1 and the first colour
+                            // Only for 7A40 is the colour forced to 1 and the first colour
                             // button selected.
-                            iSelcetLEDCount = 1;
+                            iSelectedColor = 1;
                             RadioButton_Color1.IsChecked = true;
                             // The click handler is called directly with a null sender and null
                             // arguments, so it must not rely on either.

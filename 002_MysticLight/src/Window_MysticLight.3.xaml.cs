@@ -24,11 +24,11 @@ namespace MysticLight
 
             // Selection 0 sets bRandomColorGTX1, and iColorGTX1 then holds 0 as well. Both colour
             // counters restart at 0 on every apply.
-            if (iSelcetLEDCount == 0)
+            if (iSelectedColor == 0)
                 bRandomColorGTX1 = true;
             else
                 bRandomColorGTX1 = false;
-            iColorGTX1 = iSelcetLEDCount;
+            iColorGTX1 = iSelectedColor;
             iColorGTX1Count = 0;
             iRGBColorGTX1Count = 0;
 
@@ -100,28 +100,28 @@ namespace MysticLight
                             // green, 4 blue, sums combine) but at full 255. Here 0, which also
                             // sets the random-colour flag, yields red plus green (255, 255, 0).
                             // For example, 5 gives (255, 0, 255).
-                            if (iSelcetLEDCount == 1)
+                            if (iSelectedColor == 1)
                                 r = 255;
-                            if (iSelcetLEDCount == 3 || iSelcetLEDCount == 0)
+                            if (iSelectedColor == 3 || iSelectedColor == 0)
                             {
                                 r = 255;
                                 g = 255;
                             }
-                            if (iSelcetLEDCount == 2)
+                            if (iSelectedColor == 2)
                                 g = 255;
-                            if (iSelcetLEDCount == 6)
+                            if (iSelectedColor == 6)
                             {
                                 g = 255;
                                 b = 255;
                             }
-                            if (iSelcetLEDCount == 4)
+                            if (iSelectedColor == 4)
                                 b = 255;
-                            if (iSelcetLEDCount == 5)
+                            if (iSelectedColor == 5)
                             {
                                 r = 255;
                                 b = 255;
                             }
-                            if (iSelcetLEDCount == 7)
+                            if (iSelectedColor == 7)
                             {
                                 r = 255;
                                 g = 255;
@@ -179,11 +179,11 @@ namespace MysticLight
                                         App_Content.Fun_VGA.Set_IlluminationGTX1(19, i, 0, 0, 0, 4, 0, 0, false);
                                         System.Threading.Thread.CurrentThread.Join(5);
                                     }
-                                    if (iSelcetLEDCount != 0)
+                                    if (iSelectedColor != 0)
                                     {
-                                        App_Content.Fun_VGA.Set_IlluminationGTX1(19, iSelcetLEDCount, 0, 0, 0, 4, 0, 0, false);
+                                        App_Content.Fun_VGA.Set_IlluminationGTX1(19, iSelectedColor, 0, 0, 0, 4, 0, 0, false);
                                         System.Threading.Thread.CurrentThread.Join(5);
-                                        App_Content.Fun_VGA.Set_IlluminationGTX1(21, iSelcetLEDCount, 0, 0, 0, 4, 0, 0, false);
+                                        App_Content.Fun_VGA.Set_IlluminationGTX1(21, iSelectedColor, 0, 0, 0, 4, 0, 0, false);
                                         System.Threading.Thread.CurrentThread.Join(5);
                                     }
                                 }
@@ -364,11 +364,11 @@ namespace MysticLight
             App_Content.Fun_VGA.Breathing_Illumination_Run_GTX2_Counts = 0;
             App_Content.Fun_VGA.Breathing_Illumination_Run_GTX2_Value = 4;
 
-            if (iSelcetLEDCount == 0)
+            if (iSelectedColor == 0)
                 bRandomColorGTX2 = true;
             else
                 bRandomColorGTX2 = false;
-            iColorGTX2 = iSelcetLEDCount;
+            iColorGTX2 = iSelectedColor;
             iColorGTX2Count = 0;
             iRGBColorGTX2Count = 0;
 
@@ -407,11 +407,11 @@ namespace MysticLight
                                         App_Content.Fun_VGA.Set_IlluminationGTX2(19, i, 0, 0, 0, 4, 0, 0, false);
                                         System.Threading.Thread.CurrentThread.Join(5);
                                     }
-                                    if (iSelcetLEDCount != 0)
+                                    if (iSelectedColor != 0)
                                     {
-                                        App_Content.Fun_VGA.Set_IlluminationGTX2(19, iSelcetLEDCount, 0, 0, 0, 4, 0, 0, false);
+                                        App_Content.Fun_VGA.Set_IlluminationGTX2(19, iSelectedColor, 0, 0, 0, 4, 0, 0, false);
                                         System.Threading.Thread.CurrentThread.Join(5);
-                                        App_Content.Fun_VGA.Set_IlluminationGTX2(21, iSelcetLEDCount, 0, 0, 0, 4, 0, 0, false);
+                                        App_Content.Fun_VGA.Set_IlluminationGTX2(21, iSelectedColor, 0, 0, 0, 4, 0, 0, false);
                                         System.Threading.Thread.CurrentThread.Join(5);
                                     }
                                 }
@@ -676,28 +676,28 @@ namespace MysticLight
 
                                     // This is the same three-bit mask at level 15 as the block
                                     // after the switch; selection 0 leaves the board black.
-                                    if (iSelcetLEDCount == 1)
+                                    if (iSelectedColor == 1)
                                         r = 15;
-                                    if (iSelcetLEDCount == 3)
+                                    if (iSelectedColor == 3)
                                     {
                                         r = 15;
                                         g = 15;
                                     }
-                                    if (iSelcetLEDCount == 2)
+                                    if (iSelectedColor == 2)
                                         g = 15;
-                                    if (iSelcetLEDCount == 6)
+                                    if (iSelectedColor == 6)
                                     {
                                         g = 15;
                                         b = 15;
                                     }
-                                    if (iSelcetLEDCount == 4)
+                                    if (iSelectedColor == 4)
                                         b = 15;
-                                    if (iSelcetLEDCount == 5)
+                                    if (iSelectedColor == 5)
                                     {
                                         r = 15;
                                         b = 15;
                                     }
-                                    if (iSelcetLEDCount == 7)
+                                    if (iSelectedColor == 7)
                                     {
                                         r = 15;
                                         g = 15;
@@ -798,28 +798,28 @@ namespace MysticLight
                 // 4 is blue, and sums combine them. For example, 6 gives (0, 15, 15) and 7 gives
                 // (15, 15, 15). A selection of 0, or anything above 7, leaves all three channels
                 // at 0.
-                if (iSelcetLEDCount == 1)
+                if (iSelectedColor == 1)
                     r = 15;
-                if (iSelcetLEDCount == 3)
+                if (iSelectedColor == 3)
                 {
                     r = 15;
                     g = 15;
                 }
-                if (iSelcetLEDCount == 2)
+                if (iSelectedColor == 2)
                     g = 15;
-                if (iSelcetLEDCount == 6)
+                if (iSelectedColor == 6)
                 {
                     g = 15;
                     b = 15;
                 }
-                if (iSelcetLEDCount == 4)
+                if (iSelectedColor == 4)
                     b = 15;
-                if (iSelcetLEDCount == 5)
+                if (iSelectedColor == 5)
                 {
                     r = 15;
                     b = 15;
                 }
-                if (iSelcetLEDCount == 7)
+                if (iSelectedColor == 7)
                 {
                     r = 15;
                     g = 15;
@@ -842,28 +842,28 @@ namespace MysticLight
                 int g = 0;
                 int b = 0;
 
-                if (iSelcetLEDCount == 1)
+                if (iSelectedColor == 1)
                     r = 15;
-                if (iSelcetLEDCount == 3)
+                if (iSelectedColor == 3)
                 {
                     r = 15;
                     g = 15;
                 }
-                if (iSelcetLEDCount == 2)
+                if (iSelectedColor == 2)
                     g = 15;
-                if (iSelcetLEDCount == 6)
+                if (iSelectedColor == 6)
                 {
                     g = 15;
                     b = 15;
                 }
-                if (iSelcetLEDCount == 4)
+                if (iSelectedColor == 4)
                     b = 15;
-                if (iSelcetLEDCount == 5)
+                if (iSelectedColor == 5)
                 {
                     r = 15;
                     b = 15;
                 }
-                if (iSelcetLEDCount == 7)
+                if (iSelectedColor == 7)
                 {
                     r = 15;
                     g = 15;

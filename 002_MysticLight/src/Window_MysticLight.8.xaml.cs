@@ -530,28 +530,28 @@ namespace MysticLight
                 // gives 42/7-1 = 5, 100 gives 112/7-1 = 15. A volume of 0..100 therefore yields
                 // 0..15.
                 value = (value + 12) / 7 - 1;
-                // Extend_Music_iSelcetLEDCount works as a bit set: 1 is Mic, 2 is LINE_IN and 4 is
+                // Extend_Music_iSelectedColor works as a bit set: 1 is Mic, 2 is LINE_IN and 4 is
                 // SPDIF. The values 3, 5, 6 and 7 are their combinations. Any other value,
                 // including 0, leaves all three channels at 0.
-                if (Extend_Music_iSelcetLEDCount == 1) Mic = value;
-                if (Extend_Music_iSelcetLEDCount == 3)
+                if (Extend_Music_iSelectedColor == 1) Mic = value;
+                if (Extend_Music_iSelectedColor == 3)
                 {
                     Mic = value;
                     LINE_IN = value;
                 }
-                if (Extend_Music_iSelcetLEDCount == 2) LINE_IN = value;
-                if (Extend_Music_iSelcetLEDCount == 6)
+                if (Extend_Music_iSelectedColor == 2) LINE_IN = value;
+                if (Extend_Music_iSelectedColor == 6)
                 {
                     LINE_IN = value;
                     SPDIF = value;
                 }
-                if (Extend_Music_iSelcetLEDCount == 4) SPDIF = value;
-                if (Extend_Music_iSelcetLEDCount == 5)
+                if (Extend_Music_iSelectedColor == 4) SPDIF = value;
+                if (Extend_Music_iSelectedColor == 5)
                 {
                     Mic = value;
                     SPDIF = value;
                 }
-                if (Extend_Music_iSelcetLEDCount == 7)
+                if (Extend_Music_iSelectedColor == 7)
                 {
                     Mic = value;
                     LINE_IN = value;
@@ -575,28 +575,28 @@ namespace MysticLight
                 // Same mapping as the extend strips. For example, 0 gives 0, 30 gives 5 and 100
                 // gives 15.
                 value = (value + 12) / 7 - 1;
-                // Music_iSelcetLEDCount uses the same bit set as the extend version: 1 is Mic, 2
+                // Music_iSelectedColor uses the same bit set as the extend version: 1 is Mic, 2
                 // is LINE_IN, 4 is SPDIF, and 3, 5, 6 and 7 are combinations. Any other value
                 // sends zeros.
-                if (Music_iSelcetLEDCount == 1) Mic = value;
-                if (Music_iSelcetLEDCount == 3)
+                if (Music_iSelectedColor == 1) Mic = value;
+                if (Music_iSelectedColor == 3)
                 {
                     Mic = value;
                     LINE_IN = value;
                 }
-                if (Music_iSelcetLEDCount == 2) LINE_IN = value;
-                if (Music_iSelcetLEDCount == 6)
+                if (Music_iSelectedColor == 2) LINE_IN = value;
+                if (Music_iSelectedColor == 6)
                 {
                     LINE_IN = value;
                     SPDIF = value;
                 }
-                if (Music_iSelcetLEDCount == 4) SPDIF = value;
-                if (Music_iSelcetLEDCount == 5)
+                if (Music_iSelectedColor == 4) SPDIF = value;
+                if (Music_iSelectedColor == 5)
                 {
                     Mic = value;
                     SPDIF = value;
                 }
-                if (Music_iSelcetLEDCount == 7)
+                if (Music_iSelectedColor == 7)
                 {
                     Mic = value;
                     LINE_IN = value;
@@ -744,25 +744,25 @@ namespace MysticLight
         private void RadioButton_Color1_Click(object sender, RoutedEventArgs e)
         {
             // Each colour button sets the colour mode, the preview fill and a code in
-            // iSelcetLEDCount. Red is 1, Yellow 3, Green 2, Blue 6, Indigo 4, Purple 5, White 7
+            // iSelectedColor. Red is 1, Yellow 3, Green 2, Blue 6, Indigo 4, Purple 5, White 7
             // and Rotation 0. These are the same codes the music effects read as channel bits.
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Red;
             Canvas_SelectColor.Fill = new SolidColorBrush(Colors.Red);
-            iSelcetLEDCount = 1;
+            iSelectedColor = 1;
         }
 
         private void RadioButton_Color2_Click(object sender, RoutedEventArgs e)
         {
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Yellow;
             Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(255, 240, 0));
-            iSelcetLEDCount = 3;
+            iSelectedColor = 3;
         }
 
         private void RadioButton_Color3_Click(object sender, RoutedEventArgs e)
         {
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Green;
             Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 212, 22));
-            iSelcetLEDCount = 2;
+            iSelectedColor = 2;
         }
 
 
@@ -770,28 +770,28 @@ namespace MysticLight
         {
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Blue;
             Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0, 138, 255));
-            iSelcetLEDCount = 6;
+            iSelectedColor = 6;
         }
 
         private void RadioButton_Color5_Click(object sender, RoutedEventArgs e)
         {
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Indigo;
             Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(24, 6, 255));
-            iSelcetLEDCount = 4;
+            iSelectedColor = 4;
         }
 
         private void RadioButton_Color6_Click(object sender, RoutedEventArgs e)
         {
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Purple;
             Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(132, 0, 255));
-            iSelcetLEDCount = 5;
+            iSelectedColor = 5;
         }
 
         private void RadioButton_Color7_Click(object sender, RoutedEventArgs e)
         {
             Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.White;
             Canvas_SelectColor.Fill = new SolidColorBrush(Colors.White);
-            iSelcetLEDCount = 7;
+            iSelectedColor = 7;
         }
 
         private void RadioButton_Color8_Click(object sender, RoutedEventArgs e)
@@ -800,7 +800,7 @@ namespace MysticLight
             // Rotation has no single colour, so the preview uses the autocolor image and the code
             // is 0.
             Canvas_SelectColor.Fill = new ImageBrush(autocolor);
-            iSelcetLEDCount = 0;
+            iSelectedColor = 0;
         }
 
         private void RadioButton_Color_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)

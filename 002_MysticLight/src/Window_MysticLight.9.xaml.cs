@@ -592,32 +592,32 @@ namespace MysticLight
                 if (bClosed == false)
                 {
                     bClosed = true;
-                    // iSelcetLEDCount is read as a bit set: 1 is HeatSink, 2 is MOSFET and 4 is
+                    // iSelectedColor is read as a bit set: 1 is HeatSink, 2 is MOSFET and 4 is
                     // Chipset. Each selected zone gets 15. For example, 5 = 1 + 4 sets HeatSink
                     // and Chipset and leaves MOSFET at 0. A value outside 1..7 leaves all three at
                     // 0.
                     int HeatSink = 0, MOSFET = 0, Chipset = 0;
-                    if (iSelcetLEDCount == 1) HeatSink = 15;
-                    if (iSelcetLEDCount == 3)
+                    if (iSelectedColor == 1) HeatSink = 15;
+                    if (iSelectedColor == 3)
                     {
                         HeatSink = 15;
                         MOSFET = 15;
                     }
-                    if (iSelcetLEDCount == 2) MOSFET = 15;
+                    if (iSelectedColor == 2) MOSFET = 15;
 
-                    if (iSelcetLEDCount == 6)
+                    if (iSelectedColor == 6)
                     {
                         MOSFET = 15;
                         Chipset = 15;
                     }
-                    if (iSelcetLEDCount == 4) Chipset = 15;
+                    if (iSelectedColor == 4) Chipset = 15;
 
-                    if (iSelcetLEDCount == 5)
+                    if (iSelectedColor == 5)
                     {
                         HeatSink = 15;
                         Chipset = 15;
                     }
-                    if (iSelcetLEDCount == 7)
+                    if (iSelectedColor == 7)
                     {
                         HeatSink = 15;
                         MOSFET = 15;

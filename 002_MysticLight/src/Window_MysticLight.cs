@@ -188,22 +188,22 @@ namespace MysticLight
                 case Class_Fun_VGA.ColorMode.Red:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Red;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Colors.Red);
-                    // iSelcetLEDCount does not follow radio-button order. The values are Red 1,
+                    // iSelectedColor does not follow radio-button order. The values are Red 1,
                     // Green 2, Yellow 3, the Blue case 4, Purple 5, the Indigo case 6, White 7 and
                     // Rotation 0.
-                    iSelcetLEDCount = 1;
+                    iSelectedColor = 1;
                     RadioButton_Color1.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Yellow:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Yellow;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0xFF, 0xF0, 0x00));
-                    iSelcetLEDCount = 3;
+                    iSelectedColor = 3;
                     RadioButton_Color2.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Green:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Green;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x00, 0xD4, 0x16));
-                    iSelcetLEDCount = 2;
+                    iSelectedColor = 2;
                     RadioButton_Color3.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Indigo:
@@ -213,25 +213,25 @@ namespace MysticLight
                     // switch.
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Blue;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x00, 0x8A, 0xFF));
-                    iSelcetLEDCount = 6;
+                    iSelectedColor = 6;
                     RadioButton_Color4.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Blue:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Indigo;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x18, 0x06, 0xFF));
-                    iSelcetLEDCount = 4;
+                    iSelectedColor = 4;
                     RadioButton_Color5.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Purple:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Purple;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x84, 0x00, 0xFF));
-                    iSelcetLEDCount = 5;
+                    iSelectedColor = 5;
                     RadioButton_Color6.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.White:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.White;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Colors.White);
-                    iSelcetLEDCount = 7;
+                    iSelectedColor = 7;
                     RadioButton_Color7.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Rotation:
@@ -239,7 +239,7 @@ namespace MysticLight
                     // Rotation fills the swatch with the autocolor image instead of a solid
                     // colour.
                     Canvas_SelectColor.Fill = new ImageBrush(autocolor);
-                    iSelcetLEDCount = 0;
+                    iSelectedColor = 0;
                     RadioButton_Color8.IsChecked = true;
                     break;
             }
@@ -432,19 +432,19 @@ namespace MysticLight
                 case Class_Fun_VGA.ColorMode.Red:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Red;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Colors.Red);
-                    iSelcetLEDCount = 1;
+                    iSelectedColor = 1;
                     RadioButton_Color1.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Yellow:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Yellow;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0xFF, 0xF0, 0x00));
-                    iSelcetLEDCount = 3;
+                    iSelectedColor = 3;
                     RadioButton_Color2.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Green:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Green;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x00, 0xD4, 0x16));
-                    iSelcetLEDCount = 2;
+                    iSelectedColor = 2;
                     RadioButton_Color3.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Indigo:
@@ -453,31 +453,31 @@ namespace MysticLight
                     // radio button 5.
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Blue;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x00, 0x8A, 0xFF));
-                    iSelcetLEDCount = 6;
+                    iSelectedColor = 6;
                     RadioButton_Color4.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Blue:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Indigo;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x18, 0x06, 0xFF));
-                    iSelcetLEDCount = 4;
+                    iSelectedColor = 4;
                     RadioButton_Color5.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Purple:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Purple;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Color.FromRgb(0x84, 0x00, 0xFF));
-                    iSelcetLEDCount = 5;
+                    iSelectedColor = 5;
                     RadioButton_Color6.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.White:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.White;
                     Canvas_SelectColor.Fill = new SolidColorBrush(Colors.White);
-                    iSelcetLEDCount = 7;
+                    iSelectedColor = 7;
                     RadioButton_Color7.IsChecked = true;
                     break;
                 case Class_Fun_VGA.ColorMode.Rotation:
                     Window_Combo_ColorMode = Class_Fun_VGA.ColorMode.Rotation;
                     Canvas_SelectColor.Fill = new ImageBrush(autocolor);
-                    iSelcetLEDCount = 0;
+                    iSelectedColor = 0;
                     RadioButton_Color8.IsChecked = true;
                     break;
             }

@@ -36,11 +36,11 @@ namespace MysticLight
             {
                 Window_Combo_LEDMode[i] =  App_Content.Fun_VGA.ledmode;
                 Window_Combo_illuminationmode[i] = App_Content.Fun_VGA.illuminationmode_all;
-                // Each color slot takes the current iSelcetLEDCount as a ColorMode, so this must
-                // run before the count is reset below.
-                Window_Combo_Color[i] = (Class_Fun_VGA.ColorMode)iSelcetLEDCount;
+                // Each color slot takes the current iSelectedColor as a ColorMode, so this must
+                // run before the colour is reset below.
+                Window_Combo_Color[i] = (Class_Fun_VGA.ColorMode)iSelectedColor;
             }
-            iSelcetLEDCount = 0;
+            iSelectedColor = 0;
             // The combo state above is set first so that Apply_All sends the double-flash pattern
             // to all four slots.
             Apply_All();
