@@ -197,7 +197,7 @@ namespace MysticLight
                             // Meteor, Rainbow, Lightning and OFF send no zone colour, so the
                             // colour picker is reset and disabled for them.
                             ColorControl.ResetUI();
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                             break;
 
                         case Class_Fun_VGA.illuminationmode.Stack:
@@ -219,7 +219,7 @@ namespace MysticLight
                             App_Content.Fun_MB.LEDAllControlV2(0, 0, iAllLED80, iAllLED81, 19);
                             App_Content.Fun_MB.SetMysticRainbowModeV2();
                             ColorControl.ResetUI();
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                             App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
                             App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 21);
                             // Only zone 4 is reset here. Zone 5 keeps Rainbow, so the effect
@@ -246,7 +246,7 @@ namespace MysticLight
                             App_Content.Fun_MB.LEDMysticControlV2(iExtendLED80, iExtendLED81, 2, 19);
                             App_Content.Fun_MB.SetMysticLightningModeV2(iExtendLED80, iExtendLED81, 2);
                             ColorControl.ResetUI();
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                             break;
                     }
                     break;
@@ -269,7 +269,7 @@ namespace MysticLight
                     App_Content.Fun_VGA.Init_Control_Illumination_Extend = false;
                     App_Content.Fun_MB.LEDMysticControlV2(iExtendLED80, iExtendLED81, 2, 19);
                     ColorControl.ResetUI();
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     break;
             }
 
@@ -397,7 +397,7 @@ namespace MysticLight
                         ColorControl.Visibility = Visibility.Visible;
                         Canvas_Color.Visibility = Visibility.Hidden;
                         Canvas_Main.Background = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/LED/bg.png")));
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         ColorControl.ResetUI();
                         // On board "7A54", Music is offered when no graphics card is supported, or
                         // when either card reports RGB or single-colour lighting.
@@ -493,14 +493,14 @@ namespace MysticLight
                 {
                     combobox_led.SelectedIndex = 1;
                     combobox_style.IsEnabled = true;
-                    ColorControl.EnableWidow(true);
+                    ColorControl.EnableWindow(true);
                 }
 
                 else
                 {
                     combobox_led.SelectedIndex = 0;
                     combobox_style.IsEnabled = false;
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     ColorControl.ResetUI();
                 }
 
@@ -526,7 +526,7 @@ namespace MysticLight
                 // even after the ON branch above enabled it. It does not depend on Support_MB.
                 if (sMB_Product == "7A54")
                 {
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     ColorControl.ResetUI();
                 }
             }

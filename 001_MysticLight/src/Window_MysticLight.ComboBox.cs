@@ -108,7 +108,7 @@ namespace MysticLight
             #endregion
             // Resets the colour window to its default and disables it while audio is selected.
             ColorControl.SetUI_Move(true);
-            ColorControl.EnableWidow(false);
+            ColorControl.EnableWindow(false);
             ColorControl.ResetUI();
             // Clears every device checkbox except Audio's, so Audio stays the only selected device
             // before the settings are applied.
@@ -165,12 +165,12 @@ namespace MysticLight
                 case Class_Fun_VGA.LEDMode.ON:
                     combobox_led.SelectedIndex = 1;
                     combobox_style.IsEnabled = true;
-                    ColorControl.EnableWidow(true);
+                    ColorControl.EnableWindow(true);
                     break;
                 case Class_Fun_VGA.LEDMode.OFF:
                     combobox_led.SelectedIndex = 0;
                     combobox_style.IsEnabled =  false ;
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     ColorControl.ResetUI();
                     break;
                 default:
@@ -246,7 +246,7 @@ namespace MysticLight
                 if (combobox_led.SelectedIndex == 0)
                 {
                     Rect_Center_Gray.Visibility = Visibility.Visible ;
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     ColorControl.ResetUI();
                     Rect_Center_Gray.Visibility = Visibility.Visible;
                 }
@@ -437,7 +437,7 @@ namespace MysticLight
                     }
 
                         Rect_Center_Gray.Visibility = Visibility.Visible;
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     ColorControl.ResetUI();
                
                 }
@@ -464,7 +464,7 @@ namespace MysticLight
                             {
                                 Rect_Center_Gray.Visibility = Visibility.Hidden;
 
-                                ColorControl.EnableWidow(false);
+                                ColorControl.EnableWindow(false);
                                 ColorControl.ResetUI();
                             }
                             else
@@ -491,17 +491,17 @@ namespace MysticLight
                                 this.Canvas_Main.Background = new ImageBrush(new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/Images/LED/bg.png")));
                                 Canvas_Color.Visibility = Visibility.Hidden;
 
-                                ColorControl.EnableWidow(false);
+                                ColorControl.EnableWindow(false);
 
                             }
                             else if ((bVGAColorRGB_1 || bVGAColorRGB_2))
                             {
 
-                                ColorControl.EnableWidow(true);
+                                ColorControl.EnableWindow(true);
                             }
                             else
                             {
-                                ColorControl.EnableWidow(false);
+                                ColorControl.EnableWindow(false);
                                 ColorControl.ResetUI();
 
 
@@ -513,7 +513,7 @@ namespace MysticLight
                     {
                         if ((bool)CheckBox_Audio.IsChecked)
                         {
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                             ColorControl.ResetUI();
                         }
                         else if ((bool)CheckBox_Extend.IsChecked)
@@ -526,11 +526,11 @@ namespace MysticLight
                             if(combobox_style .SelectedIndex ==7|| combobox_style.SelectedIndex == 9 || combobox_style.SelectedIndex == 10)
                             {
                                 ColorControl.ResetUI();
-                                ColorControl.EnableWidow(false);
+                                ColorControl.EnableWindow(false);
                             }
                             else
                             {
-                                ColorControl.EnableWidow(true);
+                                ColorControl.EnableWindow(true);
                             }
                             #endregion
                         }
@@ -614,12 +614,12 @@ namespace MysticLight
                                 // centre overlay is left as it is.
                                 if (sVGA_Product == "8C94" || sVGA_Product == "8C95")
                                 {
-                                    ColorControl.EnableWidow(false);
+                                    ColorControl.EnableWindow(false);
                                 }
                                 else
                                 {
                                     Rect_Center_Gray.Visibility = Visibility.Hidden;
-                                    ColorControl.EnableWidow(true);
+                                    ColorControl.EnableWindow(true);
                                 }
                             }
                         }
@@ -682,12 +682,12 @@ namespace MysticLight
                             if (combobox_style.SelectedIndex == 7|| combobox_style.SelectedIndex == 9 || combobox_style.SelectedIndex == 10)
                             {
                                 ColorControl.ResetUI();
-                                ColorControl.EnableWidow(false);
+                                ColorControl.EnableWindow(false);
 
                             }
                             else
                             {
-                                ColorControl.EnableWidow(true);
+                                ColorControl.EnableWindow(true);
                             }
                         }
                         else

@@ -88,7 +88,7 @@ namespace MysticLight
                         }
                         // For this board the color control is always disabled, reset and allowed
                         // to move, whatever the LED or effect state.
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         ColorControl.ResetUI();
                         ColorControl.SetUI_Move(true);/*No Animatin*/
                         CheckBox_MB.IsChecked = false;
@@ -162,12 +162,12 @@ namespace MysticLight
                         case Class_Fun_VGA.LEDMode.ON:
                             combobox_led.SelectedIndex = 1;
                             combobox_style.IsEnabled = true;
-                            ColorControl.EnableWidow(true);
+                            ColorControl.EnableWindow(true);
                             break;
                         case Class_Fun_VGA.LEDMode.OFF:
                             combobox_led.SelectedIndex = 0;
                             combobox_style.IsEnabled = false;
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                             ColorControl.ResetUI();
                             break;
                         default:
@@ -400,13 +400,13 @@ namespace MysticLight
                     combobox_style.IsEnabled = true;
                     // Cards 8C94 and 8C95 keep the color control disabled even with the LEDs on.
                     if ("8C94" == sVGA_Product || "8C95" == sVGA_Product)
-                        ColorControl.EnableWidow(false);
-                    else ColorControl.EnableWidow(true);
+                        ColorControl.EnableWindow(false);
+                    else ColorControl.EnableWindow(true);
                     break;
                 case Class_Fun_VGA.LEDMode.OFF:
                     combobox_led.SelectedIndex = 0;
                     combobox_style.IsEnabled = false;
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     ColorControl.ResetUI();
                     break;
                 default:

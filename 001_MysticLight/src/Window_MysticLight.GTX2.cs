@@ -123,16 +123,16 @@ namespace MysticLight
                     // Cards 8C94 and 8C95 keep the colour window disabled even when the LEDs are
                     // on.
                     if (sVGA_Product == "8C94" || sVGA_Product == "8C95")
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                     else
-                        ColorControl.EnableWidow(true);
+                        ColorControl.EnableWindow(true);
                     break;
                 case Class_Fun_VGA.LEDMode.OFF:
                     combobox_led.SelectedIndex = 0;
                     combobox_style.IsEnabled = false;
                     // When the LEDs are off, the colour window is disabled and its controls are
                     // reset.
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     ColorControl.ResetUI();
                     break;
             }

@@ -543,7 +543,7 @@ namespace MysticLight
                     {
                         Rect_Down_Gray.Visibility = Visibility.Visible;
                         Rect_Center_Gray.Visibility = Visibility.Visible;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         ColorControl.LoadData();
                         ColorControl.ResetUI();
                     }

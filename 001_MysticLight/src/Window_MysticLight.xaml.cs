@@ -140,7 +140,7 @@ namespace MysticLight
             // The offsets are written as base plus shift, 19 + 312 and 153 + 24, which places the
             // control at 331, 177 on Canvas_Main.
             ColorControl.Margin = new Thickness(19 + 312, 153 + 24, 0, 0);
-            ColorControl.EnableWidow(true);
+            ColorControl.EnableWindow(true);
 
             // The handler is attached here because SourceInitialized is raised once, when the
             // window handle is created after construction.

@@ -662,7 +662,7 @@ namespace MysticLight
                             App_Content.Fun_MB.LEDAllControlV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 19);
                             App_Content.Fun_MB.SetMysticMeteorModeV2();
                             // Meteor sends no colour, and the colour window is disabled instead.
-                            ColorControl.EnableWidow(false); 
+                            ColorControl.EnableWindow(false); 
                             break;
                         case Class_Fun_VGA.illuminationmode.Stack:
                             if (Thread_TimerAudio != null)
@@ -685,7 +685,7 @@ namespace MysticLight
                             // NoAnimation.
                             App_Content.Fun_MB.LEDAllControlV2(0, 0, iAllLED80, iAllLED81, 19);
                             App_Content.Fun_MB.SetMysticRainbowModeV2();
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                             App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
                             App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 21);
                             Window_Combo_illuminationmode[4] = Class_Fun_VGA.illuminationmode.NoAnimation;
@@ -708,7 +708,7 @@ namespace MysticLight
                             }
                             App_Content.Fun_MB.LEDMysticControlV2(iExtendLED80, iExtendLED81, 2, 19);
                             App_Content.Fun_MB.SetMysticLightningModeV2(iExtendLED80, iExtendLED81, 2);
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
 
                             break;
 
@@ -732,7 +732,7 @@ namespace MysticLight
                     App_Content.Fun_MB.LEDMysticControlV2(iExtendLED80, iExtendLED81, 2, 19);
                     // The colour window is reset and then disabled while the header is off.
                     ColorControl.ResetUI();
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     break;
             }
             // Every ON effect except NoAnimation starts the worker, including Wave, Meteor,

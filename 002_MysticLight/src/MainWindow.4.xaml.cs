@@ -79,7 +79,7 @@ namespace MysticLight
 
             ColorControl.SetUI_Move(true);
             // The colour window stays disabled for audio whatever the LED mode is.
-            ColorControl.EnableWidow(false);
+            ColorControl.EnableWindow(false);
             ColorControl.LoadData();            
             ColorControl.ResetUI();
 
@@ -128,12 +128,12 @@ namespace MysticLight
                 case Class_Fun_VGA.LEDMode.ON:
                     combobox_led.SelectedIndex = 1;
                     combobox_style.IsEnabled = true;
-                    ColorControl.EnableWidow(true);
+                    ColorControl.EnableWindow(true);
                     break;
                 case Class_Fun_VGA.LEDMode.OFF:
                     combobox_led.SelectedIndex = 0;
                     combobox_style.IsEnabled = false;
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     ColorControl.ResetUI();
                     break;
             }
@@ -167,7 +167,7 @@ namespace MysticLight
                 if (combobox_led.SelectedIndex == 0)
                 {
                     Rect_Center_Gray.Visibility = Visibility.Visible;
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     ColorControl.ResetUI();
                     Rect_Center_Gray.Visibility = Visibility.Visible;
                 }

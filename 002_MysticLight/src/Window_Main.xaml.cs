@@ -176,7 +176,7 @@ namespace MysticLight
 
 
             ColorControl.Margin = new Thickness(331, 177, 0, 0);
-            ColorControl.EnableWidow(!false);
+            ColorControl.EnableWindow(!false);
             // Subscribed in the constructor so the handler is attached before the window handle is
             // created and the event is not missed.
             SourceInitialized += MainWindow_SourceInitialized;
@@ -843,7 +843,7 @@ namespace MysticLight
                 SetUIColorMode();
                 if (sMB_Product.Equals("7A54"))
                 {
-                    ColorControl.EnableWidow(!true);
+                    ColorControl.EnableWindow(!true);
                     Canvas_Main.Background = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/LED/bg.png")));
                     Canvas_Color.Visibility = Visibility.Hidden;
                     if (!App_Content.Support_VGA)
@@ -911,7 +911,7 @@ namespace MysticLight
                     SetUIColorMode();
                     Canvas_Main.Background = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/Carbon/bg.png")));
                     Canvas_Color.Visibility = Visibility.Hidden;
-                    ColorControl.EnableWidow(!true);
+                    ColorControl.EnableWindow(!true);
                     combobox_style.Items.Add(CreateComboBox((String)Application.Current.FindResource("StringDataMusic")));
                 }
                 if (bVGAColorSeven_1 || bVGAColorSeven_2)
@@ -935,7 +935,7 @@ namespace MysticLight
                     SetUIColorMode();
                     Canvas_Main.Background = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/LED/bg.png")));
                     Canvas_Color.Visibility = Visibility.Hidden;
-                    ColorControl.EnableWidow(!true);
+                    ColorControl.EnableWindow(!true);
                 }
                 if (First_Open)
                 {

@@ -158,7 +158,7 @@ namespace MysticLight
                 CheckBox_OnOff_bool = Class_Fun_VGA.LEDMode.OFF;
                 Rect_All_Gray.Visibility = Visibility.Visible;
                 TextBlock_Apply.IsEnabled = false;
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
                 if (Thread_TimerAll != null) Thread_TimerAll.Abort();
                 if (Thread_TimerGTX1 != null) Thread_TimerGTX1.Abort();
                 if (Thread_TimerGTX2 != null) Thread_TimerGTX2.Abort();
@@ -265,7 +265,7 @@ namespace MysticLight
                     {
                         Rect_Down_Gray.Visibility = Visibility.Visible;
                         Rect_Center_Gray.Visibility = Visibility.Visible;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         ColorControl.LoadData();
                         ColorControl.ResetUI();
                     }
@@ -276,11 +276,11 @@ namespace MysticLight
                     //照CoolMaster LED實作
                     if (combobox_style.SelectedIndex == 0)
                     {
-                        ColorControl.EnableWidow(true);
+                        ColorControl.EnableWindow(true);
                     }
                     else
                     {
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                     }
                 }
                 else if (CheckBox_GSKILLKB.IsChecked == true)
@@ -289,28 +289,28 @@ namespace MysticLight
                     //照gskill LED實作
                     if (combobox_style.SelectedIndex == 0 || combobox_style.SelectedIndex == 1)
                     {
-                        ColorControl.EnableWidow(true);
+                        ColorControl.EnableWindow(true);
                     }
                     else
                     {
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                     }
                 }
                 else if (CheckBox_GSKILLMS.IsChecked == true)
                 {
                     combobox_style.SelectedIndex = (int)GSKILL_MS_illuminationmode;
-                    ColorControl.EnableWidow(true);
+                    ColorControl.EnableWindow(true);
                 }
                 else if (CheckBox_CORSAIRKB.IsChecked == true)
                 {
                     combobox_style.SelectedIndex = (int)CORSAIR_KB_illuminationmode;
                     if (combobox_style.SelectedIndex == 0 || combobox_style.SelectedIndex == 1 || combobox_style.SelectedIndex == 7)
                     {
-                        ColorControl.EnableWidow(true);
+                        ColorControl.EnableWindow(true);
                     }
                     else
                     {
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                     }
                 }
                 else if (CheckBox_CORSAIRMS.IsChecked == true)
@@ -318,11 +318,11 @@ namespace MysticLight
                     combobox_style.SelectedIndex = (int)CORSAIR_MS_illuminationmode;
                     if (combobox_style.SelectedIndex == 2 || combobox_style.SelectedIndex == 3)
                     {
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                     }
                     else
                     {
-                        ColorControl.EnableWidow(true);
+                        ColorControl.EnableWindow(true);
                     }
                 }
                 else if (CheckBox_CorsairDRAM.IsChecked == true)
@@ -330,18 +330,18 @@ namespace MysticLight
                     combobox_style.SelectedIndex = (int)CORSAIR_DRAM_illuminationmode;
                     if (combobox_style.SelectedIndex == 3)
                     {
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                     }
                     else
                     {
-                        ColorControl.EnableWidow(true);
+                        ColorControl.EnableWindow(true);
                     }
                 }
                 else if (CheckBox_KingStonDRAM.IsChecked == true)
                 {
                     combobox_style.SelectedIndex = (int)KingSton_DRAM_illuminationmode;
                     //照KingStonDRAM LED實作
-                    ColorControl.EnableWidow(true);
+                    ColorControl.EnableWindow(true);
                 }
 
                 LoadData();

@@ -1044,7 +1044,7 @@ namespace MysticLight
                         if (CheckBox_OnOff_bool == Class_Fun_VGA.LEDMode.OFF)
                         {
                             // 灰色蒙版
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                             ColorControl.LoadData();
                             ColorControl.ResetUI();
 
@@ -1189,7 +1189,7 @@ namespace MysticLight
 
                             // The colour picker is disabled again as the last step of the off
                             // sequence, after all device writes.
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                         }
                         else
                         {

@@ -374,7 +374,7 @@ namespace MysticLight
                         ColorControl.Visibility = Visibility.Visible;  //調色盤
                         Canvas_Color.Visibility = Visibility.Hidden;   //色板
                         Canvas_Main.Background = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/LED/bg.png")));
-                        ColorControl.EnableWidow(false);   //調色盤設定灰階
+                        ColorControl.EnableWindow(false);   //調色盤設定灰階
                         ColorControl.ResetUI();            //起始顏色UI
                         // On the 7A54 board Music is offered when no graphics card is supported or
                         // when any of the four graphics colour flags is set; it is left out only
@@ -466,13 +466,13 @@ namespace MysticLight
                 {
                     combobox_led.SelectedIndex = 1;
                     combobox_style.IsEnabled = true;
-                    ColorControl.EnableWidow(true);
+                    ColorControl.EnableWindow(true);
                 }
                 else
                 {
                     combobox_led.SelectedIndex = 0;
                     combobox_style.IsEnabled = false;
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     ColorControl.ResetUI();
                 }
                 //button組合Setup的燈效
@@ -491,10 +491,10 @@ namespace MysticLight
                 }
 
                 // Runs after the on/off branch above, so on the 7A54 board the palette always ends
-                // greyed and reset, even when All LED is on and EnableWidow(true) was just called.
+                // greyed and reset, even when All LED is on and EnableWindow(true) was just called.
                 if (sMB_Product == "7A54")
                 {
-                    ColorControl.EnableWidow(false);   //調色盤設定灰階
+                    ColorControl.EnableWindow(false);   //調色盤設定灰階
                     ColorControl.ResetUI();
                 }
             }
@@ -579,7 +579,7 @@ namespace MysticLight
                             case Class_Fun_VGA.illuminationmode.Marquee:
                                 break;
                         }
-                        ColorControl.EnableWidow(false);   //調色盤設定灰階
+                        ColorControl.EnableWindow(false);   //調色盤設定灰階
                         ColorControl.ResetUI();            //起始顏色UI
                         ColorControl.SetUI_Move(true);
                         //20170720 For VGA Light Star Sky - End
@@ -657,12 +657,12 @@ namespace MysticLight
                         case Class_Fun_VGA.LEDMode.ON:
                             combobox_led.SelectedIndex = 1;
                             combobox_style.IsEnabled = true;
-                            ColorControl.EnableWidow(true);
+                            ColorControl.EnableWindow(true);
                             break;
                         case Class_Fun_VGA.LEDMode.OFF:
                             combobox_led.SelectedIndex = 0;
                             combobox_style.IsEnabled = false;
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                             ColorControl.ResetUI();
                             break;
                     }

@@ -41,7 +41,7 @@ namespace MysticLight
                     }
 
                     Rect_Center_Gray.Visibility = Visibility.Visible;
-                    ColorControl.EnableWidow( false );
+                    ColorControl.EnableWindow( false );
 
                     #region GTX
                     // Resets the colour UI only when a graphics card is ticked.
@@ -73,7 +73,7 @@ namespace MysticLight
                             if ( sMB_Product == "7A54" )
                             {
                                 Rect_Center_Gray.Visibility = Visibility.Hidden;
-                                ColorControl.EnableWidow( false );
+                                ColorControl.EnableWindow( false );
                                 ColorControl.ResetUI( );
                             }
                             else
@@ -101,17 +101,17 @@ namespace MysticLight
                                 Canvas_Main.Background = new ImageBrush( new BitmapImage( new Uri( "pack://application:,,,/Images/LED/bg.png" ) ) );
                                 Canvas_Color.Visibility = Visibility.Hidden;
 
-                                ColorControl.EnableWidow( false );
+                                ColorControl.EnableWindow( false );
                             }
                             else if ( bVGAColorRGB_1 || bVGAColorRGB_2 )
                             {
                                 // Reached only when the cards are not mixed, so at least one RGB
                                 // card keeps the colour window usable.
-                                ColorControl.EnableWidow( true );
+                                ColorControl.EnableWindow( true );
                             }
                             else
                             {
-                                ColorControl.EnableWidow( false );
+                                ColorControl.EnableWindow( false );
                                 ColorControl.ResetUI( );
                             }
                             #endregion
@@ -126,7 +126,7 @@ namespace MysticLight
                         // MB when both are ticked.
                         if ( CheckBox_Audio.IsChecked == true )
                         {
-                            ColorControl.EnableWidow( false );
+                            ColorControl.EnableWindow( false );
                             ColorControl.LoadData( );
                             ColorControl.ResetUI( );
                         }
@@ -139,11 +139,11 @@ namespace MysticLight
                             if ( ( combobox_style.SelectedIndex == 7 ) || ( combobox_style.SelectedIndex == 9 ) || ( combobox_style.SelectedIndex == 10 ) )
                             {
                                 ColorControl.ResetUI( );
-                                ColorControl.EnableWidow( false );
+                                ColorControl.EnableWindow( false );
                             }
                             else
                             {
-                                ColorControl.EnableWidow( true );
+                                ColorControl.EnableWindow( true );
                             }
                         }
                         #endregion
@@ -151,7 +151,7 @@ namespace MysticLight
                         else if ( ( sMB_Product == "7A59" ) || ( sMB_Product == "7A70" ) || ( sMB_Product == "7A33" ) || ( sMB_Product == "7A38" ) ||
                                 ( sMB_Product == "7A76" ) || ( sMB_Product == "7A34" ) )
                         {
-                            ColorControl.EnableWidow( true );
+                            ColorControl.EnableWindow( true );
 
                             if ( ( combobox_Extend_LED.SelectedIndex == 1 ) || ( combobox_Extend_LED.SelectedIndex == 2 ) )
                             {
@@ -241,11 +241,11 @@ namespace MysticLight
 
                             if ( combobox_style.SelectedIndex == 0 )
                             {
-                                ColorControl.EnableWidow( true );
+                                ColorControl.EnableWindow( true );
                             }
                             else
                             {
-                                ColorControl.EnableWidow( false );
+                                ColorControl.EnableWindow( false );
                             }
                         }
                         #endregion
@@ -259,18 +259,18 @@ namespace MysticLight
                             // match.
                             if ( ( combobox_style.SelectedIndex == 0 ) || ( combobox_style.SelectedIndex == 1 ) )
                             {
-                                ColorControl.EnableWidow( true );
+                                ColorControl.EnableWindow( true );
                             }
                             else
                             {
-                                ColorControl.EnableWidow( false );
+                                ColorControl.EnableWindow( false );
                             }
                         }
                         else if ( CheckBox_GSKILLMS.IsChecked == true )
                         {
                             combobox_style.SelectedIndex = ( int )GSKILL_MS_illuminationmode;
 
-                            ColorControl.EnableWidow( true );
+                            ColorControl.EnableWindow( true );
                         }
                         #endregion
                         #region Corsair
@@ -281,11 +281,11 @@ namespace MysticLight
                             // Corsair keyboard takes colour in styles 0, 1 and 7.
                             if ( ( combobox_style.SelectedIndex == 0 ) || ( combobox_style.SelectedIndex == 1 ) || ( combobox_style.SelectedIndex == 7 ) )
                             {
-                                ColorControl.EnableWidow( true );
+                                ColorControl.EnableWindow( true );
                             }
                             else
                             {
-                                ColorControl.EnableWidow( false );
+                                ColorControl.EnableWindow( false );
                             }
                         }
                         else if ( CheckBox_CORSAIRMS.IsChecked == true )
@@ -295,11 +295,11 @@ namespace MysticLight
                             // Corsair mouse refuses colour only in styles 2 and 3.
                             if ( ( combobox_style.SelectedIndex == 2 ) || ( combobox_style.SelectedIndex == 3 ) )
                             {
-                                ColorControl.EnableWidow( false );
+                                ColorControl.EnableWindow( false );
                             }
                             else
                             {
-                                ColorControl.EnableWidow( true );
+                                ColorControl.EnableWindow( true );
                             }
                         }
                         else if ( CheckBox_CorsairDRAM.IsChecked == true )
@@ -309,11 +309,11 @@ namespace MysticLight
                             // Corsair memory refuses colour only in style 3.
                             if ( combobox_style.SelectedIndex == 3 )
                             {
-                                ColorControl.EnableWidow( false );
+                                ColorControl.EnableWindow( false );
                             }
                             else
                             {
-                                ColorControl.EnableWidow( true );
+                                ColorControl.EnableWindow( true );
                             }
                         }
                         #endregion
@@ -322,17 +322,17 @@ namespace MysticLight
                         {
                             combobox_style.SelectedIndex = ( int )KingSton_DRAM_illuminationmode;
 
-                            ColorControl.EnableWidow( true );
+                            ColorControl.EnableWindow( true );
                         }
                         #endregion
                         else if ( ( sVGA_Product == "8C94" ) || ( sVGA_Product == "8C95" ) )
                         {
-                            ColorControl.EnableWidow( false );
+                            ColorControl.EnableWindow( false );
                         }
                         else
                         {
                             Rect_Center_Gray.Visibility = Visibility.Hidden;
-                            ColorControl.EnableWidow( true );
+                            ColorControl.EnableWindow( true );
                         }
                     }
                 }
@@ -384,15 +384,15 @@ namespace MysticLight
                     {
                         if ( ( combobox_style.SelectedIndex == 7 ) || ( combobox_style.SelectedIndex == 9 ) || ( combobox_style.SelectedIndex == 10 ) )
                         {
-                            ColorControl.EnableWidow( false );
+                            ColorControl.EnableWindow( false );
                         }
                         else if ( CheckBox_OnOff.IsChecked == true )
                         {
-                            ColorControl.EnableWidow( true );
+                            ColorControl.EnableWindow( true );
                         }
                         else
                         {
-                            ColorControl.EnableWidow( false );
+                            ColorControl.EnableWindow( false );
                         }
                     }
                     else
@@ -446,11 +446,11 @@ namespace MysticLight
                     {
                         if ( combobox_style.SelectedIndex == 0 )
                         {
-                            ColorControl.EnableWidow( true );
+                            ColorControl.EnableWindow( true );
                         }
                         else
                         {
-                            ColorControl.EnableWidow( false );
+                            ColorControl.EnableWindow( false );
                         }
                     }
                     #endregion
@@ -459,17 +459,17 @@ namespace MysticLight
                     {
                         if ( ( combobox_style.SelectedIndex == 0 ) || ( combobox_style.SelectedIndex == 1 ) )
                         {
-                            ColorControl.EnableWidow( true );
+                            ColorControl.EnableWindow( true );
                         }
                         else
                         {
-                            ColorControl.EnableWidow( false );
+                            ColorControl.EnableWindow( false );
                         }
                     }
 
                     if ( CheckBox_GSKILLMS.IsChecked == true )
                     {
-                        ColorControl.EnableWidow( true );
+                        ColorControl.EnableWindow( true );
                     }
                     #endregion
                     #region Corsair
@@ -477,11 +477,11 @@ namespace MysticLight
                     {
                         if ( ( combobox_style.SelectedIndex == 0 ) || ( combobox_style.SelectedIndex == 1 ) || ( combobox_style.SelectedIndex == 7 ) )
                         {
-                            ColorControl.EnableWidow( true );
+                            ColorControl.EnableWindow( true );
                         }
                         else
                         {
-                            ColorControl.EnableWidow( false );
+                            ColorControl.EnableWindow( false );
                         }
                     }
 
@@ -489,11 +489,11 @@ namespace MysticLight
                     {
                         if ( ( combobox_style.SelectedIndex == 2 ) || ( combobox_style.SelectedIndex == 3 ) )
                         {
-                            ColorControl.EnableWidow( false );
+                            ColorControl.EnableWindow( false );
                         }
                         else
                         {
-                            ColorControl.EnableWidow( true );
+                            ColorControl.EnableWindow( true );
                         }
                     }
 
@@ -501,18 +501,18 @@ namespace MysticLight
                     {
                         if ( combobox_style.SelectedIndex == 3 )
                         {
-                            ColorControl.EnableWidow( false );
+                            ColorControl.EnableWindow( false );
                         }
                         else
                         {
-                            ColorControl.EnableWidow( true );
+                            ColorControl.EnableWindow( true );
                         }
                     }
                     #endregion
                     #region KingSton
                     if ( CheckBox_KingStonDRAM.IsChecked == true )
                     {
-                        ColorControl.EnableWidow( true );
+                        ColorControl.EnableWindow( true );
                     }
                     #endregion
                 }
@@ -651,7 +651,7 @@ namespace MysticLight
                 {
                     combobox_led.IsEnabled = false;
                     combobox_style.IsEnabled = false;
-                    ColorControl.EnableWidow( false );
+                    ColorControl.EnableWindow( false );
 
                     #region CoolMaster
                     if ( CheckBox_CoolMasterKB.IsChecked == true )
@@ -711,11 +711,11 @@ namespace MysticLight
                     // branch, which decides the final state of the colour window.
                     if ( CheckBox_OnOff.IsChecked == true )
                     {
-                        ColorControl.EnableWidow( true );
+                        ColorControl.EnableWindow( true );
                     }
                     else
                     {
-                        ColorControl.EnableWidow( false );
+                        ColorControl.EnableWindow( false );
                     }
 
                     #region CoolMaster
@@ -769,12 +769,12 @@ namespace MysticLight
                     if ( combobox_led.SelectedIndex == 0 )
                     {
                         combobox_style.IsEnabled = false;
-                        ColorControl.EnableWidow( false );
+                        ColorControl.EnableWindow( false );
                     }
                     else
                     {
                         combobox_style.IsEnabled = true;
-                        ColorControl.EnableWidow( true );
+                        ColorControl.EnableWindow( true );
                     }
                 }
             }

@@ -98,11 +98,11 @@ namespace MysticLight
             // blocks below can turn it off again.
             if (CheckBox_OnOff.IsChecked == true)
             {
-                ColorControl.EnableWidow(true);
+                ColorControl.EnableWindow(true);
             }
             else
             {
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
             ColorControl.Visibility = Visibility.Visible;
             Canvas_Color.Visibility = Visibility.Hidden;
@@ -187,7 +187,7 @@ namespace MysticLight
             // With the LED off, the picker stays disabled whatever CheckBox_OnOff says.
             if (CORSAIR_DRAM_LEDMode == Class_Fun_VGA.LEDMode.OFF)
 			{
-			    ColorControl.EnableWidow(false);
+			    ColorControl.EnableWindow(false);
 			}
 			else
 			{
@@ -198,11 +198,11 @@ namespace MysticLight
                             combobox_style.SelectedIndex = 0;
                             if (CheckBox_OnOff.IsChecked == true)
                             {
-                                ColorControl.EnableWidow(true);
+                                ColorControl.EnableWindow(true);
                             }
                             else
                             {
-                                ColorControl.EnableWidow(false);
+                                ColorControl.EnableWindow(false);
                             }
                             break;
                         }
@@ -211,11 +211,11 @@ namespace MysticLight
                             combobox_style.SelectedIndex = 1;
                             if (CheckBox_OnOff.IsChecked == true)
                             {
-                                ColorControl.EnableWidow(true);
+                                ColorControl.EnableWindow(true);
                             }
                             else
                             {
-                                ColorControl.EnableWidow(false);
+                                ColorControl.EnableWindow(false);
                             }
                             break;
                         }
@@ -224,11 +224,11 @@ namespace MysticLight
                             combobox_style.SelectedIndex = 2;
                             if (CheckBox_OnOff.IsChecked == true)
                             {
-                                ColorControl.EnableWidow(true);
+                                ColorControl.EnableWindow(true);
                             }
                             else
                             {
-                                ColorControl.EnableWidow(false);
+                                ColorControl.EnableWindow(false);
                             }
                             break;
                         }
@@ -236,7 +236,7 @@ namespace MysticLight
                     case CORSAIR_DRAM_Style.ColorShift:
                         {
                             combobox_style.SelectedIndex = 3;
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
 
 
                             break;
@@ -246,11 +246,11 @@ namespace MysticLight
                             combobox_style.SelectedIndex = 0;
                             if (CheckBox_OnOff.IsChecked == true)
                             {
-                                ColorControl.EnableWidow(true);
+                                ColorControl.EnableWindow(true);
                             }
                             else
                             {
-                                ColorControl.EnableWidow(false);
+                                ColorControl.EnableWindow(false);
                             }
                             break;
                         }
@@ -258,7 +258,7 @@ namespace MysticLight
 			}
             #endregion
 
-            // This block runs last, so it overrides the IsEnabled and EnableWidow results set
+            // This block runs last, so it overrides the IsEnabled and EnableWindow results set
             // above. When ControlByMSI is false, both boxes and the picker are always disabled.
             if (CORSAIR_DRAM_ControlByMSI == true)
             {
@@ -267,17 +267,17 @@ namespace MysticLight
                 combobox_controlbymsi.SelectedIndex = 1;
                 if (CORSAIR_DRAM_illuminationmode == CORSAIR_DRAM_Style.ColorShift)
                 {
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                 }
                 else
                 {
                     if (CheckBox_OnOff.IsChecked == true)
                     {
-                        ColorControl.EnableWidow(true);
+                        ColorControl.EnableWindow(true);
                     }
                     else
                     {
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                     }
                 }
             }
@@ -286,7 +286,7 @@ namespace MysticLight
                 combobox_led.IsEnabled = false;
                 combobox_style.IsEnabled = false;
                 combobox_controlbymsi.SelectedIndex = 0;
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
         }
 
@@ -391,11 +391,11 @@ namespace MysticLight
 
             if (CheckBox_OnOff.IsChecked == true)
             {
-                ColorControl.EnableWidow(true);
+                ColorControl.EnableWindow(true);
             }
             else
             {
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
             ColorControl.Visibility = Visibility.Visible;
             Canvas_Color.Visibility = Visibility.Hidden;
@@ -471,17 +471,17 @@ namespace MysticLight
             // unchecked CheckBox_OnOff or ControlByMSI false turn it off.
             if (KingSton_DRAM_LEDMode == Class_Fun_VGA.LEDMode.OFF)
             {
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
             else
             {
                 if (CheckBox_OnOff.IsChecked == true)
                 {
-                    ColorControl.EnableWidow(true);
+                    ColorControl.EnableWindow(true);
                 }
                 else
                 {
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                 }
                 switch (KingSton_DRAM_illuminationmode)
                 {
@@ -524,11 +524,11 @@ namespace MysticLight
                 combobox_controlbymsi.SelectedIndex = 1;
                 if (CheckBox_OnOff.IsChecked == true)
                 {
-                    ColorControl.EnableWidow(true);
+                    ColorControl.EnableWindow(true);
                 }
                 else
                 {
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                 }
             }
             else
@@ -536,7 +536,7 @@ namespace MysticLight
                 combobox_led.IsEnabled = false;
                 combobox_style.IsEnabled = false;
                 combobox_controlbymsi.SelectedIndex = 0;
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
         }
 

@@ -156,15 +156,15 @@ namespace MysticLight
                     combobox_style.IsEnabled = true;
                     // Products 8C94 and 8C95 keep the colour control disabled even when the LEDs
                     // are on.
-                    if (sVGA_Product == "8C94" || sVGA_Product == "8C95") { ColorControl.EnableWidow(false); }
-                    else { ColorControl.EnableWidow(true); }
+                    if (sVGA_Product == "8C94" || sVGA_Product == "8C95") { ColorControl.EnableWindow(false); }
+                    else { ColorControl.EnableWindow(true); }
                     break;
                 case Class_Fun_VGA.LEDMode.OFF:
                     combobox_led.SelectedIndex = 0;
                     // Turning the LEDs off disables the style box that was enabled above and
                     // resets the colour control.
                     combobox_style.IsEnabled = false;
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     ColorControl.ResetUI();
                     break;
             }
@@ -405,13 +405,13 @@ namespace MysticLight
                 case Class_Fun_VGA.LEDMode.ON:
                     combobox_led.SelectedIndex = 1;
                     combobox_style.IsEnabled = true;
-                    if (sVGA_Product == "8C94" || sVGA_Product == "8C95") { ColorControl.EnableWidow(false); }
-                    else { ColorControl.EnableWidow(true); }
+                    if (sVGA_Product == "8C94" || sVGA_Product == "8C95") { ColorControl.EnableWindow(false); }
+                    else { ColorControl.EnableWindow(true); }
                     break;
                 case Class_Fun_VGA.LEDMode.OFF:
                     combobox_led.SelectedIndex = 0;
                     combobox_style.IsEnabled = false;
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                     ColorControl.ResetUI();
                     break;
             }

@@ -78,11 +78,11 @@ namespace MysticLight
             // control checks further down override it.
             if (CheckBox_OnOff.IsChecked == true)
             {
-                ColorControl.EnableWidow(true);
+                ColorControl.EnableWindow(true);
             }
             else
             {
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
 
             ColorControl.Visibility = Visibility.Visible;
@@ -161,12 +161,12 @@ namespace MysticLight
             if (CORSAIR_KB_LEDMode == Class_Fun_VGA.LEDMode.OFF)
             {
                 combobox_style.IsEnabled = false;
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
             else
             {
                 combobox_style.IsEnabled = true;
-                ColorControl.EnableWidow(true);
+                ColorControl.EnableWindow(true);
 
                 switch (CORSAIR_KB_illuminationmode)
                 {
@@ -174,53 +174,53 @@ namespace MysticLight
                         combobox_style.SelectedIndex = 0;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
-                            ColorControl.EnableWidow(true);
+                            ColorControl.EnableWindow(true);
                         }
                         else
                         {
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                         }
                         break;
                     case MSIStyleId.SlowBreathe:
                         combobox_style.SelectedIndex = 1;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
-                            ColorControl.EnableWidow(true);
+                            ColorControl.EnableWindow(true);
                         }
                         else
                         {
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                         }
                         break;
                     case MSIStyleId.SpiralRainbow:
                         combobox_style.SelectedIndex = 2;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
                     case MSIStyleId.RainbowWave:
                         combobox_style.SelectedIndex = 3;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
                     case MSIStyleId.Visor:
                         combobox_style.SelectedIndex = 4;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
                     case MSIStyleId.Rain:
                         combobox_style.SelectedIndex = 5;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
                     case MSIStyleId.ColorShift:
                         combobox_style.SelectedIndex = 6;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
                     case MSIStyleId.Wave:
                         combobox_style.SelectedIndex = 7;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
-                            ColorControl.EnableWidow(true);
+                            ColorControl.EnableWindow(true);
                         }
                         else
                         {
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                         }
                         break;
                     // These styles have no entry in the keyboard list, so they show as the first
@@ -232,11 +232,11 @@ namespace MysticLight
                         combobox_style.SelectedIndex = 0;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
-                            ColorControl.EnableWidow(true);
+                            ColorControl.EnableWindow(true);
                         }
                         else
                         {
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                         }
                         break;
                 }
@@ -256,16 +256,16 @@ namespace MysticLight
                 {
                     if (CheckBox_OnOff.IsChecked == true)
                     {
-                        ColorControl.EnableWidow(true);
+                        ColorControl.EnableWindow(true);
                     }
                     else
                     {
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                     }
                 }
                 else
                 {
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                 }
             }
             else
@@ -273,7 +273,7 @@ namespace MysticLight
                 combobox_led.IsEnabled = false;
                 combobox_style.IsEnabled = false;
                 combobox_controlbymsi.SelectedIndex = 0;
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
         }
 
@@ -394,11 +394,11 @@ namespace MysticLight
 
             if (CheckBox_OnOff.IsChecked == true)
             {
-                ColorControl.EnableWidow(true);
+                ColorControl.EnableWindow(true);
             }
             else
             {
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
 
             ColorControl.Visibility = Visibility.Visible;
@@ -463,12 +463,12 @@ namespace MysticLight
             if (CORSAIR_MS_LEDMode == Class_Fun_VGA.LEDMode.OFF)
             {
                 combobox_style.IsEnabled = false;
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
             else
             {
                 combobox_style.IsEnabled = true;
-                ColorControl.EnableWidow(true);
+                ColorControl.EnableWindow(true);
 
                 switch (CORSAIR_MS_illuminationmode)
                 {
@@ -476,41 +476,41 @@ namespace MysticLight
                         combobox_style.SelectedIndex = 0;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
-                            ColorControl.EnableWidow(true);
+                            ColorControl.EnableWindow(true);
                         }
                         else
                         {
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                         }
                         break;
                     case MSIStyleId.SlowBreathe:
                         combobox_style.SelectedIndex = 1;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
-                            ColorControl.EnableWidow(true);
+                            ColorControl.EnableWindow(true);
                         }
                         else
                         {
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                         }
                         break;
                     case MSIStyleId.Visor:
                         combobox_style.SelectedIndex = 2;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
                     case MSIStyleId.ColorShift:
                         combobox_style.SelectedIndex = 3;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
                     case MSIStyleId.Wave:
                         combobox_style.SelectedIndex = 4;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
-                            ColorControl.EnableWidow(true);
+                            ColorControl.EnableWindow(true);
                         }
                         else
                         {
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                         }
                         break;
                     // Rain is not offered for the mouse, so it shows as the first item, the same
@@ -520,11 +520,11 @@ namespace MysticLight
                         combobox_style.SelectedIndex = 0;
                         if (CheckBox_OnOff.IsChecked == true)
                         {
-                            ColorControl.EnableWidow(true);
+                            ColorControl.EnableWindow(true);
                         }
                         else
                         {
-                            ColorControl.EnableWidow(false);
+                            ColorControl.EnableWindow(false);
                         }
                         break;
                 }
@@ -542,16 +542,16 @@ namespace MysticLight
                 {
                     if (CheckBox_OnOff.IsChecked == true)
                     {
-                        ColorControl.EnableWidow(true);
+                        ColorControl.EnableWindow(true);
                     }
                     else
                     {
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                     }
                 }
                 else
                 {
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                 }
             }
             else
@@ -559,7 +559,7 @@ namespace MysticLight
                 combobox_led.IsEnabled = false;
                 combobox_style.IsEnabled = false;
                 combobox_controlbymsi.SelectedIndex = 0;
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
         }
 

@@ -252,11 +252,11 @@ namespace MysticLight
             // For this device, the picker state set from the on/off box is final.
             if (CheckBox_OnOff.IsChecked == true)
             {
-                ColorControl.EnableWidow(true);
+                ColorControl.EnableWindow(true);
             }
             else
             {
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
 
             // Hidden, unlike Collapsed, keeps Canvas_Color's layout space.
@@ -400,11 +400,11 @@ namespace MysticLight
             // can change it.
             if (CheckBox_OnOff.IsChecked == true)
             {
-                ColorControl.EnableWidow(true);
+                ColorControl.EnableWindow(true);
             }
             else
             {
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
 
             ColorControl.Visibility = Visibility.Visible;
@@ -500,7 +500,7 @@ namespace MysticLight
          
             if (CoolMaster_KB_LEDMode == Class_Fun_VGA.LEDMode.OFF)
             {
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
             else
             {
@@ -512,65 +512,65 @@ namespace MysticLight
                     case EFF_INDEX.EFF_FULL_ON:
                         combobox_style.SelectedIndex = 0;    
                         if(CheckBox_OnOff.IsChecked == true)
-                          ColorControl.EnableWidow(true);
+                          ColorControl.EnableWindow(true);
                         else
-                          ColorControl.EnableWidow(false);   
+                          ColorControl.EnableWindow(false);   
                       break;
 
                     case EFF_INDEX.EFF_BREATH:
                         combobox_style.SelectedIndex = 1;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
 
                     case EFF_INDEX.EFF_BREATH_CYCLE:
                         combobox_style.SelectedIndex = 2;
-                        ColorControl.EnableWidow(false);    
+                        ColorControl.EnableWindow(false);    
                         break;
 
                     case EFF_INDEX.EFF_SINGLE:
                         combobox_style.SelectedIndex = 3;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
 
                     case EFF_INDEX.EFF_WAVE:
                         combobox_style.SelectedIndex = 4;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
 
                     case EFF_INDEX.EFF_RIPPLE:
                         combobox_style.SelectedIndex = 5;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
 
                     case EFF_INDEX.EFF_CROSS:
                         combobox_style.SelectedIndex = 6;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
 
                     case EFF_INDEX.EFF_RAIN:
                         combobox_style.SelectedIndex = 7;                       
-                        ColorControl.EnableWidow(false) ;
+                        ColorControl.EnableWindow(false) ;
                         break;
 
                     case EFF_INDEX.EFF_STAR:
                         combobox_style.SelectedIndex = 8;
-                        ColorControl.EnableWidow(false);                                           
+                        ColorControl.EnableWindow(false);                                           
                         break;
 
                     case EFF_INDEX.EFF_SNAKE:
                         combobox_style.SelectedIndex = 9;
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                         break;
 
                     default:
                         combobox_style.SelectedIndex = 0;
-                        ColorControl.EnableWidow(true);
+                        ColorControl.EnableWindow(true);
                         break;
                 }
             }
 
 
-            // This block runs last, so its EnableWidow call and the IsEnabled values it sets
+            // This block runs last, so its EnableWindow call and the IsEnabled values it sets
             // replace whatever the LED mode and style steps above chose. When control here is off,
             // both combo boxes and the colour picker end up disabled.
             if (CoolMaster_KB_ControlByMSI == true)
@@ -581,13 +581,13 @@ namespace MysticLight
                 if (CoolMaster_KB_illuminationmode == EFF_INDEX.EFF_FULL_ON)
                 {
                     if (CheckBox_OnOff.IsChecked == true)
-                        ColorControl.EnableWidow(true);
+                        ColorControl.EnableWindow(true);
                     else
-                        ColorControl.EnableWidow(false);
+                        ColorControl.EnableWindow(false);
                 }
                 else
                 {
-                    ColorControl.EnableWidow(false);
+                    ColorControl.EnableWindow(false);
                 }
             }
             else
@@ -595,7 +595,7 @@ namespace MysticLight
                 combobox_led.IsEnabled = false;
                 combobox_style.IsEnabled = false;
                 combobox_controlbymsi.SelectedIndex = 0;
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
 
         }
@@ -704,14 +704,14 @@ namespace MysticLight
                 combobox_led.IsEnabled = true;
                 combobox_style.IsEnabled = LEDMode != Class_Fun_VGA.LEDMode.OFF;
                 combobox_controlbymsi.SelectedIndex = 1;
-                ColorControl.EnableWidow(LEDMode != Class_Fun_VGA.LEDMode.OFF && bStyleColor && CheckBox_OnOff.IsChecked == true);
+                ColorControl.EnableWindow(LEDMode != Class_Fun_VGA.LEDMode.OFF && bStyleColor && CheckBox_OnOff.IsChecked == true);
             }
             else
             {
                 combobox_led.IsEnabled = false;
                 combobox_style.IsEnabled = false;
                 combobox_controlbymsi.SelectedIndex = 0;
-                ColorControl.EnableWidow(false);
+                ColorControl.EnableWindow(false);
             }
         }
 
