@@ -113,7 +113,7 @@ namespace MysticLight
         public string Manufacturer { get; set; }
         public string Product { get; set; }
         public string Version { get; set; }
-        public string Chipest_Type { get; set; }
+        public string Chipset_Type { get; set; }
         public string Market { get; set; }
     } 
 }

@@ -7,7 +7,7 @@ namespace MysticLight
     {
         public string Product;
         public string Version;
-        public string Chipest_Type;
+        public string Chipset_Type;
         public string Market;
     }
 }

@@ -169,7 +169,7 @@ namespace MysticLight
                                 // and otherwise keeps its previous values.
                                 MB_Info.Product = WMI_MB_Info.Product;
                                 MB_Info.Version = WMI_MB_Info.Version;
-                                MB_Info.Chipest_Type = WMI_MB_Info.Chipest_Type;
+                                MB_Info.Chipset_Type = WMI_MB_Info.Chipset_Type;
                                 MB_Info.Market = WMI_MB_Info.Market;
                                 return true;
                             }
@@ -184,7 +184,7 @@ namespace MysticLight
                                     App_Content.Support_ASUS_MB = true;
                                     MB_Info.Product = WMI_MB_Info.Product;
                                     MB_Info.Version = WMI_MB_Info.Version;
-                                    MB_Info.Chipest_Type = WMI_MB_Info.Chipest_Type;
+                                    MB_Info.Chipset_Type = WMI_MB_Info.Chipset_Type;
                                     MB_Info.Market = WMI_MB_Info.Market;
                                     return false;
                                 }
@@ -394,7 +394,7 @@ namespace MysticLight
             App_Content.class_ini.IniWriteValue("Value", "range", range.ToString());
             App_Content.class_ini.IniWriteValue("Value", "onTime", onTime.ToString());
 
-            cli.Execute(ServiceCommand.WM_SET_MYSITC_BREATHING_V2);
+            cli.Execute(ServiceCommand.WM_SET_MYSTIC_BREATHING_V2);
 
         }
 
@@ -433,7 +433,7 @@ namespace MysticLight
             App_Content.class_ini.IniWriteValue("Value", "onTime", onTime.ToString());
             App_Content.class_ini.IniWriteValue("Value", "offTime", offTime.ToString());
 
-            cli.Execute(ServiceCommand.WM_SET_MYSITC_FLASH_V2);
+            cli.Execute(ServiceCommand.WM_SET_MYSTIC_FLASH_V2);
 
         }
 
@@ -475,7 +475,7 @@ namespace MysticLight
             App_Content.class_ini.IniWriteValue("Value", "offTime", offTime.ToString());
             App_Content.class_ini.IniWriteValue("Value", "darkTime", darkTime.ToString());
 
-            cli.Execute(ServiceCommand.WM_SET_MYSITC_DUALFLASH_V2);
+            cli.Execute(ServiceCommand.WM_SET_MYSTIC_DUALFLASH_V2);
 
         }
 
@@ -518,7 +518,7 @@ namespace MysticLight
             App_Content.class_ini.IniWriteValue("Value", "G", G.ToString());
             App_Content.class_ini.IniWriteValue("Value", "B", B.ToString());
 
-            cli.Execute(ServiceCommand.WM_SET_MYSITC_LED_COLOR_V2);
+            cli.Execute(ServiceCommand.WM_SET_MYSTIC_LED_COLOR_V2);
 
         }
         public void SetMusicLEDV2(int mode)
@@ -530,21 +530,21 @@ namespace MysticLight
         public void SetMysticMarqueeModeV2()
         {
 
-            cli.Execute(ServiceCommand.WM_SET_MYSITC_MARQUEE_V2); 
+            cli.Execute(ServiceCommand.WM_SET_MYSTIC_MARQUEE_V2); 
 
         }
 
         public void SetMysticRainbowModeV2()
         {
 
-            cli.Execute(ServiceCommand.WM_SET_MYSITC_RAINBOW_V2);
+            cli.Execute(ServiceCommand.WM_SET_MYSTIC_RAINBOW_V2);
 
         }
 
         public void SetMysticMeteorModeV2()
         {
 
-            cli.Execute(ServiceCommand.WM_SET_MYSITC_METEOR_V2);
+            cli.Execute(ServiceCommand.WM_SET_MYSTIC_METEOR_V2);
 
         }
 
@@ -554,13 +554,13 @@ namespace MysticLight
             App_Content.class_ini.IniWriteValue("Value", "index2", index2.ToString());
             App_Content.class_ini.IniWriteValue("Value", "range", range.ToString());
 
-            cli.Execute(ServiceCommand.WM_SET_MYSITC_LIGHTNING_V2);
+            cli.Execute(ServiceCommand.WM_SET_MYSTIC_LIGHTNING_V2);
 
         }
         public void SetMysticStackV2()
         {
 
-            cli.Execute(ServiceCommand.WM_SET_MYSITC_STACK_V2);
+            cli.Execute(ServiceCommand.WM_SET_MYSTIC_STACK_V2);
 
         }
 
