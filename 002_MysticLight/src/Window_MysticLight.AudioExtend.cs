@@ -12,7 +12,7 @@ using System.Windows.Resources;
 namespace MysticLight
 {
     /// <summary>
-    /// MainWindow.xaml 的互動邏輯
+    /// Window_MysticLight.xaml 的互動邏輯
     /// </summary>
     public partial class Window_MysticLight : Window
     {
