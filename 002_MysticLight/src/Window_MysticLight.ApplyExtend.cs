@@ -91,38 +91,6 @@ namespace MysticLight
         Marquee = 3
     }
 
-    // Slots of the LED_Color arrays
-    public enum App_Color
-    {
-        LED_1 = 1,
-        LED_2 = 2,
-        LED_8 = 5
-    }
-
-    // Arguments of the V2 board calls
-    public class App_MsiGskFx_Lib
-    {
-        public enum MYSTIC_CHANNEL
-        {
-            ALL_CHANNELS = 0x13
-        }
-
-        public enum MYSTIC_MASK
-        {
-            MASK_ALL = 2
-        }
-
-        public enum T_SPEED
-        {
-            LUDICROUS = 2
-        }
-
-        public enum BREATHING_PATTERN
-        {
-            RANDOM = 0xd
-        }
-    }
-
 
     public partial class Window_MysticLight : Window
     {

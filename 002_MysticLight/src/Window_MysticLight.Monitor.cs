@@ -557,13 +557,13 @@ namespace MysticLight
         {
             if (App_Content.Fun_VGA.illuminationmode_all == Class_Fun_VGA.illuminationmode.Breathing)
             {
-                App_Content.Fun_MB.LEDAllControlV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, (int)App_MsiGskFx_Lib.MYSTIC_CHANNEL.ALL_CHANNELS);
-                App_Content.Fun_MB.LEDMysticControlV2(iExtendLED80, iExtendLED81, (int)App_MsiGskFx_Lib.MYSTIC_MASK.MASK_ALL, (int)App_MsiGskFx_Lib.MYSTIC_CHANNEL.ALL_CHANNELS);
+                App_Content.Fun_MB.LEDAllControlV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 19);
+                App_Content.Fun_MB.LEDMysticControlV2(iExtendLED80, iExtendLED81, 2, 19);
 
-                App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, (int)App_MsiGskFx_Lib.MYSTIC_CHANNEL.ALL_CHANNELS);
+                App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
 
-                App_Content.Fun_MB.SetMysticLEDColorV2(iExtendLED80, iExtendLED81, LED_ColorR[(int)App_Color.LED_8], LED_ColorG[(int)App_Color.LED_8], LED_ColorB[(int)App_Color.LED_8]);
-                App_Content.Fun_MB.SetAllBreathingModeV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, (int)App_MsiGskFx_Lib.T_SPEED.LUDICROUS, (int)App_MsiGskFx_Lib.BREATHING_PATTERN.RANDOM);
+                App_Content.Fun_MB.SetMysticLEDColorV2(iExtendLED80, iExtendLED81, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.Extend], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.Extend], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.Extend]);
+                App_Content.Fun_MB.SetAllBreathingModeV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 2, 13);
 
                 // Blocks this worker for 3.8 s so the outer loop does not resend the breathing
                 // setup every 10 ms.
@@ -618,7 +618,7 @@ namespace MysticLight
                         vgaMutex = true;
 
                         Thread.CurrentThread.Join(20);
-                        App_Content.Fun_VGA.Set_IlluminationAllColor_RGB(27, 7, 0, 0, 0, 7, 0, 0, LED_ColorR[(int)App_Color.LED_1], LED_ColorG[(int)App_Color.LED_1], LED_ColorB[(int)App_Color.LED_1], true);
+                        App_Content.Fun_VGA.Set_IlluminationAllColor_RGB(27, 7, 0, 0, 0, 7, 0, 0, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.GTX1], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.GTX1], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.GTX1], true);
                         // The flag must be cleared after the write, or every other RGB writer will
                         // wait its full 500 ms before each write.
                         vgaMutex = false;
@@ -680,7 +680,7 @@ namespace MysticLight
                     for (int i = 0; vgaMutex && i < 100; i++) { Thread.CurrentThread.Join(5); };
                     vgaMutex = true;
                     Thread.CurrentThread.Join(20);
-                    App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(27, 7, 0, 0, 0, 7, 0, 0, LED_ColorR[(int)App_Color.LED_1], LED_ColorG[(int)App_Color.LED_1], LED_ColorB[(int)App_Color.LED_1], true);
+                    App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(27, 7, 0, 0, 0, 7, 0, 0, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.GTX1], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.GTX1], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.GTX1], true);
                     vgaMutex = false;
                     // The RGB breathing write holds this thread for about 4.9 s before the next
                     // pass can resend it.
@@ -738,7 +738,7 @@ namespace MysticLight
                     Thread.CurrentThread.Join(20);
                     // The second card is written through its own RGB setter with LED_2's colour,
                     // but it shares the same vgaMutex flag with the other RGB writers.
-                    App_Content.Fun_VGA.Set_IlluminationGTX2Color_RGB(27, 7, 0, 0, 0, 7, 0, 0, LED_ColorR[(int)App_Color.LED_2], LED_ColorG[(int)App_Color.LED_2], LED_ColorB[(int)App_Color.LED_2], true);
+                    App_Content.Fun_VGA.Set_IlluminationGTX2Color_RGB(27, 7, 0, 0, 0, 7, 0, 0, LED_ColorR[(int)Class_Fun_VGA.DeviceNumber.GTX2], LED_ColorG[(int)Class_Fun_VGA.DeviceNumber.GTX2], LED_ColorB[(int)Class_Fun_VGA.DeviceNumber.GTX2], true);
                     vgaMutex = false;
                     Thread.CurrentThread.Join(4900);
                 }
