@@ -144,7 +144,7 @@ namespace MysticLight
             // GetSystemMetrics(0) gives the primary screen width in physical pixels, while
             // PrimaryScreenWidth is in device-independent units, so the ratio is the display
             // scale; for example, 1920 / 1280 = 1.5.
-            Screen_DPI = (double)DPIWidth / SystemParameters.PrimaryScreenWidth;
+            Screen_DPI = DPIWidth / SystemParameters.PrimaryScreenWidth;
 
             //Window_Information
             window_Information = new Window_Information(this);

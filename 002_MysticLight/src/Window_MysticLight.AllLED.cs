@@ -34,26 +34,26 @@ namespace MysticLight
                             // and 0 in the OFF branch.
                             MsiGskFX.GSKILL.MX780_Mouse.LED.Background_Color_All(deviceGSMS, (byte)(GSKILL_MS_ColorR * 255 / 32),
                                                                                               (byte)(GSKILL_MS_ColorG * 255 / 32),
-                                                                                              (byte)(GSKILL_MS_ColorB * 255 / 32), (byte)255);
+                                                                                              (byte)(GSKILL_MS_ColorB * 255 / 32), 255);
                             break;
                         case GSKILL_EFF_INDEX.Breathing:
                             MsiGskFX.GSKILL.MX780_Mouse.LED.Breathing_Color_All(deviceGSMS, (byte)(GSKILL_MS_ColorR * 255 / 32),
                                                                                             (byte)(GSKILL_MS_ColorG * 255 / 32),
-                                                                                            (byte)(GSKILL_MS_ColorB * 255 / 32), (byte)255, (byte)3);
+                                                                                            (byte)(GSKILL_MS_ColorB * 255 / 32), 255, 3);
                             break;
                         case GSKILL_EFF_INDEX.ColorCycle:
                             MsiGskFX.GSKILL.MX780_Mouse.LED.Cycle_Color_All(deviceGSMS, (byte)(GSKILL_MS_ColorR * 255 / 32),
                                                                                         (byte)(GSKILL_MS_ColorG * 255 / 32),
-                                                                                        (byte)(GSKILL_MS_ColorB * 255 / 32), (byte)255, (byte)3, 3);
+                                                                                        (byte)(GSKILL_MS_ColorB * 255 / 32), 255, 3, 3);
                             break;
                     }
                     break;
                 // Off is sent as black with the last argument 0 through the same call the static
                 // colour uses, not as a separate off call.
                 case Class_Fun_VGA.LEDMode.OFF:
-                    MsiGskFX.GSKILL.MX780_Mouse.LED.Background_Color_All(deviceGSMS, (byte)0,
-                                                                                     (byte)0,
-                                                                                     (byte)0, (byte)0);
+                    MsiGskFX.GSKILL.MX780_Mouse.LED.Background_Color_All(deviceGSMS, 0,
+                                                                                     0,
+                                                                                     0, 0);
                     break;
             }
         }

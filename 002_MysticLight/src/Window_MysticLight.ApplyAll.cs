@@ -618,9 +618,9 @@ namespace MysticLight
             bRGBRandomColorGTX1 = ColorControl.Color_Switch.IsChecked.Value;
             bRGBRandomColorGTX2 = ColorControl.Color_Switch.IsChecked.Value;
 
-            // Workers start only in ON mode with an illumination mode whose enum value is not 0.
-            // OFF and the 0 mode leave every LED as set above, with nothing animating it.
-            if ((Window_Combo_AllLEDMode == Class_Fun_VGA.LEDMode.ON) && ((int)Window_Combo_Allilluminationmode != 0))
+            // Workers start only in ON mode with an illumination mode other than NoAnimation.
+            // OFF and NoAnimation leave every LED as set above, with nothing animating it.
+            if ((Window_Combo_AllLEDMode == Class_Fun_VGA.LEDMode.ON) && (Window_Combo_Allilluminationmode != Class_Fun_VGA.illuminationmode.NoAnimation))
             {
                 // A fresh Thread is needed on each call because a stopped Thread object cannot be
                 // started again. The ThreadStart fields must already be assigned, since the Thread

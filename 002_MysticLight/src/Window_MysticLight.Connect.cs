@@ -65,7 +65,7 @@ namespace MysticLight
                         if (Window_Combo_LEDMode[0] == Class_Fun_VGA.LEDMode.ON)
                         {
                             //2015/11/30  產品正常關機應該會記住用戶設定，在開機時點亮(不更新SPD)，但很多問題是叫用戶重燈，因為有飄色問題，所以需要重置。
-                            if ((int)Window_Combo_Color[0] == 0)
+                            if (Window_Combo_Color[0] == Class_Fun_VGA.ColorMode.Rotation)
                             {
                                 //out param  (bool)index21 支援全亮
                                 //in param     (byte)index => 3 , 標準Logo , ALL ; 6 , Extern LED ; 7 , 標準Logo , 單獨控制
@@ -94,7 +94,7 @@ namespace MysticLight
                         if (Window_Combo_LEDMode[1] == Class_Fun_VGA.LEDMode.ON)
                         {
                             //2015/11/30  產品正常關機應該會記住用戶設定，在開機時點亮(不更新SPD)，但很多問題是叫用戶重燈，因為有飄色問題，所以需要重置。
-                            if ((int)Window_Combo_Color[1] == 0)
+                            if (Window_Combo_Color[1] == Class_Fun_VGA.ColorMode.Rotation)
                             {
                                 //out param  (bool)index21 支援全亮
                                 //in param     (byte)index => 3 , 標準Logo , ALL ; 6 , Extern LED ; 7 , 標準Logo , 單獨控制
@@ -121,7 +121,7 @@ namespace MysticLight
                         if (Window_Combo_LEDMode[2] == Class_Fun_VGA.LEDMode.ON && App_Content.Fun_VGA.List_Support_Index.Count > 1)
                         {
                             //2015/11/30  產品正常關機應該會記住用戶設定，在開機時點亮(不更新SPD)，但很多問題是叫用戶重燈，因為有飄色問題，所以需要重置。
-                            if ((int)Window_Combo_Color[2] == 0)
+                            if (Window_Combo_Color[2] == Class_Fun_VGA.ColorMode.Rotation)
                             {
                                 //out param  (bool)index21 支援全亮
                                 //in param     (byte)index => 3 , 標準Logo , ALL ; 6 , Extern LED ; 7 , 標準Logo , 單獨控制

@@ -64,11 +64,11 @@ namespace MysticLight
                 }
                 App_Content.Fun_MB.SetBreathingMode();
                 // Holds the breathing mode for 4200 ms before returning.
-                Thread.CurrentThread.Join((int)4200);
+                Thread.CurrentThread.Join(4200);
                 if (bRandomMB)
                 {
                     App_Content.Fun_MB.ResetLED();
-                    Thread.CurrentThread.Join((int)50);
+                    Thread.CurrentThread.Join(50);
                 }
             }
         }
@@ -83,11 +83,11 @@ namespace MysticLight
                     App_Content.Fun_MB.ResetLED();
                 }
                 App_Content.Fun_MB.SetBreathingMode();
-                Thread.CurrentThread.Join((int)4200);
+                Thread.CurrentThread.Join(4200);
                 if (bRandomMB)
                 {
                     App_Content.Fun_MB.ResetLED();
-                    Thread.CurrentThread.Join((int)50);
+                    Thread.CurrentThread.Join(50);
                 }
             }
         }
@@ -100,7 +100,7 @@ namespace MysticLight
                 // double flashing audio effects use.
                 App_Content.Fun_MB.LEDMonoControlV2(iAudioLED70, iAudioLED71, 19);
                 App_Content.Fun_MB.SetMonoBreathingModeV2(iAudioLED70, iAudioLED71, 2, 13);
-                Thread.CurrentThread.Join((int)3800);
+                Thread.CurrentThread.Join(3800);
             }
         }
 
@@ -113,7 +113,7 @@ namespace MysticLight
                 // before the breathing mode is applied.
                 App_Content.Fun_MB.SetMysticLEDColorV2(iExtendLED80, iExtendLED81, LED_ColorR[5], LED_ColorG[5], LED_ColorB[5]);
                 App_Content.Fun_MB.SetMysticBreathingModeV2(iExtendLED80, iExtendLED81, 2, 13);
-                Thread.CurrentThread.Join((int)3800);
+                Thread.CurrentThread.Join(3800);
             }
         }
 
@@ -127,7 +127,7 @@ namespace MysticLight
                 App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
                 App_Content.Fun_MB.SetMysticLEDColorV2(iExtendLED80, iExtendLED81, LED_ColorR[5], LED_ColorG[5], LED_ColorB[5]);
                 App_Content.Fun_MB.SetAllFlashingModeV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 2, 50, 100);
-                Thread.CurrentThread.Join((int)950);
+                Thread.CurrentThread.Join(950);
             }
 
             // The mode is read again after the 950 ms wait. A change made during that wait
@@ -145,7 +145,7 @@ namespace MysticLight
                             App_Content.Fun_VGA.Set_IlluminationAll(Option);
                         }
                     }
-                    Thread.CurrentThread.Join((int)1110);
+                    Thread.CurrentThread.Join(1110);
                 }
                 if (bVGAColorRGB_1 || bVGAColorRGB_2)
                 {
@@ -153,24 +153,24 @@ namespace MysticLight
                     // call runs after it whether or not the flag was freed.
                     for (int t = 0; vgaMutex && t < 100; t++)
                     {
-                        Thread.CurrentThread.Join((int)5);
+                        Thread.CurrentThread.Join(5);
                     }
                     vgaMutex = true;
-                    Thread.CurrentThread.Join((int)20);
+                    Thread.CurrentThread.Join(20);
                     // GTX1 RGB colours come from index 1 of the colour arrays, and GTX2 colours
                     // from index 2.
                     App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(28, 7, 0, 5, 5, 0, 0, 0, LED_ColorR[1], LED_ColorG[1], LED_ColorB[1], true);
                     vgaMutex = false;
-                    Thread.CurrentThread.Join((int)1100);
+                    Thread.CurrentThread.Join(1100);
                 }
                 if (bVGAColorSeven_1 || bVGAColorSeven_2)
                 {
                     // Two calls 50 ms apart, with the colour from iColorGTX1, followed by a 1000
                     // ms hold.
                     App_Content.Fun_VGA.Set_IlluminationGTX1(28, iColorGTX1, 0, 42, 42, 100, 0, 0, false);
-                    Thread.CurrentThread.Join((int)50);
+                    Thread.CurrentThread.Join(50);
                     App_Content.Fun_VGA.Set_IlluminationGTX1(24, iColorGTX1, 0, 0, 0, 4, 0, 0, false);
-                    Thread.CurrentThread.Join((int)1000);
+                    Thread.CurrentThread.Join(1000);
                 }
             }
         }
@@ -188,27 +188,27 @@ namespace MysticLight
                             App_Content.Fun_VGA.Set_IlluminationGTX1(Option);
                         }
                     }
-                    Thread.CurrentThread.Join((int)1110);
+                    Thread.CurrentThread.Join(1110);
                 }
 
                 if (bVGAColorRGB_1)
                 {
                     for (int t = 0; vgaMutex && t < 100; t++)
                     {
-                        Thread.CurrentThread.Join((int)5);
+                        Thread.CurrentThread.Join(5);
                     }
                     vgaMutex = true;
-                    Thread.CurrentThread.Join((int)20);
+                    Thread.CurrentThread.Join(20);
                     App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(28, 7, 0, 5, 5, 0, 0, 0, LED_ColorR[1], LED_ColorG[1], LED_ColorB[1], true);
                     vgaMutex = false;
-                    Thread.CurrentThread.Join((int)1300);
+                    Thread.CurrentThread.Join(1300);
                 }
                 if (bVGAColorSeven_1)
                 {
                     App_Content.Fun_VGA.Set_IlluminationGTX1(28, iColorGTX1, 0, 42, 42, 100, 0, 0, false);
-                    Thread.CurrentThread.Join((int)50);
+                    Thread.CurrentThread.Join(50);
                     App_Content.Fun_VGA.Set_IlluminationGTX1(24, iColorGTX1, 0, 0, 0, 4, 0, 0, false);
-                    Thread.CurrentThread.Join((int)1000);
+                    Thread.CurrentThread.Join(1000);
                 }
             }
         }
@@ -226,27 +226,27 @@ namespace MysticLight
                             App_Content.Fun_VGA.Set_IlluminationGTX2(Option);
                         }
                     }
-                    Thread.CurrentThread.Join((int)1110);
+                    Thread.CurrentThread.Join(1110);
                 }
 
                 if (bVGAColorRGB_2)
                 {
                     for (int t = 0; vgaMutex && t < 100; t++)
                     {
-                        Thread.CurrentThread.Join((int)5);
+                        Thread.CurrentThread.Join(5);
                     }
                     vgaMutex = true;
-                    Thread.CurrentThread.Join((int)20);
+                    Thread.CurrentThread.Join(20);
                     App_Content.Fun_VGA.Set_IlluminationGTX2Color_RGB(28, 7, 0, 5, 5, 0, 0, 0, LED_ColorR[2], LED_ColorG[2], LED_ColorB[2], true);
                     vgaMutex = false;
-                    Thread.CurrentThread.Join((int)1300);
+                    Thread.CurrentThread.Join(1300);
                 }
                 if (bVGAColorSeven_2)
                 {
                     App_Content.Fun_VGA.Set_IlluminationGTX2(28, iColorGTX2, 0, 42, 42, 100, 0, 0, false);
-                    Thread.CurrentThread.Join((int)50);
+                    Thread.CurrentThread.Join(50);
                     App_Content.Fun_VGA.Set_IlluminationGTX2(24, iColorGTX2, 0, 0, 0, 4, 0, 0, false);
-                    Thread.CurrentThread.Join((int)1000);
+                    Thread.CurrentThread.Join(1000);
                 }
             }
         }
@@ -260,7 +260,7 @@ namespace MysticLight
                 {
                     App_Content.Fun_VGA.Set_IlluminationSLI(Option);
                 }
-                Thread.CurrentThread.Join((int)910);
+                Thread.CurrentThread.Join(910);
             }
         }
 
@@ -269,7 +269,7 @@ namespace MysticLight
             if (App_Content.Fun_VGA.illuminationmode_mb == Class_Fun_VGA.illuminationmode.Flashing)
             {
                 App_Content.Fun_MB.SetFlashingMode();
-                Thread.CurrentThread.Join((int)1000);
+                Thread.CurrentThread.Join(1000);
             }
         }
 
@@ -278,7 +278,7 @@ namespace MysticLight
             if (App_Content.Fun_VGA.illuminationmode_mb_extend == Class_Fun_VGA.illuminationmode.Flashing)
             {
                 App_Content.Fun_MB.SetFlashingMode();
-                Thread.CurrentThread.Join((int)1000);
+                Thread.CurrentThread.Join(1000);
             }
         }
 
@@ -288,7 +288,7 @@ namespace MysticLight
             {
                 App_Content.Fun_MB.LEDMonoControlV2(iAudioLED70, iAudioLED71, 19);
                 App_Content.Fun_MB.SetMonoFlashingModeV2(iAudioLED70, iAudioLED71, 2, 50, 100);
-                Thread.CurrentThread.Join((int)950);
+                Thread.CurrentThread.Join(950);
             }
         }
 
@@ -299,7 +299,7 @@ namespace MysticLight
                 App_Content.Fun_MB.LEDMysticControlV2(iExtendLED80, iExtendLED81, 2, 19);
                 App_Content.Fun_MB.SetMysticLEDColorV2(iExtendLED80, iExtendLED81, LED_ColorR[5], LED_ColorG[5], LED_ColorB[5]);
                 App_Content.Fun_MB.SetMysticFlashingModeV2(iExtendLED80, iExtendLED81, 2, 50, 100);
-                Thread.CurrentThread.Join((int)950);
+                Thread.CurrentThread.Join(950);
             }
         }
 
@@ -312,7 +312,7 @@ namespace MysticLight
                 App_Content.Fun_MB.LEDMonoControlV2(iAllLED70, iAllLED71, 19);
                 App_Content.Fun_MB.SetMysticLEDColorV2(iExtendLED80, iExtendLED81, LED_ColorR[5], LED_ColorG[5], LED_ColorB[5]);
                 App_Content.Fun_MB.SetAllDualBlinkingModeV2(iAllLED70, iAllLED71, iAllLED80, iAllLED81, 2, 50, 25, 100);
-                Thread.CurrentThread.Join((int)950);
+                Thread.CurrentThread.Join(950);
             }
 
             if (App_Content.Fun_VGA.illuminationmode_all == Class_Fun_VGA.illuminationmode.DoubleFlashing)
@@ -326,34 +326,34 @@ namespace MysticLight
                         {
                             App_Content.Fun_VGA.Set_IlluminationAll(Option);
                         }
-                        Thread.CurrentThread.Join((int)100);
+                        Thread.CurrentThread.Join(100);
                         for (int Option = 100; Option >= 10; Option--)
                         {
                             App_Content.Fun_VGA.Set_IlluminationAll(Option);
                         }
                     }
-                    Thread.CurrentThread.Join((int)1170);
+                    Thread.CurrentThread.Join(1170);
                 }
                 if (bVGAColorRGB_1 || bVGAColorRGB_2)
                 {
                     for (int t = 0; vgaMutex && t < 100; t++)
                     {
-                        Thread.CurrentThread.Join((int)5);
+                        Thread.CurrentThread.Join(5);
                     }
                     vgaMutex = true;
-                    Thread.CurrentThread.Join((int)20);
+                    Thread.CurrentThread.Join(20);
                     // The double flash RGB call differs from the single flash in its first
                     // argument (30 instead of 28) and in the seventh argument (100).
                     App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(30, 7, 0, 5, 5, 0, 100, 0, LED_ColorR[1], LED_ColorG[1], LED_ColorB[1], true);
                     vgaMutex = false;
-                    Thread.CurrentThread.Join((int)1300);
+                    Thread.CurrentThread.Join(1300);
                 }
                 if (bVGAColorSeven_1 || bVGAColorSeven_2)
                 {
                     App_Content.Fun_VGA.Set_IlluminationGTX1(30, iColorGTX1, 0, 5, 5, 0, 100, 0, false);
-                    Thread.CurrentThread.Join((int)300);
+                    Thread.CurrentThread.Join(300);
                     App_Content.Fun_VGA.Set_IlluminationGTX1(24, iColorGTX1, 0, 0, 0, 4, 0, 0, false);
-                    Thread.CurrentThread.Join((int)1200);
+                    Thread.CurrentThread.Join(1200);
                 }
             }
         }
@@ -370,32 +370,32 @@ namespace MysticLight
                         {
                             App_Content.Fun_VGA.Set_IlluminationGTX1(Option);
                         }
-                        Thread.CurrentThread.Join((int)100);
+                        Thread.CurrentThread.Join(100);
                         for (int Option = 100; Option >= 10; Option--)
                         {
                             App_Content.Fun_VGA.Set_IlluminationGTX1(Option);
                         }
                     }
-                    Thread.CurrentThread.Join((int)1170);
+                    Thread.CurrentThread.Join(1170);
                 }
                 if (bVGAColorRGB_1)
                 {
                     for (int t = 0; vgaMutex && t < 100; t++)
                     {
-                        Thread.CurrentThread.Join((int)5);
+                        Thread.CurrentThread.Join(5);
                     }
                     vgaMutex = true;
-                    Thread.CurrentThread.Join((int)20);
+                    Thread.CurrentThread.Join(20);
                     App_Content.Fun_VGA.Set_IlluminationGTX1Color_RGB(30, 7, 0, 5, 5, 0, 100, 0, LED_ColorR[1], LED_ColorG[1], LED_ColorB[1], true);
                     vgaMutex = false;
-                    Thread.CurrentThread.Join((int)1800);
+                    Thread.CurrentThread.Join(1800);
                 }
                 if (bVGAColorSeven_1)
                 {
                     App_Content.Fun_VGA.Set_IlluminationGTX1(30, iColorGTX1, 0, 5, 5, 0, 100, 0, false);
-                    Thread.CurrentThread.Join((int)300);
+                    Thread.CurrentThread.Join(300);
                     App_Content.Fun_VGA.Set_IlluminationGTX1(24, iColorGTX1, 0, 0, 0, 4, 0, 0, false);
-                    Thread.CurrentThread.Join((int)1200);
+                    Thread.CurrentThread.Join(1200);
                 }
             }
         }
@@ -412,32 +412,32 @@ namespace MysticLight
                         {
                             App_Content.Fun_VGA.Set_IlluminationGTX2(Option);
                         }
-                        Thread.CurrentThread.Join((int)100);
+                        Thread.CurrentThread.Join(100);
                         for (int Option = 100; Option >= 10; Option--)
                         {
                             App_Content.Fun_VGA.Set_IlluminationGTX2(Option);
                         }
                     }
-                    Thread.CurrentThread.Join((int)1170);
+                    Thread.CurrentThread.Join(1170);
                 }
                 if (bVGAColorRGB_2)
                 {
                     for (int t = 0; vgaMutex && t < 100; t++)
                     {
-                        Thread.CurrentThread.Join((int)5);
+                        Thread.CurrentThread.Join(5);
                     }
                     vgaMutex = true;
-                    Thread.CurrentThread.Join((int)20);
+                    Thread.CurrentThread.Join(20);
                     App_Content.Fun_VGA.Set_IlluminationGTX2Color_RGB(30, 7, 0, 5, 5, 0, 100, 0, LED_ColorR[2], LED_ColorG[2], LED_ColorB[2], true);
                     vgaMutex = false;
-                    Thread.CurrentThread.Join((int)1800);
+                    Thread.CurrentThread.Join(1800);
                 }
                 if (bVGAColorSeven_2)
                 {
                     App_Content.Fun_VGA.Set_IlluminationGTX2(30, iColorGTX2, 0, 5, 5, 0, 100, 0, false);
-                    Thread.CurrentThread.Join((int)300);
+                    Thread.CurrentThread.Join(300);
                     App_Content.Fun_VGA.Set_IlluminationGTX2(24, iColorGTX2, 0, 0, 0, 4, 0, 0, false);
-                    Thread.CurrentThread.Join((int)1200);
+                    Thread.CurrentThread.Join(1200);
                 }
             }
         }
@@ -452,12 +452,12 @@ namespace MysticLight
                 {
                     App_Content.Fun_VGA.Set_IlluminationSLI(Option);
                 }
-                Thread.CurrentThread.Join((int)10);
+                Thread.CurrentThread.Join(10);
                 for (int Option = 100; Option >= 10; Option--)
                 {
                     App_Content.Fun_VGA.Set_IlluminationSLI(Option);
                 }
-                Thread.CurrentThread.Join((int)1144);
+                Thread.CurrentThread.Join(1144);
             }
         }
 
@@ -466,7 +466,7 @@ namespace MysticLight
             if (App_Content.Fun_VGA.illuminationmode_mb == Class_Fun_VGA.illuminationmode.DoubleFlashing)
             {
                 App_Content.Fun_MB.SetDualBlinkingMode();
-                Thread.CurrentThread.Join((int)950);
+                Thread.CurrentThread.Join(950);
             }
         }
 
@@ -475,7 +475,7 @@ namespace MysticLight
             if (App_Content.Fun_VGA.illuminationmode_mb_extend == Class_Fun_VGA.illuminationmode.DoubleFlashing)
             {
                 App_Content.Fun_MB.SetDualBlinkingMode();
-                Thread.CurrentThread.Join((int)950);
+                Thread.CurrentThread.Join(950);
             }
         }
 
@@ -485,7 +485,7 @@ namespace MysticLight
             {
                 App_Content.Fun_MB.LEDMonoControlV2(iAudioLED70, iAudioLED71, 19);
                 App_Content.Fun_MB.SetMonoDualBlinkingModeV2(iAudioLED70, iAudioLED71, 2, 50, 25, 100);
-                Thread.CurrentThread.Join((int)950);
+                Thread.CurrentThread.Join(950);
             }
         }
 
@@ -495,12 +495,12 @@ namespace MysticLight
             {
                 // Waits 20 ms before the control call and 50 ms between the control and colour
                 // calls. The other extend effects have no such waits.
-                Thread.CurrentThread.Join((int)20);
+                Thread.CurrentThread.Join(20);
                 App_Content.Fun_MB.LEDMysticControlV2(iExtendLED80, iExtendLED81, 2, 19);
-                Thread.CurrentThread.Join((int)50);
+                Thread.CurrentThread.Join(50);
                 App_Content.Fun_MB.SetMysticLEDColorV2(iExtendLED80, iExtendLED81, LED_ColorR[5], LED_ColorG[5], LED_ColorB[5]);
                 App_Content.Fun_MB.SetMysticDualBlinkingModeV2(iExtendLED80, iExtendLED81, 2, 50, 25, 100);
-                Thread.CurrentThread.Join((int)950);
+                Thread.CurrentThread.Join(950);
             }
         }
 
@@ -629,13 +629,13 @@ namespace MysticLight
                 // checks, about 500 ms. After that it takes the flag even if it is still set.
                 for (int t = 0; vgaMutex && t < 100; t++)
                 {
-                    Thread.CurrentThread.Join((int)5);
+                    Thread.CurrentThread.Join(5);
                 }
                 // The flag is set before the 30 ms settle and cleared only after the card calls.
                 // If a card call throws, the flag stays set and later waiters run out their full
                 // 500 ms.
                 vgaMutex = true;
-                Thread.CurrentThread.Join((int)30);
+                Thread.CurrentThread.Join(30);
                 if (App_Content.Fun_VGA.Init_NVIDIA_Illumination)
                 {
                     if (bVGAColorSingle_1)
@@ -674,10 +674,10 @@ namespace MysticLight
                 }
                 for (int t = 0; vgaMutex && t < 100; t++)
                 {
-                    Thread.CurrentThread.Join((int)5);
+                    Thread.CurrentThread.Join(5);
                 }
                 vgaMutex = true;
-                Thread.CurrentThread.Join((int)30);
+                Thread.CurrentThread.Join(30);
                 if (App_Content.Fun_VGA.Init_NVIDIA_Illumination)
                 {
                     if (bVGAColorSingle_2)
@@ -715,10 +715,10 @@ namespace MysticLight
                 }
                 for (int t = 0; vgaMutex && t < 100; t++)
                 {
-                    Thread.CurrentThread.Join((int)5);
+                    Thread.CurrentThread.Join(5);
                 }
                 vgaMutex = true;
-                Thread.CurrentThread.Join((int)30);
+                Thread.CurrentThread.Join(30);
                 if (App_Content.Fun_VGA.Init_NVIDIA_Illumination)
                 {
                     if (bVGAColorSingle_1 || bVGAColorSingle_2)

@@ -247,9 +247,9 @@ namespace MysticLight
             // The current swatch copies the selected fill, so both show the saved colour when the
             // card is opened.
             Canvas_CurrentColor.Fill = Canvas_SelectColor.Fill;
-            // The mode is compared by its underlying value, so only the mode whose value is zero
-            // enables movement. The colour-control flags below can still override this.
-            if ((int)Window_Combo_illuminationmode[1] == 0) { ColorControl.SetUI_Move(true); }
+            // Only NoAnimation enables movement. The colour-control flags below can still override
+            // this.
+            if (Window_Combo_illuminationmode[1] == Class_Fun_VGA.illuminationmode.NoAnimation) { ColorControl.SetUI_Move(true); }
             else { ColorControl.SetUI_Move(false); }
 
             // The single-colour flag is tested before the RGB flag, so it wins when both are set.
@@ -484,7 +484,7 @@ namespace MysticLight
 
             Canvas_CurrentColor.Fill = Canvas_SelectColor.Fill;
             // As for the first card, the single-colour flag below can override this choice.
-            if ((int)Window_Combo_illuminationmode[2] == 0) { ColorControl.SetUI_Move(true); }
+            if (Window_Combo_illuminationmode[2] == Class_Fun_VGA.illuminationmode.NoAnimation) { ColorControl.SetUI_Move(true); }
             else { ColorControl.SetUI_Move(false); }
 
             // This uses the same precedence as for the first card: single-colour before RGB, and

@@ -51,10 +51,10 @@ namespace MysticLight
                 Window_Current_ColorMode = Class_Fun_VGA.ColorMode.Yellow;
                 TextBlock_New.Foreground = new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 241, 0));
             }
-            else if (colorTemp == System.Windows.Media.Color.FromRgb(0, 212, (byte)WM_ENDSESSION).ToString())
+            else if (colorTemp == System.Windows.Media.Color.FromRgb(0, 212, 22).ToString())
             {
                 Window_Current_ColorMode = Class_Fun_VGA.ColorMode.Green;
-                TextBlock_New.Foreground = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 212, (byte)WM_ENDSESSION));
+                TextBlock_New.Foreground = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 212, 22));
             }
             else if (colorTemp == System.Windows.Media.Color.FromRgb(0, 138, 255).ToString())
             {
@@ -603,7 +603,7 @@ namespace MysticLight
                                     {
                                         Thread.CurrentThread.Join(100);
                                     }
-                                    Thread.CurrentThread.Join(WM_CLOSE);
+                                    Thread.CurrentThread.Join(16);
                                 }
                             }
                         }
@@ -669,7 +669,7 @@ namespace MysticLight
                                 {
                                     Thread.CurrentThread.Join(100);
                                 }
-                                Thread.CurrentThread.Join(WM_CLOSE);
+                                Thread.CurrentThread.Join(16);
                             }
                         }
                     }
@@ -725,7 +725,7 @@ namespace MysticLight
                                 {
                                     Thread.CurrentThread.Join(100);
                                 }
-                                Thread.CurrentThread.Join(WM_CLOSE);
+                                Thread.CurrentThread.Join(16);
                             }
                         }
                     }

@@ -686,7 +686,7 @@ namespace MysticLight
                     // These boards start on the seventh colour button. That matches
                     // iSelectedColor 7 and white in zone 6.
                     RadioButton_Color7.IsChecked = true;
-                    Canvas_SelectColor.Fill = (Brush)Brushes.White;
+                    Canvas_SelectColor.Fill = Brushes.White;
                     Canvas_CurrentColor.Fill = Canvas_SelectColor.Fill;
                     // 7 is the m_colorList value for position 6, which is white.
                     iSelectedColor = 7;
@@ -1039,9 +1039,9 @@ namespace MysticLight
                         App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_Style", KingSton_DRAM_illuminationmode + "");
                         // The ini value is the 0–32 channel scaled by 255/32 in integer steps. The
                         // default of 32 is written as 255.
-                        App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorR", (int)(KingSton_DRAM_ColorR * 255 / 32) + "");
-                        App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorG", (int)(KingSton_DRAM_ColorG * 255 / 32) + "");
-                        App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorB", (int)(KingSton_DRAM_ColorB * 255 / 32) + "");
+                        App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorR", (KingSton_DRAM_ColorR * 255 / 32) + "");
+                        App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorG", (KingSton_DRAM_ColorG * 255 / 32) + "");
+                        App_Content.class_ini.IniWriteValue("Value", "KingSton_DRAM_ColorB", (KingSton_DRAM_ColorB * 255 / 32) + "");
                     }
                     // This call runs after sDramMan and sDramPN were read. The Corsair test below
                     // uses the values read before it.
@@ -1056,9 +1056,9 @@ namespace MysticLight
                     {
                         bCorsairDRAM = true;
                         App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_Style", CORSAIR_DRAM_illuminationmode + "");
-                        App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorR", (int)(CORSAIR_DRAM_ColorR * 255 / 32) + "");
-                        App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorG", (int)(CORSAIR_DRAM_ColorG * 255 / 32) + "");
-                        App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorB", (int)(CORSAIR_DRAM_ColorB * 255 / 32) + "");
+                        App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorR", (CORSAIR_DRAM_ColorR * 255 / 32) + "");
+                        App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorG", (CORSAIR_DRAM_ColorG * 255 / 32) + "");
+                        App_Content.class_ini.IniWriteValue("Value", "CORSAIR_DRAM_ColorB", (CORSAIR_DRAM_ColorB * 255 / 32) + "");
                     }
                 }
             }
