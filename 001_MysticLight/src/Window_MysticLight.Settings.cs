@@ -135,7 +135,7 @@ namespace MysticLight
                             Window_Combo_illuminationmode[i] = (Class_Fun_VGA.illuminationmode)System.Convert.ToInt32(TempString[i]);
 
                             //取得哪一顆是單燈模式
-                            if (System.Convert.ToInt32(TempString[i]) == 29 || System.Convert.ToInt32(TempString[i]) == 68 || System.Convert.ToInt32(TempString[i]) == 67 || System.Convert.ToInt32(TempString[i]) == 65 || System.Convert.ToInt32(TempString[i]) == 32)
+                            if (System.Convert.ToInt32(TempString[i]) == (int)Class_Fun_VGA.illuminationmode.Music || System.Convert.ToInt32(TempString[i]) == (int)Class_Fun_VGA.illuminationmode.Marquee || System.Convert.ToInt32(TempString[i]) == (int)Class_Fun_VGA.illuminationmode.Meteor || System.Convert.ToInt32(TempString[i]) == (int)Class_Fun_VGA.illuminationmode.Stack || System.Convert.ToInt32(TempString[i]) == (int)Class_Fun_VGA.illuminationmode.Rainbow)
                             {
                                 Style_Check = true;
                             }

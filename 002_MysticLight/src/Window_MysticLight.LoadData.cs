@@ -84,11 +84,11 @@ namespace MysticLight
                         {
                             Window_Combo_illuminationmode[i] = (Class_Fun_VGA.illuminationmode)Convert.ToInt32(sResult[i]);
                             // 特殊處理
-                            if (Convert.ToInt32(sResult[i]) == 29 ||
-                                Convert.ToInt32(sResult[i]) == 68 ||
-                                Convert.ToInt32(sResult[i]) == 67 ||
-                                Convert.ToInt32(sResult[i]) == 65 ||
-                                Convert.ToInt32(sResult[i]) == 32)
+                            if (Convert.ToInt32(sResult[i]) == (int)Class_Fun_VGA.illuminationmode.Music ||
+                                Convert.ToInt32(sResult[i]) == (int)Class_Fun_VGA.illuminationmode.Marquee ||
+                                Convert.ToInt32(sResult[i]) == (int)Class_Fun_VGA.illuminationmode.Meteor ||
+                                Convert.ToInt32(sResult[i]) == (int)Class_Fun_VGA.illuminationmode.Stack ||
+                                Convert.ToInt32(sResult[i]) == (int)Class_Fun_VGA.illuminationmode.Rainbow)
                             {
                                 // Set when any of the 15 saved styles is one of the listed
                                 // codes. The flag is copied to bNoSingleType only at the very end,
