@@ -695,27 +695,27 @@ namespace MysticLight
                             ColorControl.SetUI_Move(true);
                             if (combobox_style.SelectedIndex == 0)
                             {
-                                Rect_Ranbow_Gray.Visibility = Visibility.Visible;
+                                Rect_Rainbow_Gray.Visibility = Visibility.Visible;
                             }
                             else
                             {
-                                Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                                Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                             }
 
                         }
                     }
 
-                    // Reached after the branch above, so on the listed boards its Rect_Ranbow_Gray
+                    // Reached after the branch above, so on the listed boards its Rect_Rainbow_Gray
                     // setting is overridden with Hidden.
                     if ((bool)CheckBox_MB.IsChecked)
                     {
                         if (combobox_style.SelectedIndex == 0)
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Visible;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Visible;
                         }
                         else
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                         }
 
 
@@ -723,7 +723,7 @@ namespace MysticLight
                             sMB_Product == "7A74" || sMB_Product == "B153" || sMB_Product == "7A36" || sMB_Product == "7A67" || sMB_Product == "7A33" || sMB_Product == "7A38" || sMB_Product == "7A76" || sMB_Product == "7A34" || sMB_Product == "7B07" ||
                             sMB_Product == "7B38" || sMB_Product == "7A40" || sMB_Product == "7B84")
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                         }
                     }
                 }
@@ -745,7 +745,7 @@ namespace MysticLight
                         if (combobox_Extend_LED.SelectedIndex != 0)
                         {
                             combobox_Extend_Style.SelectedIndex = 0;
-                            Rect_Ranbow_Gray.Visibility = Visibility.Visible;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Visible;
                             Extend_Style = true;
                         }
                        
@@ -755,12 +755,12 @@ namespace MysticLight
                     if ((bool)CheckBox_MB.IsChecked)
                     {
        
-                        Rect_Ranbow_Gray.Visibility = Visibility.Visible;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Visible;
                         if (sMB_Product == "7A59" || sMB_Product == "7A70" || sMB_Product == "7A71" || sMB_Product == "7A72" ||
                             sMB_Product == "7A74" || sMB_Product == "B153" || sMB_Product == "7A36" || sMB_Product == "7A67" || sMB_Product == "7A33" || sMB_Product == "7A38" || sMB_Product == "7A76" || sMB_Product == "7A34" || sMB_Product == "7B07" ||
                             sMB_Product == "7B38" || sMB_Product == "7B84")
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                         }
 
                         if (sMB_Product == "7A38")
@@ -779,11 +779,11 @@ namespace MysticLight
                     {
                         if (combobox_style.SelectedIndex == 0)
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Visible;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Visible;
                         }
                         else
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                         }
                     }
 

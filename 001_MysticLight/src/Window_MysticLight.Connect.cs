@@ -60,7 +60,7 @@ namespace MysticLight
         internal Rectangle Canvas_CurrentColor;
         internal TextBlock TextBlock_New;
         internal TextBlock TextBlock_Current;
-        internal Rectangle Rect_Ranbow_Gray;
+        internal Rectangle Rect_Rainbow_Gray;
         internal Rectangle Rect_Center_Gray;
         internal Rectangle Rect_All_Gray;
         internal Rectangle Rect_Down_Gray;
@@ -239,7 +239,7 @@ namespace MysticLight
                     TextBlock_Current = (TextBlock)target;
                     break;
                 case 40:
-                    Rect_Ranbow_Gray = (Rectangle)target;
+                    Rect_Rainbow_Gray = (Rectangle)target;
                     break;
                 case 41:
                     Rect_Center_Gray = (Rectangle)target;

@@ -72,7 +72,7 @@ namespace MysticLight
                     RadioButton_Color7.Margin = new Thickness(59, 184, 0, 0); RadioButton_Color8.Margin = new Thickness(59, 210, 0, 0);
                     RadioButton_Color8.IsEnabled = false;
                     CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
-                    Rect_Down_Gray.Visibility = Visibility.Hidden; Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                    Rect_Down_Gray.Visibility = Visibility.Hidden; Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                 }
                 else
                 {
@@ -117,7 +117,7 @@ namespace MysticLight
                 RadioButton_Color8.IsEnabled = false;
                 Canvas_SelectColor.Margin = new Thickness(-28, 0, 0, 0); Canvas_CurrentColor.Margin = new Thickness(-28, 0, 0, 0);
                 TextBlock_New.Margin = new Thickness(-28, 0, 0, 0); TextBlock_Current.Margin = new Thickness(-28, 0, 0, 0);
-                Rect_Ranbow_Gray.Visibility = Visibility.Hidden; Rect_Center_Gray.Visibility = Visibility.Visible;
+                Rect_Rainbow_Gray.Visibility = Visibility.Hidden; Rect_Center_Gray.Visibility = Visibility.Visible;
             }
             else if (sMB_Product == "7A38")
             {
@@ -141,7 +141,7 @@ namespace MysticLight
                     RadioButton_Color7.Margin = new Thickness(59, 184, 0, 0); RadioButton_Color8.Margin = new Thickness(59, 210, 0, 0);
                     RadioButton_Color8.IsEnabled = false;
                     CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
-                    Rect_Down_Gray.Visibility = Visibility.Hidden; Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                    Rect_Down_Gray.Visibility = Visibility.Hidden; Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                 }
                 else
                 {
@@ -176,7 +176,7 @@ namespace MysticLight
                     RadioButton_Color7.Margin = new Thickness(59, 184, 0, 0); RadioButton_Color8.Margin = new Thickness(59, 210, 0, 0);
                     RadioButton_Color8.IsEnabled = false;
                     CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
-                    Rect_Down_Gray.Visibility = Visibility.Hidden; Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                    Rect_Down_Gray.Visibility = Visibility.Hidden; Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                 }
                 else
                 {
@@ -195,7 +195,7 @@ namespace MysticLight
                     else
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
 
-                    Rect_Ranbow_Gray.Visibility = Visibility.Collapsed;
+                    Rect_Rainbow_Gray.Visibility = Visibility.Collapsed;
                 }
             }
             else

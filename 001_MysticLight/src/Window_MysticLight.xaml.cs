@@ -380,7 +380,7 @@ namespace MysticLight
 
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
 
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     }
                     else
                     {
@@ -406,7 +406,7 @@ namespace MysticLight
                         
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
 
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     }
                
                 }
@@ -445,7 +445,7 @@ namespace MysticLight
                         CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
 
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     }
                     else
                     {
@@ -467,7 +467,7 @@ namespace MysticLight
 
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
 
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
 
                         // Only the 7A40 board without graphics support preselects the first colour
                         // here. The other branches keep Color2 from above.
@@ -513,7 +513,7 @@ namespace MysticLight
                         CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
 
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     }
                     else
                     {
@@ -538,7 +538,7 @@ namespace MysticLight
                         TextBlock_Current.Margin = new Thickness(-28, 0, 0, 0);
 
                         Rect_Center_Gray.Visibility = Visibility.Visible;
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     } 
                 }
                 else if (sMB_Product == "7A59" || sMB_Product == "7A70" || sMB_Product == "7A33" || sMB_Product == "7A76" || sMB_Product == "7A34")
@@ -604,7 +604,7 @@ namespace MysticLight
                     iSelectedColor = 7;
                     Window_Combo_Color[6] = Class_Fun_VGA.ColorMode.White;
 
-                    Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                    Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     Rect_Center_Gray.Visibility =Visibility.Visible;
                 }
                 else

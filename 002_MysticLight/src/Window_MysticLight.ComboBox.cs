@@ -409,11 +409,11 @@ namespace MysticLight
                         // Style 0 greys the rainbow area.
                         if ( combobox_style.SelectedIndex == 0 )
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Visible;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Visible;
                         }
                         else
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                         }
                     }
                     #endregion
@@ -424,18 +424,18 @@ namespace MysticLight
                     {
                         if ( combobox_style.SelectedIndex == 0 )
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Visible;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Visible;
                         }
                         else
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                         }
 
                         if ( ( sMB_Product == "7A59" ) || ( sMB_Product == "7A70" ) || ( sMB_Product == "7A71" ) || ( sMB_Product == "7A72" ) || ( sMB_Product == "7A74" ) ||
                             ( sMB_Product == "B153" ) || ( sMB_Product == "7A36" ) || ( sMB_Product == "7A67" ) || ( sMB_Product == "7A33" ) || ( sMB_Product == "7A38" ) ||
                             ( sMB_Product == "7A76" ) || ( sMB_Product == "7A34" ) || ( sMB_Product == "7B07" ) || ( sMB_Product == "7B38" ) || ( sMB_Product == "7A40" ) )
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                         }
                     }
                     #endregion
@@ -540,7 +540,7 @@ namespace MysticLight
                             // change.
                             combobox_Extend_Style.SelectedIndex = 0;
 
-                            Rect_Ranbow_Gray.Visibility = Visibility.Visible;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Visible;
 
                             Extend_Style = true;
                         }
@@ -548,7 +548,7 @@ namespace MysticLight
 
                     if ( CheckBox_MB.IsChecked == true )
                     {
-                        Rect_Ranbow_Gray.Visibility = Visibility.Visible;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Visible;
 
                         // Every model admitted by the 7A5X check is in this list, so with MB
                         // ticked the rainbow overlay ends hidden.
@@ -556,7 +556,7 @@ namespace MysticLight
                             ( sMB_Product == "B153" ) || ( sMB_Product == "7A36" ) || ( sMB_Product == "7A67" ) || ( sMB_Product == "7A33" ) || ( sMB_Product == "7A38" ) ||
                             ( sMB_Product == "7A76" ) || ( sMB_Product == "7A34" ) || ( sMB_Product == "7B07" ) || ( sMB_Product == "7B38" ) )
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                         }
 
                         // Same 7A38 style 6 rule as in the combobox_led path.
@@ -576,11 +576,11 @@ namespace MysticLight
                     {
                         if ( combobox_style.SelectedIndex == 0 )
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Visible;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Visible;
                         }
                         else
                         {
-                            Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                            Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                         }
                     }
                 }

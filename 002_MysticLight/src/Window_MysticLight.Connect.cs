@@ -601,7 +601,7 @@ namespace MysticLight
                 this.TextBlock_Current = ((System.Windows.Controls.TextBlock)(target));
                 return;
             case 61:
-                this.Rect_Ranbow_Gray = ((System.Windows.Shapes.Rectangle)(target));
+                this.Rect_Rainbow_Gray = ((System.Windows.Shapes.Rectangle)(target));
                 return;
             case 62:
                 this.Rect_Center_Gray = ((System.Windows.Shapes.Rectangle)(target));

@@ -266,7 +266,7 @@ namespace MysticLight
         internal Rectangle Canvas_CurrentColor;
         internal TextBlock TextBlock_New;
         internal TextBlock TextBlock_Current;
-        internal Rectangle Rect_Ranbow_Gray;
+        internal Rectangle Rect_Rainbow_Gray;
         internal Rectangle Rect_Center_Gray;
         internal Rectangle Rect_All_Gray;
         internal Rectangle Rect_Down_Gray;

@@ -102,7 +102,7 @@ namespace MysticLight
                 combobox_Extend_LED.Visibility = Visibility.Hidden;
                 Rect_Center_Gray.Visibility = Visibility.Hidden;
                 Rect_Down_Gray.Visibility = Visibility.Hidden;
-                Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
             }
             else
             {

@@ -124,7 +124,7 @@ namespace MysticLight
                     RadioButton_Color8.IsEnabled = false;
                     CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
                     Rect_Down_Gray.Visibility = System.Windows.Visibility.Hidden;
-                    Rect_Ranbow_Gray.Visibility = System.Windows.Visibility.Hidden;
+                    Rect_Rainbow_Gray.Visibility = System.Windows.Visibility.Hidden;
                 }
                 else
                 {
@@ -186,7 +186,7 @@ namespace MysticLight
                 Canvas_CurrentColor.Margin = new Thickness(-28, 0, 0, 0);
                 TextBlock_New.Margin = new Thickness(-28, 0, 0, 0);
                 TextBlock_Current.Margin = new Thickness(-28, 0, 0, 0);
-                Rect_Ranbow_Gray.Visibility = System.Windows.Visibility.Hidden;
+                Rect_Rainbow_Gray.Visibility = System.Windows.Visibility.Hidden;
                 Rect_Center_Gray.Visibility = System.Windows.Visibility.Visible;                
             }
             else if (sMB_Product == "7A38")
@@ -222,7 +222,7 @@ namespace MysticLight
                     RadioButton_Color8.IsEnabled = false;
                     CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
                     Rect_Down_Gray.Visibility = System.Windows.Visibility.Hidden;
-                    Rect_Ranbow_Gray.Visibility = System.Windows.Visibility.Hidden;
+                    Rect_Rainbow_Gray.Visibility = System.Windows.Visibility.Hidden;
                 }
                 else
                 {
@@ -271,7 +271,7 @@ namespace MysticLight
                     RadioButton_Color8.IsEnabled = false;
                     CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
                     Rect_Down_Gray.Visibility = System.Windows.Visibility.Hidden;
-                    Rect_Ranbow_Gray.Visibility = System.Windows.Visibility.Hidden;
+                    Rect_Rainbow_Gray.Visibility = System.Windows.Visibility.Hidden;
                 }
                 else
                 {
@@ -295,7 +295,7 @@ namespace MysticLight
                     {
                         Rect_Down_Gray.Visibility = System.Windows.Visibility.Hidden;
                     }
-                    Rect_Ranbow_Gray.Visibility = System.Windows.Visibility.Collapsed;
+                    Rect_Rainbow_Gray.Visibility = System.Windows.Visibility.Collapsed;
                 }
             }
             else

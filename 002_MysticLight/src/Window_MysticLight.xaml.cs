@@ -415,7 +415,7 @@ namespace MysticLight
 
                         CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     }
                     else
                     {
@@ -438,7 +438,7 @@ namespace MysticLight
                         TextBlock_New.Margin = new Thickness(-28, 0, 0, 0);
                         TextBlock_Current.Margin = new Thickness(-28, 0, 0, 0);
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     }
                 }
                 else if (sMB_Product.Equals("7B84"))
@@ -473,7 +473,7 @@ namespace MysticLight
 
                         CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     }
                     else
                     {
@@ -498,7 +498,7 @@ namespace MysticLight
 
                         CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     }
                 }
                 else if (sMB_Product.Equals("7A40"))
@@ -534,7 +534,7 @@ namespace MysticLight
 
                         CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     }
                     else
                     {
@@ -555,7 +555,7 @@ namespace MysticLight
                         TextBlock_Current.Margin = new Thickness(-28, 0, 0, 0);
 
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;                        
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;                        
 
                         // Without a graphics card this board starts on the first colour button
                         // instead of the second.
@@ -603,7 +603,7 @@ namespace MysticLight
 
                         CheckBox_MB.Margin = new Thickness(77, -39, 0, 0);
                         Rect_Down_Gray.Visibility = Visibility.Hidden;
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     }
                     else
                     {
@@ -628,7 +628,7 @@ namespace MysticLight
 
                         // This group shows the centre gray overlay instead of hiding the Down one.
                         Rect_Center_Gray.Visibility = Visibility.Visible;
-                        Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                        Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     }
                 }
                 else if (sMB_Product.Equals("7A59") ||
@@ -693,7 +693,7 @@ namespace MysticLight
                     Window_Combo_Color[6] = Class_Fun_VGA.ColorMode.White;
 
                     
-                    Rect_Ranbow_Gray.Visibility = Visibility.Hidden;
+                    Rect_Rainbow_Gray.Visibility = Visibility.Hidden;
                     Rect_Center_Gray.Visibility = Visibility.Visible;
                 }
                 else
