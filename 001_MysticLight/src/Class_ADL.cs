@@ -73,7 +73,7 @@ namespace MysticLight
         /// 燈效檢查功能
         /// </summary>
         [DllImport(ADL_DLL_FileName, CharSet = CharSet.Unicode)]
-        public static extern bool ADL_CheckLEDFunction(int iAdapterIndex,out byte Date);
+        public static extern bool ADL_CheckLEDFunction(int iAdapterIndex,out byte Data);
 
         /// <summary>
         ///  全能燈

@@ -71,11 +71,11 @@ namespace MysticLight
                                         (adlgraphicsinfo.Card_BIOS_PartNumber != null && this.Fun_VGA.List_VGA_AdapterSettings[i].BIOSNumber.Equals(adlgraphicsinfo.Card_BIOS_PartNumber)))
                                 {
                                     this.List_Support_Index.Add(j);
-                                    byte Date = 0;
+                                    byte Data = 0;
                                     // Illumination is enabled when any matched card reports LED
                                     // support and its setting has iControlLED above 0; this method
                                     // never sets it back to false.
-                                    if(Class_ADL.ADL_CheckLEDFunction(j,out Date) && this.Fun_VGA.List_VGA_AdapterSettings[i].iControlLED > 0)
+                                    if(Class_ADL.ADL_CheckLEDFunction(j,out Data) && this.Fun_VGA.List_VGA_AdapterSettings[i].iControlLED > 0)
                                     {
                                         this.Fun_VGA.Init_AMD_Illumination = true;
                                     }
