@@ -375,7 +375,7 @@ namespace MysticLight
             {
             case 1:
                 ((MysticLight.Window_MysticLight)(target)).Loaded += new System.Windows.RoutedEventHandler(this.Window_Loaded);
-                ((MysticLight.Window_MysticLight)(target)).Closing += new System.ComponentModel.CancelEventHandler(this.Window_Closing_1);
+                ((MysticLight.Window_MysticLight)(target)).Closing += new System.ComponentModel.CancelEventHandler(this.Window_Closing);
                 return;
             case 2:
                 this.Canvas_Main = ((System.Windows.Controls.Canvas)(target));

@@ -542,7 +542,7 @@ namespace MysticLight
 
         #region OtherFun
         #region MainWindow Event
-        private void Window_Closing_1(object sender, System.ComponentModel.CancelEventArgs e)
+        private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Closing goes through the close button handler with a null sender and null args, so
             // that handler must accept both.
@@ -550,7 +550,7 @@ namespace MysticLight
         }
 
         #region HwndHook
-        private void MainWindow_SourceInitialized(object sender, EventArgs e)
+        private void Window_SourceInitialized(object sender, EventArgs e)
         {
             // The window handle exists only from SourceInitialized on, which is why the hook is
             // attached here.

@@ -179,7 +179,7 @@ namespace MysticLight
             ColorControl.EnableWindow(!false);
             // Subscribed in the constructor so the handler is attached before the window handle is
             // created and the event is not missed.
-            SourceInitialized += MainWindow_SourceInitialized;
+            SourceInitialized += Window_SourceInitialized;
 
             for (int i = 0; i < 2; i++)
             {
